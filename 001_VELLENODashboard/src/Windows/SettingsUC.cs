@@ -1,0 +1,29 @@
+using System.Windows;
+using System.Windows.Controls;
+using Telerik.Windows.Controls.Data.PropertyGrid;
+using VELLENO.Dashboard.Helpers;
+using VELLENO.Dashboard.Structs.TranslationIDs;
+using VELLENO.Dashboard.Structs.Chart.StyleSettings;
+using Telerik.Windows.Controls;
+using Telerik.Windows.Media.Imaging;
+using VELLENO.Dashboard.Interfaces;
+using VELLENO.Dashboard.Structs.Translaters;
+using VELLENO.Dashboard.Structs.StyleHelpers;
+
+namespace VELLENO.Dashboard.Windows
+{
+    /// <summary>
+    /// Base for settings panels. Both members do nothing here, so callers may invoke them on every
+    /// panel and subclasses override only what applies.
+    /// </summary>
+    public class SettingsUC : UserControl, ISettingsUC
+    {
+        public virtual void SaveUserChanges()
+        {
+        }
+
+        public virtual void UpdateBackgroundColor(TelerikTheme theme)
+        {            
+        }
+    }
+}
