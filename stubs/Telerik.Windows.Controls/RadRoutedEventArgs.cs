@@ -1,0 +1,21 @@
+// Stand-in for Telerik UI for WPF's routed and selection event argument types.
+using System.Collections;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Telerik.Windows.Controls
+{
+    public class RadRoutedEventArgs : RoutedEventArgs
+    {
+        public RadRoutedEventArgs() { }
+        public RadRoutedEventArgs(RoutedEvent routedEvent) : base(routedEvent) { }
+        public RadRoutedEventArgs(RoutedEvent routedEvent, object source) : base(routedEvent, source) { }
+    }
+
+    public class RadSelectionChangedEventArgs : SelectionChangedEventArgs
+    {
+        public RadSelectionChangedEventArgs(RoutedEvent id, IList removedItems, IList addedItems) : base(id, removedItems, addedItems) { }
+    }
+
+    public delegate void RadSelectionChangedEventHandler(object sender, RadSelectionChangedEventArgs e);
+}
