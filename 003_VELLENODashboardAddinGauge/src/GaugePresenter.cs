@@ -10,7 +10,7 @@ using VELLENO.Dashboard.Contracts.Presentable.Helpers;
 using VELLENO.Dashboard.Structs;
 using VELLENO.Dashboard.Structs.AddinType;
 using VELLENO.Dashboard.Structs.Chart;
-using VELLENO.Dashboard.Structs.Chart.StyleSettings;
+using static VELLENO.Dashboard.Structs.Chart.StyleSettings;
 using VELLENO.Dashboard.Structs.Export;
 using VELLENO.Dashboard.Structs.Localization;
 

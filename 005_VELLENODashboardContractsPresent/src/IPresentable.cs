@@ -6,7 +6,7 @@ using VELLENO.Dashboard.Structs;
 using VELLENO.Dashboard.Structs.Addin;
 using VELLENO.Dashboard.Structs.AddinSelectUI;
 using VELLENO.Dashboard.Structs.Chart;
-using VELLENO.Dashboard.Structs.Chart.StyleSettings;
+using static VELLENO.Dashboard.Structs.Chart.StyleSettings;
 using VELLENO.Dashboard.Structs.Data;
 using VELLENO.Dashboard.Structs.DataFilter;
 using VELLENO.Dashboard.Structs.Editions;

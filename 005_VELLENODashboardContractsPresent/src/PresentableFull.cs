@@ -14,7 +14,7 @@ using VELLENO.Dashboard.Controls.FontPicker;
 using VELLENO.Dashboard.Structs;
 using VELLENO.Dashboard.Structs.AddinSelectUI;
 using VELLENO.Dashboard.Structs.Chart;
-using VELLENO.Dashboard.Structs.Chart.StyleSettings;
+using static VELLENO.Dashboard.Structs.Chart.StyleSettings;
 using VELLENO.Dashboard.Structs.Data;
 using VELLENO.Dashboard.Structs.DataFilter;
 using VELLENO.Dashboard.Structs.Design;

@@ -24,7 +24,7 @@ using VELLENO.Dashboard.Structs.Chart;
 using VELLENO.Dashboard.Structs.Design;
 using VELLENO.Dashboard.Structs.Settings;
 using VELLENO.Dashboard.Structs.DataFilter;
-using VELLENO.Dashboard.Structs.Chart.StyleSettings;
+using static VELLENO.Dashboard.Structs.Chart.StyleSettings;
 using VELLENO.Dashboard.Structs.Export;
 using VELLENO.Dashboard.Structs.AddinSelectUI;
 using VELLENO.Dashboard.Structs.AddinType;

@@ -8,7 +8,7 @@ namespace VELLENO.Dashboard.Windows
     using VELLENO.Dashboard.Contracts.Enums;
     using VELLENO.Dashboard.Dashboard;
     using VELLENO.Dashboard.Localization;
-    using VELLENO.Dashboard.Structs.Chart.StyleSettings;
+    using static VELLENO.Dashboard.Structs.Chart.StyleSettings;
     using VELLENO.Dashboard.Structs.Data;
     using VELLENO.Dashboard.Structs.Design;
     using VELLENO.Dashboard.Structs.Editions;

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using Telerik.Windows.Controls.Data.PropertyGrid;
 using VELLENO.Dashboard.Helpers;
 using VELLENO.Dashboard.Structs.TranslationIDs;
-using VELLENO.Dashboard.Structs.Chart.StyleSettings;
+using static VELLENO.Dashboard.Structs.Chart.StyleSettings;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Media.Imaging;
 using VELLENO.Dashboard.Interfaces;

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using VELLENO.Dashboard.Structs.Localization;
 using VELLENO.Dashboard.Structs.Data;
-using VELLENO.SelvoTix.HelperClasses.INIFiles;
 using VELLENO.SelvoTix.MLS;
 
 namespace VELLENO.Dashboard.Structs.Data

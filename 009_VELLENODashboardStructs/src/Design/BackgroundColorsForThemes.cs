@@ -1,6 +1,6 @@
 using VELLENO.Dashboard.Structs.Chart;
 using System.Windows.Media;
-using VELLENO.Dashboard.Structs.Chart.StyleSettings;
+using static VELLENO.Dashboard.Structs.Chart.StyleSettings;
 
 namespace VELLENO.Dashboard.Structs.Design
 {
