@@ -167,7 +167,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
             {
                 if (viewDataFiltered != null)
                 {
-                    if (format == ExportFormatData.ToClipboard)
+                    if (format == ExportFormatData.Clipboard)
                     {
                         DataTable m_view = CleanUpDataTable(viewDataFiltered);
 
@@ -198,11 +198,11 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                     {
                         SaveFileDialog saveFileDialog = new SaveFileDialog();
 
-                        if (format == ExportFormatData.ToCsv)
+                        if (format == ExportFormatData.Csv)
                         {
                             saveFileDialog.Filter = ts.Get(sec.SectionName, sec.Keys.Global.FileDialogFilterCsv) + "|*.csv";
                         }
-                        else if (format == ExportFormatData.ToXml)
+                        else if (format == ExportFormatData.Xml)
                         {
                             saveFileDialog.Filter = ts.Get(sec.SectionName, sec.Keys.Global.FileDialogFilterXml) + "|*.xml";
                         }
@@ -218,7 +218,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
 
                             switch (format)
                             {
-                                case ExportFormatData.ToCsv:
+                                case ExportFormatData.Csv:
                                     foreach (DataColumn col in m_view.Columns)
                                     {
                                         // Header names are quoted for CSV; the values are written
@@ -240,7 +240,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                                         output.Append(Environment.NewLine);
                                     }
                                     break;
-                                case ExportFormatData.ToXml:
+                                case ExportFormatData.Xml:
                                     // Each row becomes an <item> element, and each column becomes
                                     // a child element named after the column.
                                     output.Append("<DashboardDaten>" + Environment.NewLine);
@@ -344,22 +344,22 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                                 FetchDataVelleno();
                                 break;
                             }
-                        case DataProvider.MS_ACCESS:
+                        case DataProvider.MSAccess:
                             {
                                 FetchDataMsAccess();
                                 break;
                             }
-                        case DataProvider.MS_SQL:
+                        case DataProvider.MSSQL:
                             {
                                 FetchDataMsSql();
                                 break;
                             }
-                        case DataProvider.ORACLE_DB:
+                        case DataProvider.Oracle:
                             {
                                 FetchDataOracle();
                                 break;
                             }
-                        case DataProvider.EXCEL97:
+                        case DataProvider.Excel:
                             {
                                 FetchDataExcel();
                                 break;
@@ -369,12 +369,12 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                                 FetchDataOdbc();
                                 break;
                             }
-                        case DataProvider.MY_SQL_LAMP:
+                        case DataProvider.MySql:
                             {
                                 FetchDataMySql();
                                 break;
                             }
-                        case DataProvider.TEXT:
+                        case DataProvider.Text:
                             {
                                 FetchDataText();
                                 break;
@@ -826,10 +826,18 @@ namespace VELLENO.Dashboard.Contracts.Presentable
         {
             if ((aSQL.ToUpper().Contains("DROP")) || (aSQL.ToUpper().Contains("DELETE")) || (aSQL.ToUpper().Contains("ALTER")))
             {
-                MessageBox.Show("Verweigert:\n\n" + aSQL + "\n\n", "VELLENO Dashboard", MessageBoxButton.OK, MessageBoxImage.Error);
+                ShowRefusedSQL(aSQL);
                 return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// Kept apart from IsSQLSafe, so that a query can run where no WPF is.
+        /// </summary>
+        private static void ShowRefusedSQL(string aSQL)
+        {
+            MessageBox.Show("Verweigert:\n\n" + aSQL + "\n\n", "VELLENO Dashboard", MessageBoxButton.OK, MessageBoxImage.Error);
         }
 
 

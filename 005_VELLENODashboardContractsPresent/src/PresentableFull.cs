@@ -92,8 +92,8 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		/// FilterProperties setters expect the constructor to have finished first.
 		/// </summary>
 		public PresentableFull(TranslationSupport translationSupport) : base(translationSupport) {
-			AreSettingsValid = SettingsValidationResult.SettingsAre.valid;
-			AreChartPropertiesValid = SettingsValidationResult.SettingsAre.valid;
+			AreSettingsValid = SettingsValidationResult.SettingsAre.Valid;
+			AreChartPropertiesValid = SettingsValidationResult.SettingsAre.Valid;
 			loadingText.Text = "loading...";
 			loadingText.VerticalAlignment = VerticalAlignment.Center;
 			loadingText.TextAlignment = TextAlignment.Center;
@@ -153,8 +153,8 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		/// A text change never downgrades a pending SQL change, because sqlChange outranks
 		/// textChange.
 		/// </summary>
-		private void TextChangedHandler() { if (settingsChanged == SettingsChanged.none) { settingsChanged = SettingsChanged.textChange; } }
-		private void SQLChangedHandler() { settingsChanged = SettingsChanged.sqlChange; }
+		private void TextChangedHandler() { if (settingsChanged == SettingsChanged.None) { settingsChanged = SettingsChanged.OnlyVisual; } }
+		private void SQLChangedHandler() { settingsChanged = SettingsChanged.Data; }
 		private void FilterAddinsChangedHandler(DataFilterChangedEventArgs e) { 
 		}
 		/// <summary>
@@ -209,7 +209,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 			{
 				foreach (UIElement child in allUIelements)
 				{
-					if (Edition == Editions.Edition.free)
+					if (Edition == Structs.Editions.Edition.Express)
 					{
 						if (child is TextBox && (child as TextBox).Name == "Sekunden") { child.Visibility = Visibility.Collapsed; }
 						if (child is Label	 && (child as Label).Name == "lblSekunden") { child.Visibility = Visibility.Collapsed; }
@@ -223,7 +223,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 
 			// Toggles fired while amLoading is set, such as when the UI is filled from stored
 			// settings, are not counted as user changes.
-			if (!amLoading) { settingsChanged = SettingsChanged.sqlChange; }
+			if (!amLoading) { settingsChanged = SettingsChanged.Data; }
 		}
 
 		/// <summary>
@@ -231,7 +231,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		/// none, and other values are ignored.
 		/// </summary>
 		protected void setSettingsChanged(SettingsChanged changed) {
-			if (changed == SettingsChanged.sqlChange) { settingsChanged = changed; } else if (changed == SettingsChanged.textChange) { settingsChanged = (settingsChanged == SettingsChanged.none) ? changed : settingsChanged; }
+			if (changed == SettingsChanged.Data) { settingsChanged = changed; } else if (changed == SettingsChanged.OnlyVisual) { settingsChanged = (settingsChanged == SettingsChanged.None) ? changed : settingsChanged; }
 		}
 
 		/// <summary>
@@ -240,7 +240,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		/// flags take effect even while other fields are invalid.
 		/// </summary>
 		protected virtual void SaveSettings(SettingsValidationResult svr, bool saveNoMatterIfValid) {
-			if (svr.IsValid == SettingsValidationResult.SettingsAre.valid || saveNoMatterIfValid) {
+			if (svr.IsValid == SettingsValidationResult.SettingsAre.Valid || saveNoMatterIfValid) {
 				settings = svr.ValResultDict;
 
 				// Throws KeyNotFoundException if the validated dictionary has no SQL entry.
@@ -262,7 +262,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		}
 
 		public override SettingsValidationResult ValidateAndSaveSettings(Dictionary<string, XElement> settingsDict, bool saveNoMatterIfValid) {
-			SettingsValidationResult svr = new SettingsValidationResult(SettingsValidationResult.SettingsAre.valid, settingsDict);
+			SettingsValidationResult svr = new SettingsValidationResult(SettingsValidationResult.SettingsAre.Valid, settingsDict);
 			ValidationRoutines.CheckSettingsFields(svr, settingsFields, ts, sec);
 
 			// Saving runs before the axis checks, so a chart-property violation does not stop the
@@ -287,7 +287,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		/// the error text.
 		/// </summary>
 		public override SettingsValidationResult ValidateSettings(Dictionary<string, XElement> settingsDict) {
-			SettingsValidationResult svr = new SettingsValidationResult(SettingsValidationResult.SettingsAre.valid, settingsDict);
+			SettingsValidationResult svr = new SettingsValidationResult(SettingsValidationResult.SettingsAre.Valid, settingsDict);
 			ValidationRoutines.CheckSettingsFields(svr, settingsFields, ts, sec);
 			ValidateChartProperties(svr);
 			BuildValidationInfo(svr);
@@ -314,17 +314,17 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		/// invalid.
 		/// </summary>
 		SettingsValidationResult ValidateChartProperties(SettingsValidationResult svr) {
-			AreChartPropertiesValid = SettingsValidationResult.SettingsAre.valid;
+			AreChartPropertiesValid = SettingsValidationResult.SettingsAre.Valid;
 			if (ChartProperties != null && ChartProperties.ShowAnyChartPropertiesUI) {
 				foreach (AxisXSettings axisxsettings in settingsUI.presFull.chartProperties.Axis.SettingsAxisX) {
 					if (!axisxsettings.BothSettings.AutoScale) {
 						var max = axisxsettings.BothSettings.MaxValue;
 						var min = axisxsettings.BothSettings.MinValue;
 
-						if (min >= max) { AddToValidationResult(svr, ts.Get(sec.Keys.Validation.MinBiggerMaxX)); }
-						if (axisxsettings.BothSettings.Step <= 0) { AddToValidationResult(svr, ts.Get(sec.Keys.Validation.StepBelow0X)); }
-						if (axisxsettings.LabelStep < 0) { AddToValidationResult(svr, ts.Get(sec.Keys.Validation.LabelStepBelow0)); }
-						if (axisxsettings.StepLabelLevelCount < 0) { AddToValidationResult(svr, ts.Get(sec.Keys.Validation.StepLabelLevelCountBelow0)); }
+						if (min >= max) { AddToValidationResult(svr, ts.Get(sec.SectionName, sec.Keys.Validation.MinBiggerMaxX)); }
+						if (axisxsettings.BothSettings.Step <= 0) { AddToValidationResult(svr, ts.Get(sec.SectionName, sec.Keys.Validation.StepBelow0X)); }
+						if (axisxsettings.LabelStep < 0) { AddToValidationResult(svr, ts.Get(sec.SectionName, sec.Keys.Validation.LabelStepBelow0)); }
+						if (axisxsettings.StepLabelLevelCount < 0) { AddToValidationResult(svr, ts.Get(sec.SectionName, sec.Keys.Validation.StepLabelLevelCountBelow0)); }
 					}
 				}
 
@@ -332,8 +332,8 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 					if (!axisysettings.AutoScale) {
 						var max = axisysettings.MaxValue;
 						var min = axisysettings.MinValue;
-						if (min >= max) { AddToValidationResult(svr, ts.Get(sec.Keys.Validation.MinBiggerMaxY)); }
-						if (axisysettings.Step <= 0) { AddToValidationResult(svr, ts.Get(sec.Keys.Validation.StepBelow0Y)); }
+						if (min >= max) { AddToValidationResult(svr, ts.Get(sec.SectionName, sec.Keys.Validation.MinBiggerMaxY)); }
+						if (axisysettings.Step <= 0) { AddToValidationResult(svr, ts.Get(sec.SectionName, sec.Keys.Validation.StepBelow0Y)); }
 					}
 				}
 			}
@@ -343,8 +343,8 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 
 		private void AddToValidationResult(SettingsValidationResult svr, string errorMessage) {
 			svr.ValidationViolation.Add(errorMessage);
-			svr.IsValid = SettingsValidationResult.SettingsAre.invalid;
-			AreChartPropertiesValid = SettingsValidationResult.SettingsAre.invalid;
+			svr.IsValid = SettingsValidationResult.SettingsAre.NotValid;
+			AreChartPropertiesValid = SettingsValidationResult.SettingsAre.NotValid;
 		}
 
 		/// <summary>
@@ -352,7 +352,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		/// the header lines.
 		/// </summary>
 		protected virtual void BuildValidationInfo(SettingsValidationResult svr) {
-			if (svr.IsValid == SettingsValidationResult.SettingsAre.invalid) {
+			if (svr.IsValid == SettingsValidationResult.SettingsAre.NotValid) {
 				BuildValidationViolationHeader(svr);
 				List<String> errorStrings = svr.ViolationHeader;
 				errorStrings.AddRange(svr.ValidationViolation);
@@ -376,17 +376,17 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		/// First throws if settingsFields has no AddinType field.
 		/// </summary>
 		protected void BuildValidationViolationHeader(SettingsValidationResult svr) {
-			if (svr.ValResultDict.Keys.Contains(settingNames[PresentableSettings.AddinType])) {
-				svr.ViolationHeader.Add("Typ:     " + svr.ValResultDict[settingNames[PresentableSettings.AddinType]]);
+			if (svr.ValResultDict.Keys.Contains(settingNames[PresentableSettings.Typ])) {
+				svr.ViolationHeader.Add("Typ:     " + svr.ValResultDict[settingNames[PresentableSettings.Typ]]);
 			} else {
-				SettingsField tempSetting = this.settingsFields.First(f => f.FieldName == settingNames[PresentableSettings.AddinType]);
+				SettingsField tempSetting = this.settingsFields.First(f => f.FieldName == settingNames[PresentableSettings.Typ]);
 				if (tempSetting.AllowedStringValues != null && tempSetting.AllowedStringValues.Count > 0) {
-					string allowedString = this.settingsFields.Where(f => f.FieldName == settingNames[PresentableSettings.AddinType]).First().AllowedStringValues[0];
+					string allowedString = this.settingsFields.Where(f => f.FieldName == settingNames[PresentableSettings.Typ]).First().AllowedStringValues[0];
 					svr.ViolationHeader.Add("Typ:     " + allowedString);
 				}
 			}
-			if (svr.ValResultDict.Keys.Contains(settingNames[PresentableSettings.Name])) {
-				svr.ViolationHeader.Add("Titel:   " + svr.ValResultDict[settingNames[PresentableSettings.Name]]);
+			if (svr.ValResultDict.Keys.Contains(settingNames[PresentableSettings.Titel])) {
+				svr.ViolationHeader.Add("Titel:   " + svr.ValResultDict[settingNames[PresentableSettings.Titel]]);
 			}
 			if (svr.ValidationViolation.Count > 0) {
 				svr.ViolationHeader.Add("hat " + svr.ValidationViolation.Count + " Verstöße gegen Gültigkeitsregeln:");
@@ -401,7 +401,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		/// validation result, so the error view replaces the drawing.
 		/// </summary>
 		public void BuildErrorInfo(Exception e) {
-			AreSettingsValid = SettingsValidationResult.SettingsAre.invalid;
+			AreSettingsValid = SettingsValidationResult.SettingsAre.NotValid;
 			this.ErrorInformation.Clear();
 			if (e is AddinException.AddinException) {
 				List<String> errorStrings = new List<string>();
@@ -428,11 +428,11 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 				"Methode: " + e.TargetSite,
 			});
 			ErrorInformation.AddRange(list);
-			BuildValidationInfo(new SettingsValidationResult(SettingsValidationResult.SettingsAre.invalid));
+			BuildValidationInfo(new SettingsValidationResult(SettingsValidationResult.SettingsAre.NotValid));
 		}
 
 		protected void BuildErrorInfoFromString(String message) {
-			AreSettingsValid = SettingsValidationResult.SettingsAre.invalid;
+			AreSettingsValid = SettingsValidationResult.SettingsAre.NotValid;
 			this.ErrorInformation.Clear();
 			List<String> errorStrings = new List<string>();
 			errorStrings.Add(message);
@@ -446,10 +446,10 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		/// next requery.
 		/// </summary>
 		public override void RequeryView(bool withDataBinding) {
-			if (AreSettingsValid == SettingsValidationResult.SettingsAre.invalid) {
+			if (AreSettingsValid == SettingsValidationResult.SettingsAre.NotValid) {
 				ValidateAndSaveSettingsFromUI();
 			}
-			if (AreSettingsValid == SettingsValidationResult.SettingsAre.valid) {
+			if (AreSettingsValid == SettingsValidationResult.SettingsAre.Valid) {
 				try {
 					db.FetchData();
 				} catch (System.Data.DataException e) {
@@ -481,7 +481,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		}
 
 		public void RedrawViewMitRequery(bool withDataBinding) {
-			if (AreSettingsValid == SettingsValidationResult.SettingsAre.valid) {
+			if (AreSettingsValid == SettingsValidationResult.SettingsAre.Valid) {
 				db.StartFiltering();
 				ShowHideTitle();
 				settingsUI.RefreshDataColumnHeaders();
@@ -498,7 +498,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		}
 
 		public override void RedrawView() {
-			if (AreSettingsValid == SettingsValidationResult.SettingsAre.valid) {
+			if (AreSettingsValid == SettingsValidationResult.SettingsAre.Valid) {
 				// No filtered data yet means a full requery is needed before the view can be
 				// drawn.
 				if (db.viewDataFiltered == null) {
@@ -528,7 +528,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 			if (settingsUI.drawingClient.Child != null && !(settingsUI.drawingClient.Child is TextBox) && AddInVisual != settingsUI.drawingClient.Child) {
 				AddInVisual = settingsUI.drawingClient.Child;
 			}
-			if (AreSettingsValid == SettingsValidationResult.SettingsAre.valid) {
+			if (AreSettingsValid == SettingsValidationResult.SettingsAre.Valid) {
 				if (settingsUI.drawingClient.Child != AddInVisual) {
 					settingsUI.drawingClient.Child = AddInVisual;
 				}
@@ -540,16 +540,16 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		}
 
 		private void ShowHideTitle() {
-			if (settings.Keys.Contains(settingNames[PresentableSettings.Name]) && settings.Keys.Contains(settingNames[PresentableSettings.TitleFontSize]) && settings.Keys.Contains(settingNames[PresentableSettings.TitleAlign])) {
+			if (settings.Keys.Contains(settingNames[PresentableSettings.Titel]) && settings.Keys.Contains(settingNames[PresentableSettings.TitelGroesse]) && settings.Keys.Contains(settingNames[PresentableSettings.TitelHorizontaleAusrichtung])) {
 				// An empty name, or the name "0", hides the title.
-				if (settings[settingNames[PresentableSettings.Name]].Value == null || settings[settingNames[PresentableSettings.Name]].Value == "" || settings[settingNames[PresentableSettings.Name]].Value == "0") {
+				if (settings[settingNames[PresentableSettings.Titel]].Value == null || settings[settingNames[PresentableSettings.Titel]].Value == "" || settings[settingNames[PresentableSettings.Titel]].Value == "0") {
 					settingsUI.drawingTitel.Visibility = Visibility.Collapsed;
 				} else {
 					int alignmentIndex;
 					HorizontalAlignment alignment = HorizontalAlignment.Left;
 					// 0 is left, 1 is centre and 2 is right. Any other value, or text that does
 					// not parse, falls back to left.
-					if (Int32.TryParse(settings[settingNames[PresentableSettings.TitleAlign]].Value, out alignmentIndex)) {
+					if (Int32.TryParse(settings[settingNames[PresentableSettings.TitelHorizontaleAusrichtung]].Value, out alignmentIndex)) {
 						switch (alignmentIndex) {
 							case 0: alignment = HorizontalAlignment.Left;
 								break;
@@ -564,20 +564,20 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 					// A font size that does not parse or is not positive falls back to 12.
 					double fontSize = 12;
 					double tempFontSize;
-					if (Double.TryParse(settings[settingNames[PresentableSettings.TitleFontSize]].Value, out tempFontSize) && tempFontSize > 0) {
+					if (Double.TryParse(settings[settingNames[PresentableSettings.TitelGroesse]].Value, out tempFontSize) && tempFontSize > 0) {
 						fontSize = tempFontSize;
 					}
 					int margin = 0;
-					if (settings.Keys.Contains(settingNames[PresentableSettings.DistLineDrawingBorder]) && settings[settingNames[PresentableSettings.DistLineDrawingBorder]].Value != null) {
+					if (settings.Keys.Contains(settingNames[PresentableSettings.Margin]) && settings[settingNames[PresentableSettings.Margin]].Value != null) {
 						// A margin value that does not parse leaves the margin at 0, because
 						// TryParse writes 0 on failure.
-						Int32.TryParse(settings[settingNames[PresentableSettings.DistLineDrawingBorder]].Value, out margin);
+						Int32.TryParse(settings[settingNames[PresentableSettings.Margin]].Value, out margin);
 					}
 					var m = new Thickness() { Right = margin, Left = margin, Bottom = margin, Top = margin };
 
 					settingsUI.drawingTitel.FontSize = fontSize;
 					settingsUI.drawingTitel.HorizontalAlignment = alignment;
-					settingsUI.drawingTitel.Content = settings[settingNames[PresentableSettings.Name]].Value;
+					settingsUI.drawingTitel.Content = settings[settingNames[PresentableSettings.Titel]].Value;
 					settingsUI.drawingTitel.Visibility = Visibility.Visible;
 					settingsUI.drawingTitel.Margin = m;
 				}

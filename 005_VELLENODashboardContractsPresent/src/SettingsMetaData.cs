@@ -42,7 +42,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
         }
 
         /// <summary>
-        /// The same lookup pattern as above; a missing key or null meta returns NotProvided rather
+        /// The same lookup pattern as above; a missing key or null meta returns Dummy rather
         /// than throwing.
         /// </summary>
         public static SettingsFieldControlTypes GetControlTypeForSettingKey(string key, List<SettingsField> meta)
@@ -54,11 +54,11 @@ namespace VELLENO.Dashboard.Contracts.Presentable
             }
             catch (System.ArgumentNullException)
             {
-                return SettingsFieldControlTypes.NotProvided;
+                return SettingsFieldControlTypes.Dummy;
             }
             catch (System.InvalidOperationException)
             {
-                return SettingsFieldControlTypes.NotProvided;
+                return SettingsFieldControlTypes.Dummy;
             }
 
         }
@@ -86,8 +86,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
         }
         
         /// <summary>
-        /// A missing key returns NotProvided, so callers can tell it apart from any refresh mode
-        /// that was set.
+        /// A missing key returns None, so nothing is refreshed for it.
         /// </summary>
         public static SettingsChanged GetRefreshTypeForSettingKey(string key, List<SettingsField> meta)
         {
@@ -98,11 +97,11 @@ namespace VELLENO.Dashboard.Contracts.Presentable
             }
             catch (System.ArgumentNullException)
             {
-                return SettingsChanged.NotProvided;
+                return SettingsChanged.None;
             }
             catch (System.InvalidOperationException)
             {
-                return SettingsChanged.NotProvided;
+                return SettingsChanged.None;
             }
 
         }

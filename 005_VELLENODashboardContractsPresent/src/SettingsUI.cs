@@ -29,7 +29,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
     public class SettingsUI
     {
         public PresentableFull presFull;
-        private VELLENO.Dashboard.Structs.Editions.Edition edition;
+        private VELLENO.Dashboard.Structs.Editions.Edition edition { get { return presFull.Edition; } }
 
         private ChartPropertiesUI chartPropertiesUI;
         internal SeriesPropertiesUIContainer seriesPropertiesUIContainer;
@@ -59,7 +59,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
 
         private Dictionary<VELLENO.Dashboard.Structs.ViewType, string> viewTypeNames;
         private Dictionary<PresentableSettings, string> settingNames = SettingNames.GetPresentableSettingNames();
-        private ProviderNames providerNames;
+        private ProviderNames providerNames { get { return new ProviderNames(edition); } }
 
         private VELLENO.SelvoTix.MLS.TranslationSupport ts;
         private VELLENO.Dashboard.Structs.Localization.PresentableSection sec;
@@ -89,11 +89,9 @@ namespace VELLENO.Dashboard.Contracts.Presentable
         public SettingsUI(PresentableFull pFull, VELLENO.SelvoTix.MLS.TranslationSupport ts, VELLENO.Dashboard.Structs.Localization.PresentableSection sec)
         {
             this.presFull = pFull;
-            this.edition = pFull.Edition;
             this.ts = ts;
             this.sec = sec;
             this.viewTypeNames = SettingNames.GetAddinTypeNames(this.ts,new VELLENO.Dashboard.Structs.Localization.StructsSection(ts.culture));
-            this.providerNames = new ProviderNames(this.edition);
 
             CreateDrawingDockPanel();
             CreateMiniDockPanel();
@@ -141,9 +139,9 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                     // SQL, Main and refresh panes appear only when their category flag allows it.
                     // Every other category is always created.
                     if (((guiName == CategoryType.SQL) && presFull.settingCategories.ShowSql) ||
-                    ((guiName == CategoryType.Main) && presFull.settingCategories.ShowMain) ||
+                    ((guiName == CategoryType.Allgemein) && presFull.settingCategories.ShowMain) ||
                     ((guiName == CategoryType.Inhalt_Refresh) && presFull.settingCategories.ShowRefresh) ||
-                    ((guiName != CategoryType.SQL) && (guiName != CategoryType.Inhalt_Refresh) && (guiName != CategoryType.Main)))
+                    ((guiName != CategoryType.SQL) && (guiName != CategoryType.Inhalt_Refresh) && (guiName != CategoryType.Allgemein)))
                     {
                         bool createForPanes = true;
                         if (guiName == CategoryType.SQL)
@@ -618,7 +616,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
 
                     // The stored value is a ViewType name and is shown through its localized text.
                     // An unknown name leaves the label empty rather than failing.
-                    if (kvp.Key == settingNames[PresentableSettings.VisualObject])
+                    if (kvp.Key == settingNames[PresentableSettings.Typ])
                     {
                         try
                         {
@@ -639,16 +637,16 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                 case SettingsFieldControlTypes.FontPicker:
                     settingControls = this.CreateTextBoxWithFontPicker(kvp, refreshType);
                     break;
-                case SettingsFieldControlTypes.FilePicker:
+                case SettingsFieldControlTypes.TextBoxWithFileDialog:
                     settingControls = this.CreateTextBoxWithFileDialog(kvp, refreshType, true);
                     break;
-                case SettingsFieldControlTypes.FolderPicker:
+                case SettingsFieldControlTypes.TextBoxWithFolderDialog:
                     settingControls = this.CreateTextBoxWithFileDialog(kvp, refreshType, false);
                     break;
-                case SettingsFieldControlTypes.RadColorPicker:
+                case SettingsFieldControlTypes.ColorPicker:
                     settingControls = this.CreateColorPicker(kvp, refreshType);
                     break;
-                case SettingsFieldControlTypes.ConnectionUi:
+                case SettingsFieldControlTypes.ConnectionPicker:
                     // no settings, we use the connection settings of the global UI
                     break;
             }
@@ -771,12 +769,12 @@ namespace VELLENO.Dashboard.Contracts.Presentable
             ((CheckBox)control).Checked += new RoutedEventHandler(CustomEventHandler);
             ((CheckBox)control).Unchecked += new RoutedEventHandler(CustomEventHandler);
 
-            if (setChanged == SettingsChanged.TextChanged)
+            if (setChanged == SettingsChanged.OnlyVisual)
             {
                 ((CheckBox)control).Checked += new RoutedEventHandler(TextChangedEventHandler);
                 ((CheckBox)control).Unchecked += new RoutedEventHandler(TextChangedEventHandler);
             }
-            else if (setChanged == SettingsChanged.SQLChanged)
+            else if (setChanged == SettingsChanged.Data)
             {
                 ((CheckBox)control).Checked += new RoutedEventHandler(SQLChangedEventHandler);
                 ((CheckBox)control).Unchecked += new RoutedEventHandler(SQLChangedEventHandler);
@@ -784,13 +782,13 @@ namespace VELLENO.Dashboard.Contracts.Presentable
 
             // These two checkboxes also notify CheckBoxChanged, and that handler does not check
             // amLoading.
-            if (kvp.Key == settingNames[PresentableSettings.UseGlobalConnectionString] ||
+            if (kvp.Key == settingNames[PresentableSettings.UseGlobalConnection] ||
                 kvp.Key == settingNames[PresentableSettings.UseBingTiles])
             {
                 ((CheckBox)control).Checked += new RoutedEventHandler(UseGlobalConnectChangedEventHandler);
                 ((CheckBox)control).Unchecked += new RoutedEventHandler(UseGlobalConnectChangedEventHandler);
             }
-            else if (kvp.Key == settingNames[PresentableSettings.PasswordProtection])
+            else if (kvp.Key == settingNames[PresentableSettings.PasswordProtected])
             {
                 ((CheckBox)control).Checked += new RoutedEventHandler(PasswordProtectionCheckedEventHandler);
                 ((CheckBox)control).Unchecked += new RoutedEventHandler(PasswordProtectionUncheckedEventHandler);
@@ -886,11 +884,11 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                 { }
             }
             ((ComboBox)control).SelectionChanged += new SelectionChangedEventHandler(CustomEventHandler);
-            if (setChanged == SettingsChanged.TextChanged)
+            if (setChanged == SettingsChanged.OnlyVisual)
             {
                 ((ComboBox)control).SelectionChanged += new SelectionChangedEventHandler(TextChangedEventHandler);
             }
-            else if (setChanged == SettingsChanged.SQLChanged)
+            else if (setChanged == SettingsChanged.Data)
             {
                 ((ComboBox)control).SelectionChanged += new SelectionChangedEventHandler(SQLChangedEventHandler);
             }
@@ -919,11 +917,11 @@ namespace VELLENO.Dashboard.Contracts.Presentable
             control = new TextBox();
             ((TextBox)control).Margin = new Thickness(2);
             ((TextBox)control).TextChanged += new TextChangedEventHandler(CustomEventHandler);
-            if (setChanged == SettingsChanged.TextChanged)
+            if (setChanged == SettingsChanged.OnlyVisual)
             {
                 ((TextBox)control).TextChanged += new TextChangedEventHandler(TextChangedEventHandler);
             }
-            else if (setChanged == SettingsChanged.SQLChanged)
+            else if (setChanged == SettingsChanged.Data)
             {
                 ((TextBox)control).TextChanged += new TextChangedEventHandler(SQLChangedEventHandler);
             }
@@ -987,19 +985,19 @@ namespace VELLENO.Dashboard.Contracts.Presentable
             thirdControl.Name = "TitelFont";
             thirdControl.Margin = new Thickness(4);
 
-            if (setChanged == SettingsChanged.TextChanged)
+            if (setChanged == SettingsChanged.OnlyVisual)
             {
                 ((TextBox)control).TextChanged += new TextChangedEventHandler(TextChangedEventHandler);
                 ((VELLENO.Dashboard.Controls.FontPicker.FontPicker)thirdControl).SelectedFontChanged += new System.EventHandler(TextChangedFlatEventHandler);
             }
-            else if (setChanged == SettingsChanged.SQLChanged)
+            else if (setChanged == SettingsChanged.Data)
             {
                 ((TextBox)control).TextChanged += new TextChangedEventHandler(SQLChangedEventHandler);
                 ((VELLENO.Dashboard.Controls.FontPicker.FontPicker)thirdControl).SelectedFontChanged += new System.EventHandler(SQLChangedFlatEventHandler);
             }
 
             // Only the header title's picker pushes its font straight into TitleFontProperties.
-            if (kvp.Key == settingNames[PresentableSettings.HeaderTitle])
+            if (kvp.Key == settingNames[PresentableSettings.Titel])
             {
                 ((VELLENO.Dashboard.Controls.FontPicker.FontPicker)thirdControl).SelectedFontChanged += new System.EventHandler(TitleFontChangedEventHandler);
             }
@@ -1036,11 +1034,11 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                 ((System.Windows.Controls.Button)secondControl).Click += new RoutedEventHandler(FolderdialogButtonClickedEventHandler);
             }
 
-            if (setChanged == SettingsChanged.TextChanged)
+            if (setChanged == SettingsChanged.OnlyVisual)
             {
                 ((TextBox)control).TextChanged += new TextChangedEventHandler(TextChangedEventHandler);
             }
-            else if (setChanged == SettingsChanged.SQLChanged)
+            else if (setChanged == SettingsChanged.Data)
             {
                 ((TextBox)control).TextChanged += new TextChangedEventHandler(SQLChangedEventHandler);
             }
@@ -1059,11 +1057,11 @@ namespace VELLENO.Dashboard.Contracts.Presentable
             ((RadColorPicker)control).NoColorVisibility = System.Windows.Visibility.Collapsed;
             ((RadColorPicker)control).SelectedColor = StringToColor.GetColorFormArgbString(kvp.Value.Value);
 
-            if (setChanged == SettingsChanged.TextChanged)
+            if (setChanged == SettingsChanged.OnlyVisual)
             {
                 ((RadColorPicker)control).SelectedColorChanged += new EventHandler(TextChangedFlatEventHandler);
             }
-            else if (setChanged == SettingsChanged.SQLChanged)
+            else if (setChanged == SettingsChanged.Data)
             {
                 ((RadColorPicker)control).SelectedColorChanged += new EventHandler(SQLChangedFlatEventHandler);
             }
@@ -1146,7 +1144,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                         ((TextBox)obj).Text = kvp.Value.Value;
                     }
                     break;
-                case SettingsFieldControlTypes.RadColorPicker:
+                case SettingsFieldControlTypes.ColorPicker:
                     if (obj is RadColorPicker)
                     {
                         ((RadColorPicker)obj).SelectedColor = StringToColor.GetColorFormArgbString(kvp.Value.Value);
@@ -1154,9 +1152,9 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                     break;
                 case SettingsFieldControlTypes.FontPicker:
                     break;
-                case SettingsFieldControlTypes.FilePicker:
+                case SettingsFieldControlTypes.TextBoxWithFileDialog:
                     break;
-                case SettingsFieldControlTypes.ConnectionUi:
+                case SettingsFieldControlTypes.ConnectionPicker:
                     break;
             }
 
@@ -1289,7 +1287,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                 {
                     // Flipping twice fires Checked and Unchecked and ends on the original value.
                     // That pushes each of these checkboxes through CheckBoxChanged once per flip.
-                    if ((element as CheckBox).Name == settingNames[PresentableSettings.UseGlobalConnectionString] ||
+                    if ((element as CheckBox).Name == settingNames[PresentableSettings.UseGlobalConnection] ||
                         (element as CheckBox).Name == settingNames[PresentableSettings.UseBingTiles])
                     {
                         (element as CheckBox).IsChecked = !((element as CheckBox).IsChecked);
@@ -1305,7 +1303,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                     this.MapPOIMarkerStyleSelectionChangedEventHandler(element, null);
                 }
                 // protection, there is a password set
-                if (element is CheckBox && (element as CheckBox).Name == settingNames[PresentableSettings.PasswordProtection])
+                if (element is CheckBox && (element as CheckBox).Name == settingNames[PresentableSettings.PasswordProtected])
                 {
                     // The password handlers ignore changes while loading, so the protection view
                     // is applied here directly from the loaded state.
@@ -1471,7 +1469,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
             if (!presFull.amLoading && this.updatePaneVisibility && sender is CheckBox)
             {
                 string newPwd = "";
-                Settings.PasswordBox pwd = new Settings.PasswordBox(true, this.presFull.Settings[settingNames[Structs.Settings.PresentableSettings.Password]].Value, ts, sec);
+                Settings.PasswordBox pwd = new Settings.PasswordBox(true, this.presFull.Settings[settingNames[Structs.Settings.PresentableSettings.ProtectionPassword]].Value, ts, sec);
                 pwd.PublishNewPassword += new Action<string>(s => { newPwd = s; });
                 pwd.Topmost = true;
 
@@ -1480,7 +1478,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                 // confirmed.
                 if (pwd.DialogResult == true && pwd.DialogResult.HasValue)
                 {
-                    this.presFull.Settings[settingNames[Structs.Settings.PresentableSettings.Password]].Value = newPwd;
+                    this.presFull.Settings[settingNames[Structs.Settings.PresentableSettings.ProtectionPassword]].Value = newPwd;
                     this.ShowOnlyProtectionPane(true);
                     this.presFull.IsProtected = true;
                 }
@@ -1503,7 +1501,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
         {
             if (presFull != null && !presFull.amLoading && this.updatePaneVisibility && sender is CheckBox)
             {
-                Settings.PasswordBox pwd = new Settings.PasswordBox(false, this.presFull.Settings[settingNames[Structs.Settings.PresentableSettings.Password]].Value, ts, sec);
+                Settings.PasswordBox pwd = new Settings.PasswordBox(false, this.presFull.Settings[settingNames[Structs.Settings.PresentableSettings.ProtectionPassword]].Value, ts, sec);
                 pwd.Topmost = true;
 
                 pwd.ShowDialog();
@@ -1592,15 +1590,15 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                     tempDict.Add((uiEle as TextBox).Name,
                                  new XElement((uiEle as TextBox).Name, (uiEle as TextBox).Text));
                 }
-                else if (uiEle is Label && (uiEle as Label).Name == settingNames[PresentableSettings.VisualObject])
+                else if (uiEle is Label && (uiEle as Label).Name == settingNames[PresentableSettings.Typ])
                 {
                     // Maps the localized caption back to the ViewType key. A caption that matches
                     // no known view type is left out of the result.
                     if (this.viewTypeNames.Values.Contains((uiEle as Label).Content.ToString()))
                     {
                         var role = this.viewTypeNames.First(v => v.Value == (uiEle as Label).Content.ToString());
-                        tempDict.Add(settingNames[PresentableSettings.VisualObject],
-                                new XElement(settingNames[PresentableSettings.VisualObject], role.Key));
+                        tempDict.Add(settingNames[PresentableSettings.Typ],
+                                new XElement(settingNames[PresentableSettings.Typ], role.Key));
                     }
                 }
                 else if (uiEle is CheckBox)
@@ -1612,8 +1610,10 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                 else if (uiEle is ComboBox)
                 {
                     // The index is stored rather than the item text; with no selection this writes
-                    // -1.
-                    tempDict.Add((uiEle as ComboBox).Name, new XElement((uiEle as ComboBox).Name, (uiEle as ComboBox).SelectedIndex.ToString()));
+                    // -1. The provider is stored by name, as its combo box is filled.
+                    string comboValue = (uiEle as ComboBox).Name == settingNames[PresentableSettings.Provider] && (uiEle as ComboBox).SelectedItem != null
+                        ? providerNames[(uiEle as ComboBox).SelectedItem.ToString()].ToString() : (uiEle as ComboBox).SelectedIndex.ToString();
+                    tempDict.Add((uiEle as ComboBox).Name, new XElement((uiEle as ComboBox).Name, comboValue));
                 }
                 else if (uiEle is RadColorPicker)
                 {
@@ -1622,6 +1622,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                 else if (uiEle is VELLENO.Dashboard.Controls.FontPicker.FontPicker)
                 {
                     XElement xe = (uiEle as VELLENO.Dashboard.Controls.FontPicker.FontPicker).FontPropertiesToXElement((uiEle as VELLENO.Dashboard.Controls.FontPicker.FontPicker).FontProperties);
+                    xe.Name = (uiEle as VELLENO.Dashboard.Controls.FontPicker.FontPicker).Name;
                     tempDict.Add((uiEle as VELLENO.Dashboard.Controls.FontPicker.FontPicker).Name, xe);
                 }
             }

@@ -82,7 +82,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
 
                 if (!result)
                 {
-                    svr.IsValid = SettingsValidationResult.SettingsAre.Is_Broken;
+                    svr.IsValid = SettingsValidationResult.SettingsAre.NotValid;
                     svr.ValidationViolation.Add("'" + key + "' " + ts.Get(sec.SectionName, sec.Keys.Validation.NotNumeric) + ": " + svr.ValResultDict[key].Value);
                 }
             }
@@ -98,7 +98,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
 
                 if (!result)
                 {
-                    svr.IsValid = SettingsValidationResult.SettingsAre.Is_Broken;
+                    svr.IsValid = SettingsValidationResult.SettingsAre.NotValid;
                     svr.ValidationViolation.Add("'" + key + "' " + ts.Get(sec.SectionName, sec.Keys.Validation.NotBoolean) + ": " + svr.ValResultDict[key].Value);
                 }
             }
@@ -114,7 +114,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
 
                 if (!result)
                 {
-                    svr.IsValid = SettingsValidationResult.SettingsAre.Is_Broken;
+                    svr.IsValid = SettingsValidationResult.SettingsAre.NotValid;
                     svr.ValidationViolation.Add("'" + key + "' " + ts.Get(sec.SectionName, sec.Keys.Validation.NoDate) + ": " + svr.ValResultDict[key].Value);
                 }
             }
@@ -132,7 +132,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                 double intval = Convert.ToDouble(svr.ValResultDict[key].Value);
                 if ((intval < lower) || (intval > upper))
                 {
-                    svr.IsValid = SettingsValidationResult.SettingsAre.Is_Broken;
+                    svr.IsValid = SettingsValidationResult.SettingsAre.NotValid;
                     svr.ValidationViolation.Add("'" + key + "' " + ts.Get(sec.SectionName, sec.Keys.Validation.IsNotBetween) + " " + lower.ToString() + " " + ts.Get(sec.SectionName, sec.Keys.Global.And) + " " + upper.ToString() + " " + ts.Get(sec.SectionName, sec.Keys.Validation.ButHasTheValue) + ": " + svr.ValResultDict[key].Value);
                 }
             }
@@ -144,7 +144,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
             {
                 if (svr.ValResultDict[key].Value != mustValue)
                 {
-                    svr.IsValid = SettingsValidationResult.SettingsAre.Is_Broken;
+                    svr.IsValid = SettingsValidationResult.SettingsAre.NotValid;
                     svr.ValidationViolation.Add("'" + key + "' " + ts.Get(sec.SectionName, sec.Keys.Validation.HasNotRightValue) + " '" + mustValue + "', " + ts.Get(sec.SectionName, sec.Keys.Validation.ButHasValue) + " '" + svr.ValResultDict[key].Value + "'");               
                 }
             }
@@ -170,7 +170,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
 
                 if (!validFound)
                 {
-                    svr.IsValid = SettingsValidationResult.SettingsAre.Is_Broken;
+                    svr.IsValid = SettingsValidationResult.SettingsAre.NotValid;
                     string allValues = "";
                     foreach (string value in allowedValues)
                     {
@@ -196,7 +196,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
         /// </summary>
         private static void AutoGenerateSettingsField(SettingsValidationResult svr, SettingsField field)
         {
-            var keyOfInternalGuid = SettingNames.GetPresentableSettingNames()[PresentableSettings.is_InternalGuid];
+            var keyOfInternalGuid = SettingNames.GetPresentableSettingNames()[PresentableSettings.Guid];
             if (!svr.ValResultDict.Keys.Contains(field.FieldName))
             {
                 // The internal guid key gets a fresh guid instead of its default, so each newly
@@ -250,7 +250,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                     CheckForExistence(svr, field.FieldName);
                 }
             }
-            else if (field.FieldType == SettingsFieldFieldType.IntNumeric)
+            else if (field.FieldType == SettingsFieldFieldType.Int)
             {
                 // Because zero means unset, a range such as -10..0 cannot be expressed; a negative
                 // lowest with a positive highest is still passed through as given.
@@ -271,7 +271,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                     CheckForExistenceAndNumericness(svr, field.FieldName,true, ts, sec);
                 }
             }
-            else if (field.FieldType == SettingsFieldFieldType.DoubleNumeric)
+            else if (field.FieldType == SettingsFieldFieldType.Double)
             {
                 if (field.LowestAllowedIntValue > 0 || field.HighestAllowedIntValue > 0)
                 {
@@ -294,7 +294,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
             {
                 CheckForExistenceAndDateTimeness(svr, field.FieldName, ts, sec);
             }
-            else if (field.FieldType == SettingsFieldFieldType.Boolean)
+            else if (field.FieldType == SettingsFieldFieldType.Bool)
             {
                 CheckForExistenceAndBoolness(svr, field.FieldName, ts, sec);
             }
@@ -316,6 +316,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                 // all fields beyond "SeriesUIExtraTab" are ctrl-specific and cannot be validated that easily
                 if (field.PaneName != "SeriesUIExtraTab")
                 {
+                    AutoGenerateSettingsField(svr, field);
                     ValidateSettingsField(svr, field, ts, sec);
                 }
             }

@@ -16,15 +16,18 @@ namespace VELLENO.Dashboard.Structs
     public SettingsFieldFieldType FieldType { get; set; }
     public SettingsFieldControlTypes ControlType { get; set; }
     public SettingsChanged RefreshAddInAfterValueChange { get; set; }
-    public Visibility VisibilityInUI { get; set; }
+    /// <summary>
+    /// Visible unless set. Kept as object, so that this class loads where no WPF is.
+    /// </summary>
+    public Visibility VisibilityInUI
+    {
+      get { return visibilityInUI == null ? Visibility.Visible : (Visibility)visibilityInUI; }
+      set { visibilityInUI = value; }
+    }
+    private object visibilityInUI;
     public List<string> AllowedStringValues { get; set; }
     public List<string> ComboBoxValues { get; set; }
     public int LowestAllowedIntValue { get; set; }
     public int HighestAllowedIntValue { get; set; }
-
-    public SettingsField()
-    {
-      VisibilityInUI = Visibility.Visible;
-    }
   }
 }

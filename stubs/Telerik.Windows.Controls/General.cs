@@ -15,6 +15,15 @@ namespace Telerik.Windows.Controls
     {
     }
 
+    public class Office_BlackTheme : Theme { }
+    public class Office_BlueTheme : Theme { }
+    public class Office_SilverTheme : Theme { }
+    public class SummerTheme : Theme { }
+    public class VistaTheme : Theme { }
+    public class Windows7Theme : Theme { }
+    public class TransparentTheme : Theme { }
+    public class Expression_DarkTheme : Theme { }
+
     public static class StyleManager
     {
         public static readonly DependencyProperty ThemeProperty =

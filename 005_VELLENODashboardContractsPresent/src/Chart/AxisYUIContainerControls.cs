@@ -2,7 +2,6 @@ using VELLENO.Dashboard.Structs;
 using VELLENO.Dashboard.Structs.Chart;
 using VELLENO.Dashboard.Structs.Data;
 using VELLENO.Dashboard.Structs.DataFilter;
-using VELLENO.Dashboard.Structs.Input;
 using VELLENO.Dashboard.Structs.Localization;
 using VELLENO.SelvoTix.MLS;
 

@@ -31,7 +31,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Chart
 
                          PaneName = "Torte",
 
-                         RefreshAddInAfterValueChange = SettingsChanged.WithDataBinding,
+                         RefreshAddInAfterValueChange = SettingsChanged.Data,
 
                          DefaultValue = "2D"
                      },
@@ -48,7 +48,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Chart
 
                          PaneName = "Torte",
 
-                         RefreshAddInAfterValueChange = SettingsChanged.WithDataBinding,
+                         RefreshAddInAfterValueChange = SettingsChanged.Data,
 
                          DefaultValue = "Torte"
                      },
@@ -63,7 +63,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Chart
 
                          PaneName = "Torte",
 
-                         RefreshAddInAfterValueChange = SettingsChanged.WithDataBinding,
+                         RefreshAddInAfterValueChange = SettingsChanged.Data,
                      },
                       new SettingsField {
                          FieldName = "LegendLabelField",  
@@ -76,7 +76,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Chart
 
                          FieldUIName = "Legende Bezeichnerfeld",
 
-                         RefreshAddInAfterValueChange = SettingsChanged.WithDataBinding,
+                         RefreshAddInAfterValueChange = SettingsChanged.Data,
                      },
                       new SettingsField {
                          FieldName = "PieLabelField",  
@@ -89,7 +89,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Chart
 
                          FieldUIName = "Tortenstücke Bezeichnerfeld",
 
-                         RefreshAddInAfterValueChange = SettingsChanged.WithDataBinding,
+                         RefreshAddInAfterValueChange = SettingsChanged.Data,
                      },
                       new SettingsField {
                          FieldName = "ToolTipLabelField",  
@@ -102,7 +102,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Chart
                       
                          FieldUIName = "Tooltips Bezeichnerfeld",
 
-                         RefreshAddInAfterValueChange = SettingsChanged.WithDataBinding,
+                         RefreshAddInAfterValueChange = SettingsChanged.Data,
                      }
                       
         };

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using VELLENO.Dashboard.Contracts.Presentable.Helpers;
 using VELLENO.Dashboard.Structs;
 using VELLENO.Dashboard.Structs.Chart;
-using VELLENO.Dashboard.Structs.Input;
 using VELLENO.Dashboard.Structs.Localization;
 using VELLENO.SelvoTix.MLS;
 

@@ -231,7 +231,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Chart
 
         private void btnRemoveSeries_Click(object sender, RoutedEventArgs e)
         {
-            MessageBoxResult res = MessageBox.Show(ts.Get(sec.SectionName, sec.Keys.SeriesProperiesUi.AddSeries), ts.Get(sec.SectionName, sec.Keys.Global.ApplicationTitle), MessageBoxButton.YesNoCancel, MessageBoxImage.Question, MessageBoxResult.Yes);
+            MessageBoxResult res = MessageBox.Show(ts.Get(sec.SectionName, sec.Keys.SeriesProperiesUi.DeleteSelectedSeries), ts.Get(sec.SectionName, sec.Keys.Global.ApplicationTitle), MessageBoxButton.YesNoCancel, MessageBoxImage.Question, MessageBoxResult.Yes);
 
             // Only Yes removes; No and Cancel both leave everything unchanged.
             if (res == MessageBoxResult.Yes)

@@ -1,7 +1,6 @@
 using VELLENO.Dashboard.Structs;
 using VELLENO.Dashboard.Structs.Chart;
 using VELLENO.Dashboard.Structs.Data;
-using VELLENO.Dashboard.Structs.Input;
 using VELLENO.Dashboard.Structs.Localization;
 using VELLENO.SelvoTix.MLS;
 

@@ -4,6 +4,8 @@ using System.Globalization;
 
 namespace VELLENO.Dashboard.Contracts.Presentable.Helpers
 {
+    using Color = System.Windows.Media.Color;
+
     /// <summary>
     /// Converts the string in a color
     /// </summary>

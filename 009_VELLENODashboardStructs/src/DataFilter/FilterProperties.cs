@@ -17,14 +17,25 @@ namespace VELLENO.Dashboard.Structs.DataFilter
         public Guid Guid { get; set; }
         public CompositeFilterDescriptorCollection Filter { get; set; }
         public string FilterXML { get; set; }
-        public List<AddinRepresentation> ExistingAddins { get; set; }
-        public List<AddinRepresentation> ParticipatingAddins { get; set; }
+
+        /// <summary>
+        /// The add-in lists are made on first use, so that a filter can be used where no WPF is.
+        /// </summary>
+        private List<AddinRepresentation> existingAddins, participatingAddins;
+        public List<AddinRepresentation> ExistingAddins
+        {
+            get { return existingAddins ?? (existingAddins = new List<AddinRepresentation>()); }
+            set { existingAddins = value; }
+        }
+        public List<AddinRepresentation> ParticipatingAddins
+        {
+            get { return participatingAddins ?? (participatingAddins = new List<AddinRepresentation>()); }
+            set { participatingAddins = value; }
+        }
 
         public FilterProperties()
         {
             Filter = new CompositeFilterDescriptorCollection();
-            ExistingAddins = new List<AddinRepresentation>();
-            ParticipatingAddins = new List<AddinRepresentation>();
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ namespace VELLENO.Dashboard.Structs.Editions
   {
     Express = 1,
     Standard = 2,
-    Professional = 4
+    Professional = 4,
+    Rep = 8
   }
 }

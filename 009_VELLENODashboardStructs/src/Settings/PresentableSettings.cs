@@ -26,6 +26,10 @@ namespace VELLENO.Dashboard.Structs.Settings
     TitelHorizontaleAusrichtung,
     ShowPaneTitleBar,
     PaneTitle,
+    HasTotalRow,
+    ReloadOnDemand,
+    UseBingTiles,
+    UseRegDefaultConnection,
 
     /// <summary>
     /// Version through ProtectionPassword must keep this order and stay together, since these
