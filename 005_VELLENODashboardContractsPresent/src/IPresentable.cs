@@ -67,7 +67,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
         /// </summary>
         DockPanel DeliverDrawing();
         DockPanel DeliverMiniDrawing();
-        void SetGlobalConnection(ConnectionInfo connect);
+        void SetGlobalConnection(ConnectionInfo connect, bool withDataBinding);
         void SetTelerikTheme(TelerikTheme theme);
         void ApplicationClosing();
         void ExportAddIn(ExportFormat format);

@@ -91,7 +91,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		public abstract void RefillSettingsUI();
 		public abstract void RequeryView(bool withDataBinding);
 		public abstract void RedrawView();
-		public abstract void SetGlobalConnection(ConnectionInfo connect);
+		public abstract void SetGlobalConnection(ConnectionInfo connect, bool withDataBinding);
 		public abstract void SetTelerikTheme(TelerikTheme theme);
 		public abstract void ApplicationClosing();
 		public abstract void ExportAddIn(ExportFormat format);

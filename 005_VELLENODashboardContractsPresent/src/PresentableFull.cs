@@ -130,7 +130,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		/// global one. The new global connection is stored only after this, so the widget keeps
 		/// pointing at the old data source.
 		/// </summary>
-		public override void SetGlobalConnection(ConnectionInfo connect) {
+		public override void SetGlobalConnection(ConnectionInfo connect, bool withDataBinding) {
 			ConnectionInfo newGlobalConnection = new ConnectionInfo(connect, true, false, Edition, ts) { ConnectionUi = AddinConnectionInfo.ConnectionUi };
 
 			if (!connect.ApplyGlobalConnectionChangeForParticipatingAddins && AddinConnectionInfo.UseGlobalConnection) {
@@ -146,7 +146,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 
 			// A requery happens only for widgets that still follow the global connection and were
 			// asked to take the change.
-			if (connect.ApplyGlobalConnectionChangeForParticipatingAddins && AddinConnectionInfo.UseGlobalConnection) { RequeryView(true); }
+			if (connect.ApplyGlobalConnectionChangeForParticipatingAddins && AddinConnectionInfo.UseGlobalConnection) { RequeryView(withDataBinding); }
 		}
 
 		/// <summary>

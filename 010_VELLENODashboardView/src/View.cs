@@ -128,18 +128,18 @@ namespace VELLENO.Dashboard.View
             {
                 // A missing setting counts as true. Only the exact lowercase string "true" counts
                 // as true when the setting is present, so "True" gives false.
-                if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.ShowPaneTitleBars]))
+                if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.ShowPaneTitleBar]))
                 {
-                    if (dashPres.Settings[dashPresSettings[PresentableSettings.ShowPaneTitleBars]].Value == "true") return true;
+                    if (dashPres.Settings[dashPresSettings[PresentableSettings.ShowPaneTitleBar]].Value == "true") return true;
                     else return false;
                 }
                 else return true;
             }
             set
             {
-                if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.ShowPaneTitleBars]))
+                if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.ShowPaneTitleBar]))
                 {
-                    dashPres.Settings[dashPresSettings[PresentableSettings.ShowPaneTitleBars]].Value = value ? "true" : "false";
+                    dashPres.Settings[dashPresSettings[PresentableSettings.ShowPaneTitleBar]].Value = value ? "true" : "false";
 
                 }
             }
@@ -150,20 +150,20 @@ namespace VELLENO.Dashboard.View
 
             // Only settings that are present and parse correctly are copied. A missing or invalid
             // value leaves the current property value unchanged.
-            if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.Visable]))
-                Sichtbar = dashPres.Settings[dashPresSettings[PresentableSettings.Visable]].Value == "true" ? true : false;
+            if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.sichtbar]))
+                Sichtbar = dashPres.Settings[dashPresSettings[PresentableSettings.sichtbar]].Value == "true" ? true : false;
             int i;
             if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.Position]))
                 if (Int32.TryParse(dashPres.Settings[dashPresSettings[PresentableSettings.Position]].Value, out i))
                     position = i;
 
-            if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.TimerRefresh]))
-                TimerRefresh = dashPres.Settings[dashPresSettings[PresentableSettings.TimerRefresh]].Value == "true" ? true : false;
-            if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.TimerSeconds]))
-                if (Int32.TryParse(dashPres.Settings[dashPresSettings[PresentableSettings.TimerSeconds]].Value, out i))
+            if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.Refresh]))
+                TimerRefresh = dashPres.Settings[dashPresSettings[PresentableSettings.Refresh]].Value == "true" ? true : false;
+            if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.Sekunden]))
+                if (Int32.TryParse(dashPres.Settings[dashPresSettings[PresentableSettings.Sekunden]].Value, out i))
                     TimerSeconds = i;
-            if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.ShowRefresherAdorner]))
-                ShowRefreshAdorner = dashPres.Settings[dashPresSettings[PresentableSettings.ShowRefresherAdorner]].Value == "true" ? true : false;
+            if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.ShowRefreshAdorner]))
+                ShowRefreshAdorner = dashPres.Settings[dashPresSettings[PresentableSettings.ShowRefreshAdorner]].Value == "true" ? true : false;
             if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.PaneTitle]))
                 PaneTitle = dashPres.Settings[dashPresSettings[PresentableSettings.PaneTitle]].Value;
             if (dashPres.FilterProperties != null)
@@ -205,6 +205,8 @@ namespace VELLENO.Dashboard.View
 
             // Create connection Info from global settings
             ConnectionInfo connect = new ConnectionInfo(globalConnect, true, false, edition, translationSupport);
+            // The add-in's own connection gets its UI, as a new add-in's does.
+            props.ConnectionInfo.CreateCryptAndUi(true);
 
             dashPres = FactoryPresentable.Factory.CreateDashboardPresentable(addin, temporarySettingsDict, connect, props.ConnectionInfo, this.edition, vellenoWareSelectParameters,translationSupport);
             AddinConnectionInfo = dashPres.AddinConnectionInfo;
@@ -224,11 +226,11 @@ namespace VELLENO.Dashboard.View
                 // In den Settings wird überprüft, ob sie gültig sind, ggf. werden sie korrigiert(Defaultwerte
                 dashPres.ValidateSettings();
 
-                if (dashPres.Settings.ContainsKey(dashPresSettings[PresentableSettings.IsProtected]))
+                if (dashPres.Settings.ContainsKey(dashPresSettings[PresentableSettings.PasswordProtected]))
                 {
                     // The comparison ignores case, so "true", "True" and "TRUE" all mark the
                     // add-in as protected.
-                    dashPres.IsProtected = dashPres.Settings[dashPresSettings[PresentableSettings.IsProtected]].Value.ToUpper() == "TRUE";
+                    dashPres.IsProtected = dashPres.Settings[dashPresSettings[PresentableSettings.PasswordProtected]].Value.ToUpper() == "TRUE";
                 }
 
                 if (props.FilterProperties != null)
@@ -309,10 +311,10 @@ namespace VELLENO.Dashboard.View
 
         private void AdornDrawing()
         {
-            // Adorners are managed only outside the Desktop edition. Existing adorners on each
+            // Adorners are managed only outside the Express edition. Existing adorners on each
             // Border child are always removed first, so repeated calls do not stack countdown
             // overlays.
-            if (edition != Edition.Desktop)
+            if (edition != Edition.Express)
             {
                 bool ad = true;
                 // The countdown overlay is shown only when both the timer refresh and the adorner
@@ -388,7 +390,7 @@ namespace VELLENO.Dashboard.View
                 {
                     filterProperties = FilterPropertiesReadXml.ReadXmlToFilterProperties(element);
                 }
-                else if (element.Name != "Connection" && element.Name != dashPresSettings[PresentableSettings.Server] && element.Name != dashPresSettings[PresentableSettings.User] && element.Name != dashPresSettings[PresentableSettings.Database] && element.Name != dashPresSettings[PresentableSettings.Password] && element.Name != dashPresSettings[PresentableSettings.Port] && element.Name != dashPresSettings[PresentableSettings.EMS] && element.Name != dashPresSettings[PresentableSettings.AllArticles])
+                else if (element.Name != "Connection" && element.Name != dashPresSettings[PresentableSettings.VellenoServer] && element.Name != dashPresSettings[PresentableSettings.VellenoUser] && element.Name != dashPresSettings[PresentableSettings.Database] && element.Name != dashPresSettings[PresentableSettings.VellenoPassword] && element.Name != dashPresSettings[PresentableSettings.Port] && element.Name != dashPresSettings[PresentableSettings.EMS] && element.Name != dashPresSettings[PresentableSettings.AllArticles])
                 {
 
                     // The stored protection password is decrypted into a fresh element. All other
@@ -508,9 +510,9 @@ namespace VELLENO.Dashboard.View
         /// </summary>
         public void RequeryView(bool withDataBinding)
         {
-            // A DataOverview view is requeried even when it is hidden. Every other view type is
+            // A table view is requeried even when it is hidden. Every other view type is
             // requeried only while visible.
-            if (Sichtbar || ViewType==ViewType.DataOverview)
+            if (Sichtbar || ViewType==ViewType.Tabelle)
             {
                 dashPres.RequeryView(withDataBinding);
                 brauchtRequery = false;
@@ -544,49 +546,47 @@ namespace VELLENO.Dashboard.View
             string returnString = "";
 
             Dictionary<PresentableSettings, string> presentableSettings = SettingNames.GetPresentableSettingNames();
-            // The default for a missing type is added under the literal key "Typ", while the
-            // element itself is named after the Type setting.
-            if (!settingsDict.Keys.Contains(presentableSettings[PresentableSettings.Type]))
+            if (!settingsDict.Keys.Contains(presentableSettings[PresentableSettings.Typ]))
             {
-                settingsDict.Add("Typ", new XElement(presentableSettings[PresentableSettings.Type], "unbestimmt"));
+                settingsDict.Add(presentableSettings[PresentableSettings.Typ], new XElement(presentableSettings[PresentableSettings.Typ], "unbestimmt"));
             } 
             
-            if (!settingsDict.Keys.Contains(presentableSettings[PresentableSettings.Title]))
+            if (!settingsDict.Keys.Contains(presentableSettings[PresentableSettings.Titel]))
             {
-                settingsDict.Add(presentableSettings[PresentableSettings.Title], new XElement(presentableSettings[PresentableSettings.Title], "Titel"));
+                settingsDict.Add(presentableSettings[PresentableSettings.Titel], new XElement(presentableSettings[PresentableSettings.Titel], "Titel"));
             }
             
-            if (!settingsDict.Keys.Contains(presentableSettings[PresentableSettings.TitleSize]))
+            if (!settingsDict.Keys.Contains(presentableSettings[PresentableSettings.TitelGroesse]))
             {
                 // Missing values are added without being reported. Only a value that is present
                 // but not a number goes into the returned message.
-                settingsDict.Add(presentableSettings[PresentableSettings.TitleSize], new XElement(presentableSettings[PresentableSettings.TitleSize], "16"));
+                settingsDict.Add(presentableSettings[PresentableSettings.TitelGroesse], new XElement(presentableSettings[PresentableSettings.TitelGroesse], "16"));
             }
             else
             {
-                if (!Int32.TryParse(settingsDict[presentableSettings[PresentableSettings.TitleSize]].Value, out i))
+                if (!Int32.TryParse(settingsDict[presentableSettings[PresentableSettings.TitelGroesse]].Value, out i))
                 {
                     returnString += "Titelgröße ist keine Zahl\n";
                     if (autoKorrektur)
                     {
-                        settingsDict[presentableSettings[PresentableSettings.TitleSize]].Value = "16";
+                        settingsDict[presentableSettings[PresentableSettings.TitelGroesse]].Value = "16";
                     }
                 }
             }
-            if (!settingsDict.Keys.Contains(presentableSettings[PresentableSettings.TitleHorizontalAlignment]))
+            if (!settingsDict.Keys.Contains(presentableSettings[PresentableSettings.TitelHorizontaleAusrichtung]))
             {
-                settingsDict.Add(presentableSettings[PresentableSettings.TitleHorizontalAlignment], new XElement(presentableSettings[PresentableSettings.TitleHorizontalAlignment], "0"));
+                settingsDict.Add(presentableSettings[PresentableSettings.TitelHorizontaleAusrichtung], new XElement(presentableSettings[PresentableSettings.TitelHorizontaleAusrichtung], "0"));
             }
             else
             {
-                if (!Int32.TryParse(settingsDict[presentableSettings[PresentableSettings.TitleHorizontalAlignment]].Value, out i))
+                if (!Int32.TryParse(settingsDict[presentableSettings[PresentableSettings.TitelHorizontaleAusrichtung]].Value, out i))
                 {
                     returnString += "Titelausrichtung ist keine Zahl\n";
                     if (autoKorrektur)
                     {
                         // A non-numeric alignment is corrected to "1", while a missing alignment
                         // defaults to "0".
-                        settingsDict[presentableSettings[PresentableSettings.TitleHorizontalAlignment]].Value = "1";
+                        settingsDict[presentableSettings[PresentableSettings.TitelHorizontaleAusrichtung]].Value = "1";
                     }
                 }
             }
@@ -656,7 +656,7 @@ namespace VELLENO.Dashboard.View
         private void ValidateType(Dictionary<string, XElement> settingsDict)
         {
             Dictionary<Structs.Settings.PresentableSettings, string> presentableSettings = SettingNames.GetPresentableSettingNames();
-            string key = presentableSettings[PresentableSettings.Type];
+            string key = presentableSettings[PresentableSettings.Typ];
             if (!settingsDict.Keys.Contains(key))
             {
                 settingsDict.Add(key, new XElement(key, "unbestimmt"));
@@ -709,11 +709,11 @@ namespace VELLENO.Dashboard.View
         // RequeryDBThreaded angelegt, die in einem eigenen Thread weiterarbeitet
         private void RefreshEverySeconds()
         {
-            // Timer refresh runs only outside the Desktop edition, only when the TimerRefresh
+            // Timer refresh runs only outside the Express edition, only when the TimerRefresh
             // setting is literally "true", and only for a positive TimerSeconds. Any earlier
             // refresh thread is aborted first, so at most one refresh thread per view is alive
             // after this call.
-            if (edition != Edition.Desktop && dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.TimerRefresh]) && dashPres.Settings[dashPresSettings[PresentableSettings.TimerRefresh]].Value == "true" && TimerSeconds > 0)
+            if (edition != Edition.Express && dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.Refresh]) && dashPres.Settings[dashPresSettings[PresentableSettings.Refresh]].Value == "true" && TimerSeconds > 0)
             {
                 if (backgroundThreadRefreshTimer != null)
                     backgroundThreadRefreshTimer.Abort();
@@ -822,9 +822,9 @@ namespace VELLENO.Dashboard.View
         {
             get
             {
-                if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.Visable]))
+                if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.sichtbar]))
                 {
-                    if (dashPres.Settings[dashPresSettings[PresentableSettings.Visable]].Value == "true") return true;
+                    if (dashPres.Settings[dashPresSettings[PresentableSettings.sichtbar]].Value == "true") return true;
                     else return false;
                 }
                 else return true;
@@ -833,9 +833,9 @@ namespace VELLENO.Dashboard.View
             {
                 // FireSetToVisible is raised even when no Visable setting exists to store the
                 // value.
-                if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.Visable]))
+                if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.sichtbar]))
                 {
-                    dashPres.Settings[dashPresSettings[PresentableSettings.Visable]].Value = value ? "true" : "false";
+                    dashPres.Settings[dashPresSettings[PresentableSettings.sichtbar]].Value = value ? "true" : "false";
 
                 }
                 FireSetToVisible(value);
@@ -1244,8 +1244,7 @@ namespace VELLENO.Dashboard.View
         {
             if (dashPres != null)
             {
-                // withDataBinding is not passed on to the presentable.
-                dashPres.SetGlobalConnection(connect);
+                dashPres.SetGlobalConnection(connect, withDataBinding);
             }
         }
 

@@ -30,6 +30,11 @@ namespace VELLENO.Dashboard.Structs.Settings
     ReloadOnDemand,
     UseBingTiles,
     UseRegDefaultConnection,
+    Theme,
+    Database,
+    Port,
+    EMS,
+    AllArticles,
 
     /// <summary>
     /// Version through ProtectionPassword must keep this order and stay together, since these

@@ -10,10 +10,13 @@ namespace VELLENO.Dashboard.View.RefreshDecorator
     public partial class RefreshTimer
     {
         private Double? _from;
+        private DoubleAnimation _timerAnimation;
 
         public RefreshTimer()
         {
             InitializeComponent();
+            // A name inside the resources gets no field, so the animation is taken from its storyboard.
+            _timerAnimation = (DoubleAnimation)((Storyboard)Resources["TimerStory"]).Children[0];
         }
 
         /// <summary>
