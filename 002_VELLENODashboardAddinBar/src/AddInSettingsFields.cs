@@ -39,7 +39,7 @@ namespace VELLENO.Dashboard.Addin.Bar
 						ts.Get(sec.SectionName, sec.Keys.AddinSettingsFields.DefinitionListEntry9)
 					},
 					PaneName = ts.Get(sec.SectionName, sec.Keys.Categories.Chart),
-					RefreshAddInAfterValueChange = SettingsChanged.RSAddInValueChanged,
+					RefreshAddInAfterValueChange = SettingsChanged.Data,
 					DefaultValue = "0"
 				},
 				new SettingsField
@@ -49,7 +49,7 @@ namespace VELLENO.Dashboard.Addin.Bar
 					FieldUIName = ts.Get(sec.SectionName, sec.Keys.AddinSettingsFields.Legend),
 					ControlType = SettingsFieldControlTypes.TextBox,
 					PaneName = "SeriesUIExtraTab",
-					RefreshAddInAfterValueChange = SettingsChanged.RSAddInValueChanged,
+					RefreshAddInAfterValueChange = SettingsChanged.Data,
 					DefaultValue = ""
 				},
 				new SettingsField
@@ -59,7 +59,7 @@ namespace VELLENO.Dashboard.Addin.Bar
 					FieldUIName = ts.Get(sec.SectionName, sec.Keys.AddinSettingsFields.BarColor),
 					ControlType = SettingsFieldControlTypes.ColorPicker,
 					PaneName = "SeriesUIExtraTab",
-					RefreshAddInAfterValueChange = SettingsChanged.RSAddInValueChanged,
+					RefreshAddInAfterValueChange = SettingsChanged.Data,
 					DefaultValue = ""
 				}
 			};

@@ -30,7 +30,7 @@ namespace VELLENO.Dashboard.Addin.Bar
 			// A format with no case here does nothing and raises no error.
 			switch (exportFormat)
 			{
-				case ExportFormat.Image:
+				case ExportFormat.Bmp:
 					ExportToBmp();
 					break;
 				case ExportFormat.Excel:

@@ -198,18 +198,18 @@ namespace VELLENO.Dashboard.Addin.Gauge
             switch (this.Settings["GaugeTheme"].Value)
             {
                 case "0":
-                    this.mainGaugeCtrl.Theme = ThemeConverter.Convert(TelerikTheme.OfficeBlack);
-                    this.ChartProperties.TelerikStyle.Theme = TelerikTheme.OfficeBlack;
+                    this.mainGaugeCtrl.Theme = ThemeConverter.Convert(TelerikTheme.Office_Black);
+                    this.ChartProperties.TelerikStyle.Theme = TelerikTheme.Office_Black;
                     break;
 
                 case "1":
-                    this.mainGaugeCtrl.Theme = ThemeConverter.Convert(TelerikTheme.OfficeBlue);
-                    this.ChartProperties.TelerikStyle.Theme = TelerikTheme.OfficeBlue;
+                    this.mainGaugeCtrl.Theme = ThemeConverter.Convert(TelerikTheme.Office_Blue);
+                    this.ChartProperties.TelerikStyle.Theme = TelerikTheme.Office_Blue;
                     break;
 
                 case "2":
-                    this.mainGaugeCtrl.Theme = ThemeConverter.Convert(TelerikTheme.OfficeSilver);
-                    this.ChartProperties.TelerikStyle.Theme = TelerikTheme.OfficeSilver;
+                    this.mainGaugeCtrl.Theme = ThemeConverter.Convert(TelerikTheme.Office_Silver);
+                    this.ChartProperties.TelerikStyle.Theme = TelerikTheme.Office_Silver;
                     break;
 
                 case "3":
@@ -233,8 +233,8 @@ namespace VELLENO.Dashboard.Addin.Gauge
                     break;
 
                 case "7":
-                    this.mainGaugeCtrl.Theme = ThemeConverter.Convert(TelerikTheme.ExpressionDark);
-                    this.ChartProperties.TelerikStyle.Theme = TelerikTheme.ExpressionDark;
+                    this.mainGaugeCtrl.Theme = ThemeConverter.Convert(TelerikTheme.Expression_Dark);
+                    this.ChartProperties.TelerikStyle.Theme = TelerikTheme.Expression_Dark;
                     break;
             }
 
@@ -338,15 +338,15 @@ namespace VELLENO.Dashboard.Addin.Gauge
 
             switch (theme)
             {
-                case TelerikTheme.OfficeBlack:
+                case TelerikTheme.Office_Black:
                     this.Settings["GaugeTheme"].Value = "0";
                     break;
 
-                case TelerikTheme.OfficeBlue:
+                case TelerikTheme.Office_Blue:
                     this.Settings["GaugeTheme"].Value = "1";
                     break;
 
-                case TelerikTheme.OfficeSilver:
+                case TelerikTheme.Office_Silver:
                     this.Settings["GaugeTheme"].Value = "2";
                     break;
 
@@ -366,7 +366,7 @@ namespace VELLENO.Dashboard.Addin.Gauge
                     this.Settings["GaugeTheme"].Value = "6";
                     break;
 
-                case TelerikTheme.ExpressionDark:
+                case TelerikTheme.Expression_Dark:
                     this.Settings["GaugeTheme"].Value = "7";
                     break;
             }
@@ -406,80 +406,80 @@ namespace VELLENO.Dashboard.Addin.Gauge
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "GaugeTheme", FieldType = SettingsFieldFieldType.String, 
             FieldUIName = ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.GaugeTheme), ControlType = SettingsFieldControlTypes.ComboBox, 
             ComboBoxValues = new List<string>() { "Office Black", "Office Blue", "Office Silver", "Summer", "Vista", "Windows7", "Transparent", "Expession Dark" }, 
-            RefreshAddInAfterValueChange = SettingsChanged.Redraw, DefaultValue = "0"},
+            RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual, DefaultValue = "0"},
 
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "MainViewType", FieldType = SettingsFieldFieldType.String, 
             FieldUIName = ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewType), ControlType = SettingsFieldControlTypes.ComboBox,
-            ComboBoxValues = new List<string>() { ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewTypeRound), ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewTypeDigital), ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewTypeLinear) }, 
-            DefaultValue = "0", RefreshAddInAfterValueChange = SettingsChanged.Redraw},
+            ComboBoxValues = new List<string>() { ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewTypeRound), ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewTypeLinear), ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewTypeDigital) }, 
+            DefaultValue = "0", RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual},
 
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "SkaleDimensionLabel", FieldType = SettingsFieldFieldType.String, 
-                FieldUIName = ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.SkaleDimensionLabel), ControlType = SettingsFieldControlTypes.Text, 
-                DefaultValue = "x 10.000 €", RefreshAddInAfterValueChange = SettingsChanged.Redraw},
+                FieldUIName = ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.SkaleDimensionLabel), ControlType = SettingsFieldControlTypes.TextBox, 
+                DefaultValue = "x 10.000 €", RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual},
 
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "SkaleMin", FieldType = SettingsFieldFieldType.Double, 
-                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MinValue), ControlType = SettingsFieldControlTypes.Text, 
-                DefaultValue = "0", RefreshAddInAfterValueChange = SettingsChanged.Redraw},
+                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MinValue), ControlType = SettingsFieldControlTypes.TextBox, 
+                DefaultValue = "0", RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual},
 
              new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "SkaleMax", FieldType = SettingsFieldFieldType.Double, 
-                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MaxValue), ControlType = SettingsFieldControlTypes.Text, 
-                DefaultValue = "100", RefreshAddInAfterValueChange = SettingsChanged.Redraw},
+                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MaxValue), ControlType = SettingsFieldControlTypes.TextBox, 
+                DefaultValue = "100", RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual},
 
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "SkaleStep", FieldType = SettingsFieldFieldType.Double, 
-                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.Step), ControlType = SettingsFieldControlTypes.Text, 
-                DefaultValue = "10", RefreshAddInAfterValueChange = SettingsChanged.Redraw},
+                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.Step), ControlType = SettingsFieldControlTypes.TextBox, 
+                DefaultValue = "10", RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual},
 
          //Bereich 1
-            new SettingsField {  PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "RangeOneColor", FieldType = SettingsFieldFieldType.LIBColor,
+            new SettingsField {  PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "RangeOneColor", FieldType = SettingsFieldFieldType.Color,
             FieldUIName = ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.RangeOneColor), ControlType = SettingsFieldControlTypes.ColorPicker,
-            RefreshAddInAfterValueChange = SettingsChanged.Redraw, DefaultValue = "#FF0070C0"},
+            RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual, DefaultValue = "#FF0070C0"},
             
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "RangeOneFrom", FieldType = SettingsFieldFieldType.Double, 
-                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MinValue), ControlType = SettingsFieldControlTypes.Text, 
-                DefaultValue = "0", RefreshAddInAfterValueChange = SettingsChanged.Redraw},
+                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MinValue), ControlType = SettingsFieldControlTypes.TextBox, 
+                DefaultValue = "0", RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual},
 
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "RangeOneTo", FieldType = SettingsFieldFieldType.Double, 
-                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MaxValue), ControlType = SettingsFieldControlTypes.Text, 
-                DefaultValue = "25", RefreshAddInAfterValueChange = SettingsChanged.Redraw},
+                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MaxValue), ControlType = SettingsFieldControlTypes.TextBox, 
+                DefaultValue = "25", RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual},
 
         //Bereich 2
-            new SettingsField {  PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "RangeTwoColor", FieldType = SettingsFieldFieldType.LIBColor,
+            new SettingsField {  PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "RangeTwoColor", FieldType = SettingsFieldFieldType.Color,
             FieldUIName = ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.RangeTwoColor), ControlType = SettingsFieldControlTypes.ColorPicker,
-            RefreshAddInAfterValueChange = SettingsChanged.Redraw, DefaultValue = "#FF00B0F0"},
+            RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual, DefaultValue = "#FF00B0F0"},
             
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "RangeTwoFrom", FieldType = SettingsFieldFieldType.Double, 
-                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MinValue), ControlType = SettingsFieldControlTypes.Text, 
-                DefaultValue = "25", RefreshAddInAfterValueChange = SettingsChanged.Redraw},
+                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MinValue), ControlType = SettingsFieldControlTypes.TextBox, 
+                DefaultValue = "25", RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual},
 
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "RangeTwoTo", FieldType = SettingsFieldFieldType.Double, 
-                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MaxValue), ControlType = SettingsFieldControlTypes.Text, 
-                DefaultValue = "50", RefreshAddInAfterValueChange = SettingsChanged.Redraw},
+                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MaxValue), ControlType = SettingsFieldControlTypes.TextBox, 
+                DefaultValue = "50", RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual},
 
         //Bereich 3
-            new SettingsField {  PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "RangeThreeColor", FieldType = SettingsFieldFieldType.LIBColor,
+            new SettingsField {  PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "RangeThreeColor", FieldType = SettingsFieldFieldType.Color,
             FieldUIName = ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.RangeThreeColor), ControlType = SettingsFieldControlTypes.ColorPicker,
-            RefreshAddInAfterValueChange = SettingsChanged.Redraw, DefaultValue = "#FF00B050"},
+            RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual, DefaultValue = "#FF00B050"},
             
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "RangeThreeFrom", FieldType = SettingsFieldFieldType.Double, 
-                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MinValue), ControlType = SettingsFieldControlTypes.Text, 
-                DefaultValue = "50", RefreshAddInAfterValueChange = SettingsChanged.Redraw},
+                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MinValue), ControlType = SettingsFieldControlTypes.TextBox, 
+                DefaultValue = "50", RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual},
 
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "RangeThreeTo", FieldType = SettingsFieldFieldType.Double, 
-                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MaxValue), ControlType = SettingsFieldControlTypes.Text, 
-                DefaultValue = "75", RefreshAddInAfterValueChange = SettingsChanged.Redraw},
+                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MaxValue), ControlType = SettingsFieldControlTypes.TextBox, 
+                DefaultValue = "75", RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual},
 
         //Bereich 4
-            new SettingsField {  PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "RangeFourColor", FieldType = SettingsFieldFieldType.LIBColor,
+            new SettingsField {  PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "RangeFourColor", FieldType = SettingsFieldFieldType.Color,
             FieldUIName = ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.RangeFourColor), ControlType = SettingsFieldControlTypes.ColorPicker,
-            RefreshAddInAfterValueChange = SettingsChanged.Redraw, DefaultValue = "#FFFFFF00"},
+            RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual, DefaultValue = "#FFFFFF00"},
             
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "RangeFourFrom", FieldType = SettingsFieldFieldType.Double, 
-                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MinValue), ControlType = SettingsFieldControlTypes.Text, 
-                DefaultValue = "75", RefreshAddInAfterValueChange = SettingsChanged.Redraw},
+                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MinValue), ControlType = SettingsFieldControlTypes.TextBox, 
+                DefaultValue = "75", RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual},
 
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "RangeFourTo", FieldType = SettingsFieldFieldType.Double, 
-                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MaxValue), ControlType = SettingsFieldControlTypes.Text, 
-                DefaultValue = "100", RefreshAddInAfterValueChange = SettingsChanged.Redraw}
+                FieldUIName = ts.Get(presSec.SectionName, presSec.Keys.ChartAxisBoth.MaxValue), ControlType = SettingsFieldControlTypes.TextBox, 
+                DefaultValue = "100", RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual}
             };
         }
     }

@@ -2,22 +2,33 @@
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
 
 namespace Telerik.Windows.Controls.Charting
 {
     public class ChartDefaultView : Control
     {
         private readonly ChartArea chartArea = new ChartArea();
+        private readonly ChartLegend chartLegend = new ChartLegend();
+        private readonly ChartTitle chartTitle = new ChartTitle();
 
         public ChartArea ChartArea { get { return chartArea; } }
+        public ChartLegend ChartLegend { get { return chartLegend; } }
+        public ChartTitle ChartTitle { get { return chartTitle; } }
     }
 
     public class ChartArea : Control
     {
         private readonly Collection<object> extensions = new Collection<object>();
+        private readonly ObservableCollection<DataSeries> dataSeries = new ObservableCollection<DataSeries>();
+        private readonly AxisX axisX = new AxisX();
+        private readonly AxisY axisY = new AxisY();
 
         public LabelFormatBehavior LabelFormatBehavior { get; set; }
         public Collection<object> Extensions { get { return extensions; } }
+        public ObservableCollection<DataSeries> DataSeries { get { return dataSeries; } }
+        public AxisX AxisX { get { return axisX; } }
+        public AxisY AxisY { get { return axisY; } }
     }
 
     public class ChartLegend : Control
@@ -61,6 +72,43 @@ namespace Telerik.Windows.Controls.Charting
         public Visibility StripLinesVisibility { get; set; }
         public Visibility MajorGridLinesVisibility { get; set; }
     }
+
+    /// <summary>The points of one series; nothing is drawn from them.</summary>
+    public class DataSeries : ObservableCollection<DataPoint>
+    {
+        public string LegendLabel { get; set; }
+        public SeriesDefinition Definition { get; set; } = new BarSeriesDefinition();
+    }
+
+    public class DataPoint
+    {
+        public double YValue { get; set; }
+        public string XCategory { get; set; }
+        public string Label { get; set; }
+        public object Tooltip { get; set; }
+    }
+
+    public class SeriesAppearanceSettings
+    {
+        public Brush Fill { get; set; }
+    }
+
+    public abstract class SeriesDefinition
+    {
+        private readonly SeriesAppearanceSettings appearance = new SeriesAppearanceSettings();
+
+        public SeriesAppearanceSettings Appearance { get { return appearance; } }
+    }
+
+    public class BarSeriesDefinition : SeriesDefinition { }
+    public class StackedBarSeriesDefinition : SeriesDefinition { }
+    public class StackedBar100SeriesDefinition : SeriesDefinition { }
+    public class Bar3DSeriesDefinition : SeriesDefinition { }
+    public class StackedBar3DSeriesDefinition : SeriesDefinition { }
+    public class StackedBar100_3DSeriesDefinition : SeriesDefinition { }
+    public class HorizontalBarSeriesDefinition : SeriesDefinition { }
+    public class HorizontalStackedBarSeriesDefinition : SeriesDefinition { }
+    public class HorizontalStackedBar100SeriesDefinition : SeriesDefinition { }
 
     public class CameraExtension
     {

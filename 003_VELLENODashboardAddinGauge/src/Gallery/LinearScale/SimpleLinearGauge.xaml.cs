@@ -12,6 +12,9 @@ namespace VELLENO.Dashboard.Addin.Gauge.Gallery.LinearScale
         public SimpleLinearGauge()
         {
             InitializeComponent();
+            // The four ranges that the presenter's ChangeRange calls set.
+            for (int i = 0; i < 4; i++)
+                AddRange(0, 1, System.Windows.Media.Colors.Transparent);
         }
               
         protected override void OnPropertyChanged(string propertyName)

@@ -12,6 +12,9 @@ namespace VELLENO.Dashboard.Addin.Gauge.Gallery.RadialScale
         public SimpleRadialGauge()
         {
             InitializeComponent();
+            // The four ranges that the presenter's ChangeRange calls set.
+            for (int i = 0; i < 4; i++)
+                AddRange(0, 1, System.Windows.Media.Colors.Transparent);
         }
 
         /// <summary>
