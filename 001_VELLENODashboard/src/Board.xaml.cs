@@ -24,20 +24,16 @@ namespace VELLENO.Dashboard
     using Structs.Design;
 
     //Local VELLENO-modules   
-    using Addin;
     using VELLENO.Dashboard.Dashboard;
     using VELLENO.Dashboard.Localization;
     using VELLENO.Dashboard.EntryPoint;
     using Contracts.Viewable;
-    using Alert;
-    using Structs.AddinInfo;
     using Windows;
     using Docking;
     using Adorner;
     using VELLENO.Dashboard.Config;
     using Structs.Localization;
     using VELLENO.SelvoTix.MLS;
-    using VELLENO.Dashboard.External;
     using System.Runtime.InteropServices;
 
     public partial class Board : Window

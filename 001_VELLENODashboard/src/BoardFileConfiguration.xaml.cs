@@ -5,15 +5,11 @@ using System.Windows.Controls;
 using VELLENO.Dashboard.BoardLayout;
 using VELLENO.Dashboard.Dashboard;
 using VELLENO.Dashboard.Localization;
-using VELLENO.Dashboard.Printing;
-using VELLENO.Dashboard.Report.Export;
 using VELLENO.Dashboard.Structs;
 using VELLENO.Dashboard.Structs.Chart;
 using VELLENO.Dashboard.Structs.Design;
 using VELLENO.Dashboard.Structs.Localization;
-using VELLENO.Dashboard.Structs.Report;
 using VELLENO.Dashboard.Structs.Settings;
-using VELLENO.Dashboard.Structs.Tag;
 using VELLENO.Dashboard.Windows;
 using System.Windows.Media;
 
@@ -66,12 +62,12 @@ namespace VELLENO.Dashboard
 
             // Preselects the stored theme by matching its text against the enum member names; a
             // stored value that matches no member leaves nothing selected.
-            if (layout.ContainsKey(layoutNames[DashboardSettings.DashboardTheme]))
+            if (layout.ContainsKey(layoutNames[DashboardSettings.Theme]))
             {
                 int i = 0;
                 foreach (VELLENO.Dashboard.Structs.Chart.StyleSettings.TelerikTheme item in themes)
                 {
-                    if (item.ToString() == layout[layoutNames[DashboardSettings.DashboardTheme]])
+                    if (item.ToString() == layout[layoutNames[DashboardSettings.Theme]])
                     {
                         listBoxThemes.SelectedIndex = i;
                         break;
@@ -90,10 +86,10 @@ namespace VELLENO.Dashboard
             {
                 if (listBoxThemes.SelectedItem != null)
                 {
-                    if (!layout.ContainsKey(layoutNames[DashboardSettings.DashboardTheme]))
-                        layout.Add(layoutNames[DashboardSettings.DashboardTheme], listBoxThemes.SelectedItem.ToString());
+                    if (!layout.ContainsKey(layoutNames[DashboardSettings.Theme]))
+                        layout.Add(layoutNames[DashboardSettings.Theme], listBoxThemes.SelectedItem.ToString());
                     else
-                        layout[layoutNames[DashboardSettings.DashboardTheme]] = listBoxThemes.SelectedItem.ToString();
+                        layout[layoutNames[DashboardSettings.Theme]] = listBoxThemes.SelectedItem.ToString();
 
                     // When the selection's text is "(ohne)", all application resources are cleared
                     // and no theme is applied.

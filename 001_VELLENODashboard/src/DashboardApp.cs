@@ -108,7 +108,7 @@ namespace VELLENO.Dashboard
             board.LogLoadTimes("Anfang StartupProcedure()");
             dashboard.AppConnectInfo = new ConnectionInfo(edition, ts)
                                            {
-                                               Provider = DataProvider.IMSware,
+                                               Provider = DataProvider.VELLENO,
                                                ConnectionString = @"",
                                                User = @"",
                                                Password = @"",
@@ -153,7 +153,7 @@ namespace VELLENO.Dashboard
                         dashboard.BoardOptions.Layout.Clear();
 
                         // fill iniInfos object
-                        if (edition == Edition.DashboardCore)
+                        if (edition == Edition.Standard)
                         {
                             ReadVellenoWareIni();
                             dashboard.AppConnectInfo.IniInfos = iniInfos;
@@ -172,7 +172,7 @@ namespace VELLENO.Dashboard
 
             string connString = DataAccess.BuildIMSwareConnectionString(new ConnectionInfo(edition, ts)
                                                                             {
-                                                                                Provider = DataProvider.Oledb,
+                                                                                Provider = DataProvider.VELLENO,
                                                                                 User = EntryPointArguments.Scheme,
                                                                                 Password = EntryPointArguments.SchemePassword,
                                                                                 Server = EntryPointArguments.DataSource,
@@ -181,7 +181,7 @@ namespace VELLENO.Dashboard
                                                                             });
             dashboard.AppConnectInfo = new ConnectionInfo(edition, ts)
                                            {
-                                               Provider = DataProvider.Oledb,
+                                               Provider = DataProvider.VELLENO,
                                                ConnectionString = connString, // not encrypted!
                                                User = EntryPointArguments.User,
                                                Password = EntryPointArguments.Password,
@@ -233,7 +233,7 @@ namespace VELLENO.Dashboard
 
             Layout.SetBoardLayout(dashboard.BoardOptions.Layout, board, dashboard.AddInDocking, true);
 
-            if (edition == Edition.DashboardCore) LoginToVellenoDb();
+            if (edition == Edition.Standard) LoginToVellenoDb();
 
             dashboard.UpdateBoardAfterLoading();
         }
@@ -259,9 +259,9 @@ namespace VELLENO.Dashboard
                 {
                     if (!SaveSettings(new SaveXmlParams
                         {
-                            AutosaveActive = Convert.ToBoolean(dashboard.BoardOptions.Autosave[dashboard.settingNames[DashboardSettings.AutoSaveActive]]),
+                            AutosaveActive = Convert.ToBoolean(dashboard.BoardOptions.Autosave[dashboard.settingNames[DashboardSettings.AutosaveActive]]),
                             AutosaveMinuteInterval =
-                                Convert.ToInt32(dashboard.BoardOptions.Autosave[dashboard.settingNames[DashboardSettings.AutoSaveMinuteInterval]]),
+                                Convert.ToInt32(dashboard.BoardOptions.Autosave[dashboard.settingNames[DashboardSettings.AutosaveMinuteInterval]]),
                             SilentIfError = false,
                             SilentIfSuccess = true,
                             NeedNewFile = false
@@ -360,12 +360,12 @@ namespace VELLENO.Dashboard
 
             try
             {
-                viewTypeAsString = xml.Elements().First(e => e.Name == SettingNames.GetPresentableSettingNames()[PresentableSettings.FavoriteView]).Value;
+                viewTypeAsString = xml.Elements().First(e => e.Name == SettingNames.GetPresentableSettingNames()[PresentableSettings.Typ]).Value;
                 view = (ViewType)System.Enum.Parse(typeof(ViewType), viewTypeAsString);
             }
             catch (Exception)
             {
-                view = ViewType.Normal;
+                view = ViewType.None;
             }
             return view;
         }
@@ -389,14 +389,14 @@ namespace VELLENO.Dashboard
 
         private void ShowLogOn()
         {
-            VELLENO.Dashboard.Windows.Authentication authenticationDlg = new VELLENO.Dashboard.Windows.Authentication(dashboard.BoardOptions.Account[dashboard.settingNames[DashboardSettings.DashboardAdmin]],
+            VELLENO.Dashboard.Windows.Authentication authenticationDlg = new VELLENO.Dashboard.Windows.Authentication(dashboard.BoardOptions.Account[dashboard.settingNames[DashboardSettings.User]],
                 string.Empty, ts, section);
             authenticationDlg.Attempts = _attempts; //read out from member - not dashboard Setting since app session related
             bool? boolResult = authenticationDlg.ShowDialog();
             if (boolResult == true || boolResult == null)
             {
-                if (dashboard.BoardOptions.Account[dashboard.settingNames[DashboardSettings.DashboardAdmin]] == authenticationDlg.UserName &&
-                    authenticationDlg.Password == dashboard.BoardOptions.Account[dashboard.settingNames[DashboardSettings.DashboardAdminPw]])
+                if (dashboard.BoardOptions.Account[dashboard.settingNames[DashboardSettings.User]] == authenticationDlg.UserName &&
+                    authenticationDlg.Password == dashboard.BoardOptions.Account[dashboard.settingNames[DashboardSettings.Password]])
                 {
                     dashboard.AdminRight = true;
                 }
@@ -423,11 +423,11 @@ namespace VELLENO.Dashboard
                 board.radBusyIndicator.IsBusy = true; // context menu will change the Cursor in open new instance
                 if (!IsSettingsOpen)
                 {
-                    if (dashboard.BoardOptions.Account[dashboard.settingNames[DashboardSettings.DashboardAdminActive]] == "false")
+                    if (dashboard.BoardOptions.Account[dashboard.settingNames[DashboardSettings.Enabled]] == "false")
                     {
                         dashboard.AdminRight = true;
                     }
-                    if ((dashboard.BoardOptions.Account[dashboard.settingNames[DashboardSettings.DashboardAdminPw]] == string.Empty))
+                    if ((dashboard.BoardOptions.Account[dashboard.settingNames[DashboardSettings.Password]] == string.Empty))
                     {
                         dashboard.AdminRight = true;
                     }
@@ -534,9 +534,9 @@ namespace VELLENO.Dashboard
                 {
                     if (!SaveSettings(new SaveXmlParams
                         {
-                            AutosaveActive = Convert.ToBoolean(dashboard.BoardOptions.Autosave[dashboard.settingNames[DashboardSettings.AutoSaveActive]]),
+                            AutosaveActive = Convert.ToBoolean(dashboard.BoardOptions.Autosave[dashboard.settingNames[DashboardSettings.AutosaveActive]]),
                             AutosaveMinuteInterval =
-                                Convert.ToInt32(dashboard.BoardOptions.Autosave[dashboard.settingNames[DashboardSettings.AutoSaveMinuteInterval]]),
+                                Convert.ToInt32(dashboard.BoardOptions.Autosave[dashboard.settingNames[DashboardSettings.AutosaveMinuteInterval]]),
                             SilentIfError = false,
                             SilentIfSuccess = true,
                             NeedNewFile = false
@@ -652,7 +652,7 @@ namespace VELLENO.Dashboard
 
         void ReadVellenoWareIni()
         {
-            string iniPath = IniFileRoutines.RetrieveVellenoWareIni();
+            string iniPath = IniFileRoutines.RetrieveSelvoTixIni();
             if (iniPath != "")
             {
                 string sectionName = "databases";
@@ -708,13 +708,13 @@ namespace VELLENO.Dashboard
         private string IsThereAnyDataProviderVelleno()
         {
             string serverName = "";
-            if (dashboard.AppConnectInfo.Provider == DataProvider.Oledb)
+            if (dashboard.AppConnectInfo.Provider == DataProvider.VELLENO)
                 serverName = dashboard.AppConnectInfo.Server;
             else
             {
                 foreach (Contracts.Viewable.IViewable addin in dashboard.AddInDocking.AddInPaneCombinations.AddIns)
                 {
-                    if ((addin.AddinConnectionInfo.Provider == DataProvider.Oledb) && (addin.AddinConnectionInfo.UseGlobalConnection == false))
+                    if ((addin.AddinConnectionInfo.Provider == DataProvider.VELLENO) && (addin.AddinConnectionInfo.UseGlobalConnection == false))
                         if ((addin.AddinConnectionInfo.Server != null) && (Enumerable.Count(addin.AddinConnectionInfo.Server) > 0))
                         {
                             serverName = addin.AddinConnectionInfo.Server;
@@ -742,7 +742,7 @@ namespace VELLENO.Dashboard
                 login.ShowDialog();
                 if (login.DialogResult == true)
                 {
-                    dashboard.AppConnectInfo.CryptTools = new CryptTools(DataAccess.BuildIMSwareConnectionString(dashboard.AppConnectInfo), DataProvider.Oledb, false);
+                    dashboard.AppConnectInfo.CryptTools = new CryptTools(DataAccess.BuildIMSwareConnectionString(dashboard.AppConnectInfo), DataProvider.VELLENO, false);
                     dashboard.AppConnectInfo.ShowAnyIMSwareData = true;
                     foreach (Contracts.Viewable.IViewable addin in dashboard.AddInDocking.AddInPaneCombinations.AddIns)
                     {
@@ -792,7 +792,7 @@ namespace VELLENO.Dashboard
                 return "NOLICENSE";
             else
             {
-                if (licenseInfo.Edition == Edition.DashboardCore)
+                if (licenseInfo.Edition == Edition.Standard)
                 {
                     if (licenseInfo.IsTrial == false)
                         title = " - " + licenseInfo.Company;

@@ -76,8 +76,8 @@ namespace VELLENO.Dashboard {
 
             // AboveAll is not applied to the settings ribbon; Office2010Blue is used there
             // instead. The board's theme value stays unchanged.
-            if (dashboard.BoardTheme == Structs.Chart.StyleSettings.TelerikTheme.AboveAll)
-                Themes.SetTheme(SettingsRibbon, Structs.Chart.StyleSettings.TelerikTheme.Office2010Blue);
+            if (dashboard.BoardTheme == Structs.Chart.StyleSettings.TelerikTheme.Transparent)
+                Themes.SetTheme(SettingsRibbon, Structs.Chart.StyleSettings.TelerikTheme.Office_Blue);
             else
                 Themes.SetTheme(SettingsRibbon, dashboard.BoardTheme);
             // This must run before UpdateBackgroundColors and ShowUserControl below; both read
@@ -139,7 +139,7 @@ namespace VELLENO.Dashboard {
             // Flags are reset after applying so DetectChanges reports nothing until the next edit.
             // The snapshot after this makes Undo return to this applied state.
             foreach (IViewable item in dashboard.AddInDocking.AddInPaneCombinations.AddIns)
-                item.SettingsChanged = SettingsChanged.NoChange;
+                item.SettingsChanged = SettingsChanged.None;
 
             TakeSnapshot();
 
@@ -160,14 +160,14 @@ namespace VELLENO.Dashboard {
         {
             // Items left at NoChange are skipped. A flag other than DataAndLayout or Layout still
             // validates and updates properties but neither requeries nor redraws.
-            if (item.SettingsChanged != SettingsChanged.NoChange)
+            if (item.SettingsChanged != SettingsChanged.None)
             {
                 item.ValidateAndSaveSettingsFromUI();
                 item.UpdateViewableProperties();
 
-                if (item.SettingsChanged == SettingsChanged.DataAndLayout) // Daten Requery und Darstellung
+                if (item.SettingsChanged == SettingsChanged.Data) // Daten Requery und Darstellung
                     item.RequeryView(true);
-                else if (item.SettingsChanged == SettingsChanged.Layout) // nur Darstellung
+                else if (item.SettingsChanged == SettingsChanged.OnlyVisual) // nur Darstellung
                     item.RedrawView();
 
                 // Every changed item marks the board dirty, even when no redraw was done.
@@ -184,7 +184,7 @@ namespace VELLENO.Dashboard {
             // !!!!!!!!!!!!!!! Validate-Änderungen NICHT ANWENDEN !!!!!!!!!!!!!!!
             foreach (IViewable item in dashboard.AddInDocking.AddInPaneCombinations.AddIns)
             {
-                if (item.SettingsChanged != SettingsChanged.NoChange)
+                if (item.SettingsChanged != SettingsChanged.None)
                 {
                     item.ValidateSettings();
                     item.RedrawView();
@@ -223,7 +223,7 @@ namespace VELLENO.Dashboard {
         private bool DetectChanges(){
             bool hasSettingsChanged = false;
             foreach (IViewable item in dashboard.AddInDocking.AddInPaneCombinations.AddIns)
-                if (item.SettingsChanged == SettingsChanged.DataAndLayout || item.SettingsChanged == SettingsChanged.Layout){
+                if (item.SettingsChanged == SettingsChanged.Data || item.SettingsChanged == SettingsChanged.OnlyVisual){
                     hasSettingsChanged = true;
                     break;
                 }
@@ -257,7 +257,7 @@ namespace VELLENO.Dashboard {
                 // A view type with no add-in entry silently adds nothing.
                 if (app.Addins[vt] != null){
 
-                    VELLENO.Dashboard.Contracts.Viewable.IViewable item = FactoryView.Factory.CreateView(app.Addins[vt], dashboard.AppConnectInfo, licenseInfo.Edition, dashboard.SelvoTixSelectParameters, ts);
+                    VELLENO.Dashboard.Contracts.Viewable.IViewable item = FactoryView.Factory.CreateView(app.Addins[vt], dashboard.AppConnectInfo, licenseInfo.Edition, dashboard.VellenoWareSelectParameters, ts);
                     dashboard.AddInDocking.NewAddInWithNewPane(item, true, false);
                     Filtering.Filtering.UpdateAddinsForFiltering(dashboard.AddInDocking.AddInPaneCombinations);
 
@@ -309,7 +309,7 @@ namespace VELLENO.Dashboard {
                 catch (Exception ex) {
                     if (!silent)
                     {
-                        MessageBox.Show(ts.Get(sec.SectionName, sec.Keys.SettingsKeys.SaveAddInAsSuccess) + "\n\n" + ex.Message,
+                        MessageBox.Show(ts.Get(sec.SectionName, sec.Keys.SettingsKeys.SaveAddInAsNoSuccess) + "\n\n" + ex.Message,
                                         ts.Get(sec.SectionName, sec.Keys.Global.ApplicationTitle),
                                         MessageBoxButton.OK,
                                         MessageBoxImage.Information);
@@ -341,14 +341,14 @@ namespace VELLENO.Dashboard {
 
                 // An unknown view type or a missing add-in entry adds nothing and still returns
                 // true.
-                if (vt != ViewType.NONE) {
+                if (vt != ViewType.None) {
                     if (app.Addins[vt] != null) {
 						// Hier wird der Addin auch in den Board aufgenommen!
-                        VELLENO.Dashboard.Contracts.Viewable.IViewable item = FactoryView.Factory.CreateView(addIn, app.Addins[vt], dashboard.AppConnectInfo, licenseInfo.Edition, dashboard.SelvoTixSelectParameters, ts);
+                        VELLENO.Dashboard.Contracts.Viewable.IViewable item = FactoryView.Factory.CreateView(addIn, app.Addins[vt], dashboard.AppConnectInfo, licenseInfo.Edition, dashboard.VellenoWareSelectParameters, ts);
                         dashboard.AddInDocking.NewAddInWithNewPane(item, false, true);
                         // A loaded item is flagged as fully changed, so the next apply requeries
                         // it and DetectChanges treats it as pending.
-                        item.SettingsChanged = SettingsChanged.DataAndLayout;
+                        item.SettingsChanged = SettingsChanged.Data;
 
                         if (asCopy) {
                             // The new title is the localized prefix directly followed by the old
@@ -493,7 +493,7 @@ namespace VELLENO.Dashboard {
                 ReloadSnapshot();
 
             foreach (IViewable item in dashboard.AddInDocking.AddInPaneCombinations.AddIns)
-                item.SettingsChanged = SettingsChanged.NoChange;
+                item.SettingsChanged = SettingsChanged.None;
         }
 
         private void OnAddAddIn(object sender, RoutedEventArgs e) {
@@ -636,11 +636,6 @@ namespace VELLENO.Dashboard {
         #region Help
 
         private void OnInfo(object sender, ExecutedRoutedEventArgs e) {
-            VELLENO.Dashboard.Windows.SettingsUC uc = userControls["Info"];
-
-            ShowUserControl(uc);
-
-
             // The rendering tier sits in the high word of Tier. For example, 0x00020000 >> 16
             // gives 2.
             int tier = RenderCapability.Tier >> 16;
@@ -755,6 +750,7 @@ namespace VELLENO.Dashboard {
 
             // The theme page gets the same Layout dictionary that ThemeStackPanel_Click writes to.
             var _DB = new VELLENO.Dashboard.DashboardTheme(dashboard.BoardOptions.Layout, dashboard, ts, sec);
+            _DB.ThemeChanged += theme => ThemeChanged(theme);
             
             ThemeChanged += UpdateBackgroundColors;
 
@@ -882,7 +878,7 @@ namespace VELLENO.Dashboard {
                     }
                 }
                 else
-                    txtCurrentDashboard.Text = ts.Get(sec.SectionName, sec.Keys.SettingsKeys.UpdateCurrentFileInfoSelvoTix) + " " + app.ConfigInfo.XmlID;
+                    txtCurrentDashboard.Text = ts.Get(sec.SectionName, sec.Keys.SettingsKeys.UpdateCurrentFileInfoVellenoWare) + " " + app.ConfigInfo.XmlID;
             }
         }
 

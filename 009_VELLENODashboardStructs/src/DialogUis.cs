@@ -20,11 +20,14 @@ using VELLENO.Dashboard.Structs.Localization;
 namespace VELLENO.Dashboard.Structs
 {
   /// <summary>
-  /// Ordered from least to most impact: None, only visual, then data that needs reloading.
+  /// Ordered from least to most impact: None, a change that needs no refresh (content or
+  /// visibility), only visual, then data that needs reloading.
   /// </summary>
   public enum SettingsChanged
   {
     None,
+    Content,
+    VisibilityChanged,
     OnlyVisual,
     Data
   }

@@ -22,6 +22,7 @@ namespace VELLENO.Dashboard.Structs
     Trafficlight,
     Video,
     Website,
-    Map
+    Map,
+    Theme
   }
 }

@@ -84,19 +84,19 @@ namespace VELLENO.Dashboard.Adorner
             // Any other position leaves the top-left at (0,0).
             switch (ConfigButtonPosition)
             {
-                        case ConfigButtonPosition.TL:
+                        case ConfigButtonPosition.Links_Oben:
                         topLeft.X = left;
                         topLeft.Y = top;
                         break;	
-                case ConfigButtonPosition.BL:
+                case ConfigButtonPosition.Links_Unten:
                         topLeft.X = left;
                         topLeft.Y = bottom;
                         break;	
-                        case ConfigButtonPosition.TR:
+                        case ConfigButtonPosition.Rechts_Oben:
                         topLeft.X = right;
                         topLeft.Y = top;
                         break;	
-                        case ConfigButtonPosition.BR:
+                        case ConfigButtonPosition.Rechts_Unten:
                         topLeft.X = right;
                         topLeft.Y = bottom;
                         break;	       

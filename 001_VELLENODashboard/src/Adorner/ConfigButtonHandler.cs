@@ -68,7 +68,7 @@ namespace VELLENO.Dashboard.Adorner
 
 				// ApplyConfigButtonSettings must have run first, or the settings dictionary is
 				// still null. The "true" comparison ignores case.
-				if (configButtonSettings[settingNames[DashboardSettings.ConfigButtonVisible]].ToUpper() == "true".ToUpper())
+				if (configButtonSettings[settingNames[DashboardSettings.ConfigButtonActive]].ToUpper() == "true".ToUpper())
 					AdornerLayer.GetAdornerLayer(dashboardDockManager as Visual).Add(adornerButtonParams.ButtonAdorner);
 			}
 		}

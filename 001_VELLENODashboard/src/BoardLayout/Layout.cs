@@ -29,29 +29,29 @@ namespace VELLENO.Dashboard.BoardLayout
             // The dictionary is emptied first, so every key below is added and earlier entries are
             // lost. The defaults are 600 x 400 at 10,10.
             dict.Clear();
-            if (!dict.Keys.Contains(dashboardSettingNames[DashboardSettings.Width]))
-                dict.Add(dashboardSettingNames[DashboardSettings.Width], "600");
+            if (!dict.Keys.Contains(dashboardSettingNames[DashboardSettings.Breite]))
+                dict.Add(dashboardSettingNames[DashboardSettings.Breite], "600");
 
-            if (!dict.Keys.Contains(dashboardSettingNames[DashboardSettings.Height]))
-                dict.Add(dashboardSettingNames[DashboardSettings.Height], "400");
+            if (!dict.Keys.Contains(dashboardSettingNames[DashboardSettings.Hoehe]))
+                dict.Add(dashboardSettingNames[DashboardSettings.Hoehe], "400");
 
-            if (!dict.Keys.Contains(dashboardSettingNames[DashboardSettings.Left]))
-                dict.Add(dashboardSettingNames[DashboardSettings.Left], "10");
+            if (!dict.Keys.Contains(dashboardSettingNames[DashboardSettings.ScreenPosX]))
+                dict.Add(dashboardSettingNames[DashboardSettings.ScreenPosX], "10");
 
-            if (!dict.Keys.Contains(dashboardSettingNames[DashboardSettings.Top]))
-                dict.Add(dashboardSettingNames[DashboardSettings.Top], "10");
+            if (!dict.Keys.Contains(dashboardSettingNames[DashboardSettings.ScreenPosY]))
+                dict.Add(dashboardSettingNames[DashboardSettings.ScreenPosY], "10");
 
-            if (!dict.Keys.Contains(dashboardSettingNames[DashboardSettings.ShowTitel]))
-                dict.Add(dashboardSettingNames[DashboardSettings.ShowTitel], "false");
+            if (!dict.Keys.Contains(dashboardSettingNames[DashboardSettings.ShowTitle]))
+                dict.Add(dashboardSettingNames[DashboardSettings.ShowTitle], "false");
 
-            if (!dict.Keys.Contains(dashboardSettingNames[DashboardSettings.Titel]))
-                dict.Add(dashboardSettingNames[DashboardSettings.Titel], "");
+            if (!dict.Keys.Contains(dashboardSettingNames[DashboardSettings.Title]))
+                dict.Add(dashboardSettingNames[DashboardSettings.Title], "");
 
             if (!dict.Keys.Contains(dashboardSettingNames[DashboardSettings.LayoutFrozen]))
                 dict.Add(dashboardSettingNames[DashboardSettings.LayoutFrozen], "false");
 
-            if (!dict.Keys.Contains(dashboardSettingNames[DashboardSettings.ShowTitelBars]))
-                dict.Add(dashboardSettingNames[DashboardSettings.ShowTitelBars], "true");
+            if (!dict.Keys.Contains(dashboardSettingNames[DashboardSettings.ShowPaneTitleBars]))
+                dict.Add(dashboardSettingNames[DashboardSettings.ShowPaneTitleBars], "true");
         }
 
         internal static void UpdateLayoutFromXml(XElement xmlLayout, Dictionary<string, string> dict, Dashboard dashboard)
@@ -77,10 +77,10 @@ namespace VELLENO.Dashboard.BoardLayout
                     {
                     }
                 }
-                else if (xEle.Name.ToString() == settingsNames[DashboardSettings.ShowTitel]
-                    || xEle.Name.ToString() == settingsNames[DashboardSettings.Titel]
+                else if (xEle.Name.ToString() == settingsNames[DashboardSettings.ShowTitle]
+                    || xEle.Name.ToString() == settingsNames[DashboardSettings.Title]
                     || xEle.Name.ToString() == settingsNames[DashboardSettings.LayoutFrozen]
-                    || xEle.Name.ToString() == settingsNames[DashboardSettings.ShowTitelBars])
+                    || xEle.Name.ToString() == settingsNames[DashboardSettings.ShowPaneTitleBars])
                 {
                     // These title and flag values are stored as given, without checks.
                     dict[xEle.Name.ToString()] = xEle.Value.ToString();
@@ -102,11 +102,11 @@ namespace VELLENO.Dashboard.BoardLayout
             Dictionary<DashboardSettings, string> dashboardSettingNames = SettingNames.GetDashboardSettingNames();
 
             // The cast truncates toward zero, e.g. a width of 812.7 is stored as "812".
-            dict[dashboardSettingNames[DashboardSettings.Width]] = ((int)board.Width).ToString();
-            dict[dashboardSettingNames[DashboardSettings.Height]] = ((int)board.Height).ToString();
-            dict[dashboardSettingNames[DashboardSettings.Left]] = ((int)board.Left).ToString();
-            dict[dashboardSettingNames[DashboardSettings.Top]] = ((int)board.Top).ToString();
-            dict[dashboardSettingNames[DashboardSettings.ShowTitelBars]] = dock.TitelBarsVisible ? "true" : "false";
+            dict[dashboardSettingNames[DashboardSettings.Breite]] = ((int)board.Width).ToString();
+            dict[dashboardSettingNames[DashboardSettings.Hoehe]] = ((int)board.Height).ToString();
+            dict[dashboardSettingNames[DashboardSettings.ScreenPosX]] = ((int)board.Left).ToString();
+            dict[dashboardSettingNames[DashboardSettings.ScreenPosY]] = ((int)board.Top).ToString();
+            dict[dashboardSettingNames[DashboardSettings.ShowPaneTitleBars]] = dock.TitelBarsVisible ? "true" : "false";
             dict[dashboardSettingNames[DashboardSettings.LayoutFrozen]] = dock.LayoutFrozen ? "true" : "false";
         }
 
@@ -114,15 +114,15 @@ namespace VELLENO.Dashboard.BoardLayout
         {
             var settingsNames = SettingNames.GetDashboardSettingNames();
 
-            if (dict.Keys.Contains(settingsNames[DashboardSettings.Titel]))
+            if (dict.Keys.Contains(settingsNames[DashboardSettings.Title]))
             {
-                if (dict.Keys.Contains(settingsNames[DashboardSettings.ShowTitel]))
+                if (dict.Keys.Contains(settingsNames[DashboardSettings.ShowTitle]))
                 {
                     // Nothing changes unless both title keys exist. Only the exact lowercase
                     // "true" shows the title; any other value, including "True", hides it.
-                    if (dict[settingsNames[DashboardSettings.ShowTitel]] == "true")
+                    if (dict[settingsNames[DashboardSettings.ShowTitle]] == "true")
                     {
-                        board.txtTitel.Text = dict[settingsNames[DashboardSettings.Titel]].ToString();
+                        board.txtTitel.Text = dict[settingsNames[DashboardSettings.Title]].ToString();
                         board.txtTitel.Visibility = Visibility.Visible;
                     }
                     else
@@ -136,17 +136,17 @@ namespace VELLENO.Dashboard.BoardLayout
             {
                 // These defaults (800 x 580 at 50,50) differ from those in CreateLayoutDict and
                 // fill only keys that are still missing.
-                if (!dict.Keys.Contains(settingsNames[DashboardSettings.Width]))
-                    dict.Add(settingsNames[DashboardSettings.Width], "800");
+                if (!dict.Keys.Contains(settingsNames[DashboardSettings.Breite]))
+                    dict.Add(settingsNames[DashboardSettings.Breite], "800");
 
-                if (!dict.Keys.Contains(settingsNames[DashboardSettings.Height]))
-                    dict.Add(settingsNames[DashboardSettings.Height], "580");
+                if (!dict.Keys.Contains(settingsNames[DashboardSettings.Hoehe]))
+                    dict.Add(settingsNames[DashboardSettings.Hoehe], "580");
 
-                if (!dict.Keys.Contains(settingsNames[DashboardSettings.Left]))
-                    dict.Add(settingsNames[DashboardSettings.Left], "50");
+                if (!dict.Keys.Contains(settingsNames[DashboardSettings.ScreenPosX]))
+                    dict.Add(settingsNames[DashboardSettings.ScreenPosX], "50");
 
-                if (!dict.Keys.Contains(settingsNames[DashboardSettings.Top]))
-                    dict.Add(settingsNames[DashboardSettings.Top], "50");
+                if (!dict.Keys.Contains(settingsNames[DashboardSettings.ScreenPosY]))
+                    dict.Add(settingsNames[DashboardSettings.ScreenPosY], "50");
 
                 // Frozen
                 if (dict.Keys.Contains(settingsNames[DashboardSettings.LayoutFrozen]))

@@ -7,15 +7,14 @@ using System.Windows;
 using VELLENO.Dashboard.Dashboard;
 using VELLENO.Dashboard.Structs.Editions;
 using VELLENO.Dashboard.Structs.Data;
-using VELLENO.Dashboard.Businesslogic.ExceptionHandler;
 using VELLENO.Dashboard.Windows;
 using VELLENO.Dashboard.Structs;
 using VELLENO.Dashboard.Structs.Localization;
 using VELLENO.Dashboard.Structs.Settings;
 using VELLENO.Dashboard.Localization;
 using VELLENO.Dashboard.BoardLayout;
-using VELLENO.Addin.Helpers;
 using VELLENO.Dashboard.FactoryView;
+using VELLENO.Dashboard.Contracts.Viewable;
 using VELLENO.SelvoTix.MLS;
 using System.Data;
 using System.Data.OracleClient;
@@ -482,10 +481,8 @@ namespace VELLENO.Dashboard.Config
 
                                         switch (curProvider)
                                         {
-                                            case DataProvider.OracleClient:
-                                            case DataProvider.OracleDirect:
-                                            case DataProvider.OracleMSDirect: // pruefung fuer Oracle Provider
-                                                // For the Oracle providers, a Connection value
+                                            case DataProvider.Oracle: // pruefung fuer Oracle Provider
+                                                // For the Oracle provider, a Connection value
                                                 // containing a directory separator is kept as a full
                                                 // path. Any other value is made relative to the
                                                 // folder of the config file.
@@ -732,7 +729,7 @@ namespace VELLENO.Dashboard.Config
                             // keeps its current value, though the raw text is still stored in
                             // BoardOptions. Convert.ToBoolean accepts true or false in any case
                             // with surrounding whitespace; anything else gives false.
-                            if (edition != Edition.viewer)
+                            if (edition != Edition.Viewer)
                             {
                                 try
                                 {
@@ -772,12 +769,12 @@ namespace VELLENO.Dashboard.Config
                             {
                                 // Parsing and printing back stores the enum name. A name that
                                 // differs in case, or an unknown or empty value, falls back to
-                                // topleft.
+                                // Links_Oben (top left).
                                 dashboard.BoardOptions.ConfigButton[elem.Name.ToString()] = Enum.Parse(typeof(ConfigButtonPosition), elem.Value.ToString()).ToString();
                             }
                             catch (Exception)
                             {
-                                dashboard.BoardOptions.ConfigButton[elem.Name.ToString()] = ConfigButtonPosition.topleft.ToString();
+                                dashboard.BoardOptions.ConfigButton[elem.Name.ToString()] = ConfigButtonPosition.Links_Oben.ToString();
                             }
                             break;
                     }
@@ -817,7 +814,7 @@ namespace VELLENO.Dashboard.Config
                 foreach (XElement xEle in addins)
                 {
                     // Only 4 plugins allowed in light version
-                    if (edition == Edition.light && i > 4)
+                    if (edition == Edition.Express && i > 4)
                     {
                         break;
                     }
@@ -830,7 +827,7 @@ namespace VELLENO.Dashboard.Config
 
                         // Entries of unknown view type, or whose app.Addins entry is null, are
                         // skipped without a message and do not count toward the limit.
-                        if (curView != ViewType.unknown)
+                        if (curView != ViewType.None)
                             if (app.Addins[curView] != null)
                             {
                                 // !!! FACTORY CLASS !!!

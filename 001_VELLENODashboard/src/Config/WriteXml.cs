@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System;
 using System.Linq;
 using VELLENO.Dashboard.Structs.Data;
-using VELLENO.Dashboard.Structs.Data.Interfaces;
 using VELLENO.Dashboard.BoardLayout;
 using VELLENO.Dashboard.Contracts.Viewable;
 using VELLENO.Dashboard.Dashboard;
@@ -51,12 +50,13 @@ namespace VELLENO.Dashboard.Config {
 		/// Saves the Board to a new file
 		/// </summary>
 		public void SaveDashBoardAs() {
-			if (WriteCurrentDashboardPath())
+			if (WriteCurrentDashboardPath()) {
 				SaveSettings(new SaveXmlParams { 
 				AutosaveActive = Convert.ToBoolean(dashboard.BoardOptions.Autosave[dashboard.settingNames[DashboardSettings.AutosaveActive]]),
 				AutosaveMinuteInterval = Convert.ToInt32(dashboard.BoardOptions.Autosave[dashboard.settingNames[DashboardSettings.AutosaveMinuteInterval]]),
 				SilentIfError = false, SilentIfSuccess = false, NeedNewFile = true });
 				WriteCurrentDashboardPath();
+			}
 		}
 
 		/// <summary>
@@ -208,24 +208,25 @@ namespace VELLENO.Dashboard.Config {
 			if (dashboard.AppConnectInfo != null) {
 				xGlobalConnection.Add(new XElement(dashboard.settingNames[DashboardSettings.Provider], dashboard.AppConnectInfo.Provider.ToString()));
 				string sEncrypt = "";
-				if (dashboard.AppConnectInfo.Provider != DataProvider.MsAccess) {
+				if (dashboard.AppConnectInfo.Provider != DataProvider.MSAccess) {
 					try {
 						sEncrypt = dashboard.AppConnectInfo.CryptTools.GetEncryptedConnectionString(dashboard.AppConnectInfo.ConnectionString);
 					} catch (System.Security.Cryptography.CryptographicException) {
 					}
-				}
-				xGlobalConnection.Add(new XElement(dashboard.settingNames[DashboardSettings.ConnectionString], sEncrypt));
-				xGlobalConnection.Add(new XElement(dashboard.settingNames[DashboardSettings.Username], dashboard.AppConnectInfo.User == null ? "" : dashboard.AppConnectInfo.User.ToString()));
+				} else
+					sEncrypt = dashboard.AppConnectInfo.ConnectionString;
+				xGlobalConnection.Add(new XElement(dashboard.settingNames[DashboardSettings.Connection], sEncrypt));
+				xGlobalConnection.Add(new XElement(dashboard.settingNames[DashboardSettings.User], dashboard.AppConnectInfo.User == null ? "" : dashboard.AppConnectInfo.User.ToString()));
 				if (dashboard.AppConnectInfo.Password != null && dashboard.AppConnectInfo.Password != "") {
 					CryptTools crypt = new CryptTools();
 					string encryptedPassword = crypt.GetEncryptedString(dashboard.AppConnectInfo.Password.ToString());
 					xGlobalConnection.Add(new XElement(dashboard.settingNames[DashboardSettings.Password], encryptedPassword));
 				}else
 					xGlobalConnection.Add(new XElement(dashboard.settingNames[DashboardSettings.Password], ""));
-				xGlobalConnection.Add(new XElement(dashboard.settingNames[DashboardSettings.Server], dashboard.AppConnectInfo.Server == null ? "" : dashboard.AppConnectInfo.Server.ToString()));
+				xGlobalConnection.Add(new XElement(dashboard.settingNames[DashboardSettings.VellenoServer], dashboard.AppConnectInfo.Server == null ? "" : dashboard.AppConnectInfo.Server.ToString()));
 			} else {
 				xGlobalConnection.Add(new XElement(dashboard.settingNames[DashboardSettings.Provider]));
-				xGlobalConnection.Add(new XElement(dashboard.settingNames[DashboardSettings.ConnectionString]));
+				xGlobalConnection.Add(new XElement(dashboard.settingNames[DashboardSettings.Connection]));
 			}
 			return xGlobalConnection;
 		}
@@ -291,7 +292,7 @@ namespace VELLENO.Dashboard.Config {
 		}
 
 		private bool HaveAddinsUnApplicatedUserChanges() {
-			return dashboard.AddInDocking.AddInPaneCombinations.AddIns.Count(a => a.SettingsChanged != SettingsChanged.NoChanges) != 0;
+			return dashboard.AddInDocking.AddInPaneCombinations.AddIns.Count(a => a.SettingsChanged != SettingsChanged.None) != 0;
 		}
 		#endregion
 	}

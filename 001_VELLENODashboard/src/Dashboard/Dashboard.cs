@@ -4,7 +4,6 @@ using VELLENO.Dashboard.Contracts.Viewable;
 using VELLENO.Dashboard.Docking;
 using VELLENO.Dashboard.EntryPoint;
 using VELLENO.Dashboard.Filtering;
-using VELLENO.Dashboard.Printing;
 using VELLENO.Dashboard.Structs.Chart;
 using VELLENO.Dashboard.Structs.Data;
 using VELLENO.Dashboard.Structs.DataFilter;
@@ -75,9 +74,9 @@ namespace VELLENO.Dashboard.Dashboard
             {
                 BoardOptions.Autosave.Add(settingNames[DashboardSettings.AutosaveActive], "false");
             }
-            if (!BoardOptions.Autosave.Keys.Contains(settingNames[DashboardSettings.AutosaveMinutes]))
+            if (!BoardOptions.Autosave.Keys.Contains(settingNames[DashboardSettings.AutosaveMinuteInterval]))
             {
-                BoardOptions.Autosave.Add(settingNames[DashboardSettings.AutosaveMinutes], "10");
+                BoardOptions.Autosave.Add(settingNames[DashboardSettings.AutosaveMinuteInterval], "10");
             }
         }
         internal void CreateAccountDict()
@@ -85,30 +84,30 @@ namespace VELLENO.Dashboard.Dashboard
             // Cleared first, so the account always resets to user "Administrator", no password
             // lock and an empty code.
             BoardOptions.Account.Clear();
-            if (!BoardOptions.Account.Keys.Contains(settingNames[DashboardSettings.UserName]))
+            if (!BoardOptions.Account.Keys.Contains(settingNames[DashboardSettings.User]))
             {
-                BoardOptions.Account.Add(settingNames[DashboardSettings.UserName], "Administrator");
+                BoardOptions.Account.Add(settingNames[DashboardSettings.User], "Administrator");
             }
-            if (!BoardOptions.Account.Keys.Contains(settingNames[DashboardSettings.PasswordLock]))
+            if (!BoardOptions.Account.Keys.Contains(settingNames[DashboardSettings.Enabled]))
             {
-                BoardOptions.Account.Add(settingNames[DashboardSettings.PasswordLock], "false");
+                BoardOptions.Account.Add(settingNames[DashboardSettings.Enabled], "false");
             }
-            if (!BoardOptions.Account.Keys.Contains(settingNames[DashboardSettings.PasswordCode]))
+            if (!BoardOptions.Account.Keys.Contains(settingNames[DashboardSettings.Password]))
             {
-                BoardOptions.Account.Add(settingNames[DashboardSettings.PasswordCode], "");
+                BoardOptions.Account.Add(settingNames[DashboardSettings.Password], "");
             }
         }
         internal void CreateConfigButtonDict()
         {
-            // Cleared first, so the button always resets to BelowRibbon and visible.
+            // Cleared first, so the button always resets to the top left (Links_Oben) and visible.
             BoardOptions.ConfigButton.Clear();
             if (!BoardOptions.ConfigButton.Keys.Contains(settingNames[DashboardSettings.ConfigButtonPosition]))
             {
-                BoardOptions.ConfigButton.Add(settingNames[DashboardSettings.ConfigButtonPosition], Enum.GetName(typeof(VELLENO.Dashboard.Structs.Settings.ConfigButtonPosition), VELLENO.Dashboard.Structs.Settings.ConfigButtonPosition.BelowRibbon));
+                BoardOptions.ConfigButton.Add(settingNames[DashboardSettings.ConfigButtonPosition], Enum.GetName(typeof(VELLENO.Dashboard.Structs.Settings.ConfigButtonPosition), VELLENO.Dashboard.Structs.Settings.ConfigButtonPosition.Links_Oben));
             }
-            if (!BoardOptions.ConfigButton.Keys.Contains(settingNames[DashboardSettings.ConfigButtonVisible]))
+            if (!BoardOptions.ConfigButton.Keys.Contains(settingNames[DashboardSettings.ConfigButtonActive]))
             {
-                BoardOptions.ConfigButton.Add(settingNames[DashboardSettings.ConfigButtonVisible], "true");
+                BoardOptions.ConfigButton.Add(settingNames[DashboardSettings.ConfigButtonActive], "true");
             }
         }
 
@@ -169,8 +168,8 @@ namespace VELLENO.Dashboard.Dashboard
 
             // Freezing is applied only when the layout holds the key; any value other than "true"
             // unfreezes.
-            if (BoardOptions.Layout != null && BoardOptions.Layout.ContainsKey(settingNames[DashboardSettings.LayoutFreeze]))
-                AddInDocking.FreezeLayout(BoardOptions.Layout[settingNames[DashboardSettings.LayoutFreeze]] == "true" ? true : false);
+            if (BoardOptions.Layout != null && BoardOptions.Layout.ContainsKey(settingNames[DashboardSettings.LayoutFrozen]))
+                AddInDocking.FreezeLayout(BoardOptions.Layout[settingNames[DashboardSettings.LayoutFrozen]] == "true" ? true : false);
 
             // Filter state and pane titles are refreshed after the requeries, and the freezing
             // option is set last.

@@ -285,8 +285,8 @@ namespace VELLENO.Dashboard.Docking
 
             // The freeze state is written only when the layout options already hold that key; the
             // key is never added here. The value is stored as the string "true" or "false".
-            if(dashboard.BoardOptions.Layout != null && dashboard.BoardOptions.Layout.ContainsKey(dashboard.settingNames[VELLENO.Dashboard.Structs.Settings.DashboardSettings.FreezeLayout]))
-                dashboard.BoardOptions.Layout[dashboard.settingNames[VELLENO.Dashboard.Structs.Settings.DashboardSettings.FreezeLayout]] = freeze ? "true" : "false";
+            if(dashboard.BoardOptions.Layout != null && dashboard.BoardOptions.Layout.ContainsKey(dashboard.settingNames[VELLENO.Dashboard.Structs.Settings.DashboardSettings.LayoutFrozen]))
+                dashboard.BoardOptions.Layout[dashboard.settingNames[VELLENO.Dashboard.Structs.Settings.DashboardSettings.LayoutFrozen]] = freeze ? "true" : "false";
                 
             if(app.settingsWindow != null)
                 app.settingsWindow.UpdateConfigUI();
@@ -471,7 +471,7 @@ namespace VELLENO.Dashboard.Docking
 
                     // Only a view with no recorded change is marked VisibilityChanged, so an
                     // earlier, different change is not overwritten.
-                    if(view.SettingsChanged == SettingsChanged.NoChange)
+                    if(view.SettingsChanged == SettingsChanged.None)
                         view.SettingsChanged = SettingsChanged.VisibilityChanged;
                 }
             }
@@ -636,7 +636,7 @@ namespace VELLENO.Dashboard.Docking
         {
             if (sender is FrameworkElement)
                 if ((sender as FrameworkElement).Tag is IViewable)
-                    ((sender as FrameworkElement).Tag as IViewable).ExportAddIn(ExportFormat.Bitmap);
+                    ((sender as FrameworkElement).Tag as IViewable).ExportAddIn(ExportFormat.Bmp);
         }
 
         public void OnExportClipboard(object sender, RoutedEventArgs e)

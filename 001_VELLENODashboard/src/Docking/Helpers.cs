@@ -8,10 +8,7 @@ using Telerik.Windows.Media.Imaging;
 using Telerik.Charting.Styles;
 using Telerik.Charting;
 using VELLENO.Dashboard.FactoryView;
-using System.Windows.Controls.DataVisualization.Charting;
-using VELLENO.Dashboard.Chart;
 using VELLENO.Dashboard.Windows;
-using VELLENO.Dashboard.Interfaces;
 
 namespace VELLENO.Dashboard.Docking
 {

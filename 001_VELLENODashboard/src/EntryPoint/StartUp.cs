@@ -9,7 +9,7 @@ namespace VELLENO.Dashboard.EntryPoint
     using System.Windows.Threading;
 
     using Dashboard;
-    using IMSware.MLS;
+    using VELLENO.SelvoTix.MLS;
     using Windows;
     using Structs.Localization;
     using Localization;

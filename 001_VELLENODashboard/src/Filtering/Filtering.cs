@@ -14,11 +14,11 @@ namespace VELLENO.Dashboard.Filtering
         /// removed when removeFilter is set. With updateChangedAddinsOnly, only views whose state
         /// changed are updated. Views no longer participating lose the filter.
         /// </summary>
-        internal static void SetDataFilterForAddins(DataFilter.FilterProperties filter, AddInPaneCombinations comb, bool removeFilter, bool updateChangedAddinsOnly)
+        internal static void SetDataFilterForAddins(Structs.DataFilter.FilterProperties filter, AddInPaneCombinations comb, bool removeFilter, bool updateChangedAddinsOnly)
         {
             foreach (IViewable iv in comb.AddIns)
             {
-                if (iv.ViewType == ViewType.FilterAddin)
+                if (iv.ViewType == ViewType.DataFilter)
                     continue;
                 if (filter.IsAddinParticipating(iv.Guid))
                 {
@@ -48,7 +48,7 @@ namespace VELLENO.Dashboard.Filtering
                 addins = new List<AddinRepresentation>( );
                 foreach (IViewable iv2 in comb.AddIns)
                 {
-                    if (iv2.ViewType == ViewType.FilterAddin)
+                    if (iv2.ViewType == ViewType.DataFilter)
                         continue;
                     addins.Add(BuildAddinUI.GetAddinSelectPanel(iv2.ViewType, iv2.PaneTitle, iv2.Guid));
                 }
@@ -60,7 +60,7 @@ namespace VELLENO.Dashboard.Filtering
             // Filter addins without FilterProperties are left out.
             var filterAddins = new List<IViewable>();
             foreach (IViewable iv in comb.AddIns)
-                if (iv.ViewType == ViewType.FilterAddin)
+                if (iv.ViewType == ViewType.DataFilter)
                     if (iv.FilterProperties != null)
                         filterAddins.Add(iv);
             return filterAddins;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using VELLENO.Dashboard.Controls;
 using VELLENO.Dashboard.Structs.Chart;
 using VELLENO.Dashboard.Structs.Design;
 using VELLENO.Dashboard.Structs.Settings;
@@ -18,10 +17,10 @@ namespace VELLENO.Dashboard.Windows
     /// <summary>
     /// Interaction logic for BoardConfig.xaml
     /// </summary>
-    public partial class BoardConfig : VELLENO.Dashboard.Controls.SettingsUC
+    public partial class BoardConfig : VELLENO.Dashboard.Windows.SettingsUC
     {
         #region Init
-        internal BoardConfig(VELLENO.Dashboard.Windows.Board board, VELLENO.Dashboard.Dashboard.Dashboard dashboard, TranslationSupport ts, DashboardSection section)
+        internal BoardConfig(VELLENO.Dashboard.Board board, VELLENO.Dashboard.Dashboard.Dashboard dashboard, TranslationSupport ts, DashboardSection section)
         {
             InitializeComponent();
 
@@ -45,27 +44,27 @@ namespace VELLENO.Dashboard.Windows
             // "true"/"false". Autosave and ConfigButton flags are compared case-insensitively with
             // bool.TrueString and saved as "True"/"False". A missing key leaves the control at its
             // current state.
-            if (dashboard.BoardOptions.Layout.ContainsKey(settingNames[DashboardSettings.BoardTitleVisible]))
-                chkTitleVisible.IsChecked = dashboard.BoardOptions.Layout[settingNames[DashboardSettings.BoardTitleVisible]] == "true" ? true : false;
-            if (dashboard.BoardOptions.Layout.ContainsKey(settingNames[DashboardSettings.BoardTitle]))
-                tbTitle.Text = dashboard.BoardOptions.Layout[settingNames[DashboardSettings.BoardTitle]].ToString();
+            if (dashboard.BoardOptions.Layout.ContainsKey(settingNames[DashboardSettings.ShowTitle]))
+                chkTitleVisible.IsChecked = dashboard.BoardOptions.Layout[settingNames[DashboardSettings.ShowTitle]] == "true" ? true : false;
+            if (dashboard.BoardOptions.Layout.ContainsKey(settingNames[DashboardSettings.Title]))
+                tbTitle.Text = dashboard.BoardOptions.Layout[settingNames[DashboardSettings.Title]].ToString();
 
-            if (dashboard.BoardOptions.Account.ContainsKey(settingNames[DashboardSettings.DashboardSettingsProtection]))
-                chkConfigPWD.IsChecked = dashboard.BoardOptions.Account[settingNames[DashboardSettings.DashboardSettingsProtection]] == "true" ? true : false;
-            if (dashboard.BoardOptions.Account.ContainsKey(settingNames[DashboardSettings.DashboardPassword]))
-                pbConfigPWD.Password = dashboard.BoardOptions.Account[settingNames[DashboardSettings.DashboardPassword]].ToString();
+            if (dashboard.BoardOptions.Account.ContainsKey(settingNames[DashboardSettings.Enabled]))
+                chkConfigPWD.IsChecked = dashboard.BoardOptions.Account[settingNames[DashboardSettings.Enabled]] == "true" ? true : false;
+            if (dashboard.BoardOptions.Account.ContainsKey(settingNames[DashboardSettings.Password]))
+                pbConfigPWD.Password = dashboard.BoardOptions.Account[settingNames[DashboardSettings.Password]].ToString();
 
-            if (dashboard.BoardOptions.Layout.ContainsKey(settingNames[DashboardSettings.DashboardLayoutFreeze]))
-                chkFreezeLayout.IsChecked = dashboard.BoardOptions.Layout[settingNames[DashboardSettings.DashboardLayoutFreeze]] == "true" ? true : false;
+            if (dashboard.BoardOptions.Layout.ContainsKey(settingNames[DashboardSettings.LayoutFrozen]))
+                chkFreezeLayout.IsChecked = dashboard.BoardOptions.Layout[settingNames[DashboardSettings.LayoutFrozen]] == "true" ? true : false;
 
-            if (dashboard.BoardOptions.Autosave.ContainsKey(settingNames[DashboardSettings.AutosaveIntervall]))
-                tbAutosave.Text = dashboard.BoardOptions.Autosave[settingNames[DashboardSettings.AutosaveIntervall]].ToString();
+            if (dashboard.BoardOptions.Autosave.ContainsKey(settingNames[DashboardSettings.AutosaveMinuteInterval]))
+                tbAutosave.Text = dashboard.BoardOptions.Autosave[settingNames[DashboardSettings.AutosaveMinuteInterval]].ToString();
 
-            if (dashboard.BoardOptions.Autosave.ContainsKey(settingNames[DashboardSettings.Autosave]))
-                chkAutosave.IsChecked = dashboard.BoardOptions.Autosave[settingNames[DashboardSettings.Autosave]].ToUpper() == bool.TrueString.ToUpper() ? true : false;
+            if (dashboard.BoardOptions.Autosave.ContainsKey(settingNames[DashboardSettings.AutosaveActive]))
+                chkAutosave.IsChecked = dashboard.BoardOptions.Autosave[settingNames[DashboardSettings.AutosaveActive]].ToUpper() == bool.TrueString.ToUpper() ? true : false;
 
-            if (dashboard.BoardOptions.ConfigButton.ContainsKey(settingNames[DashboardSettings.DisplaySettingsButton]))
-                chkConfigButton.IsChecked = dashboard.BoardOptions.ConfigButton[settingNames[DashboardSettings.DisplaySettingsButton]].ToUpper() == bool.TrueString.ToUpper() ? true : false;
+            if (dashboard.BoardOptions.ConfigButton.ContainsKey(settingNames[DashboardSettings.ConfigButtonActive]))
+                chkConfigButton.IsChecked = dashboard.BoardOptions.ConfigButton[settingNames[DashboardSettings.ConfigButtonActive]].ToUpper() == bool.TrueString.ToUpper() ? true : false;
             if (dashboard.BoardOptions.ConfigButton.ContainsKey(settingNames[DashboardSettings.ConfigButtonPosition]))
                 if (cbConfigButton.Items.Count > 0)
                 {
@@ -123,26 +122,26 @@ namespace VELLENO.Dashboard.Windows
             {
 
                 if (chkTitleVisible.IsChecked == true)
-                    dashboard.BoardOptions.Layout[settingNames[DashboardSettings.BoardTitleVisible]] = "true";
+                    dashboard.BoardOptions.Layout[settingNames[DashboardSettings.ShowTitle]] = "true";
                 else
-                    dashboard.BoardOptions.Layout[settingNames[DashboardSettings.BoardTitleVisible]] = "false";
-                dashboard.BoardOptions.Layout[settingNames[DashboardSettings.BoardTitle]] = tbTitle.Text.ToString();
+                    dashboard.BoardOptions.Layout[settingNames[DashboardSettings.ShowTitle]] = "false";
+                dashboard.BoardOptions.Layout[settingNames[DashboardSettings.Title]] = tbTitle.Text.ToString();
 
                 if (chkConfigPWD.IsChecked == true)
-                    dashboard.BoardOptions.Account[settingNames[DashboardSettings.DashboardSettingsProtection]] = "true";
+                    dashboard.BoardOptions.Account[settingNames[DashboardSettings.Enabled]] = "true";
                 else
-                    dashboard.BoardOptions.Account[settingNames[DashboardSettings.DashboardSettingsProtection]] = "false";
-                dashboard.BoardOptions.Account[settingNames[DashboardSettings.DashboardPassword]] = pbConfigPWD.Password;
+                    dashboard.BoardOptions.Account[settingNames[DashboardSettings.Enabled]] = "false";
+                dashboard.BoardOptions.Account[settingNames[DashboardSettings.Password]] = pbConfigPWD.Password;
 
 
                 if (chkAutosave.IsChecked == true)
-                    dashboard.BoardOptions.Autosave[settingNames[DashboardSettings.Autosave]] = bool.TrueString;
+                    dashboard.BoardOptions.Autosave[settingNames[DashboardSettings.AutosaveActive]] = bool.TrueString;
                 else
-                    dashboard.BoardOptions.Autosave[settingNames[DashboardSettings.Autosave]] = bool.FalseString;
-                dashboard.BoardOptions.Autosave[settingNames[DashboardSettings.AutosaveIntervall]] = tbAutosave.Text;
+                    dashboard.BoardOptions.Autosave[settingNames[DashboardSettings.AutosaveActive]] = bool.FalseString;
+                dashboard.BoardOptions.Autosave[settingNames[DashboardSettings.AutosaveMinuteInterval]] = tbAutosave.Text;
 
 
-                dashboard.BoardOptions.ConfigButton[settingNames[DashboardSettings.DisplaySettingsButton]] = (bool)chkConfigButton.IsChecked ? bool.TrueString : bool.FalseString;
+                dashboard.BoardOptions.ConfigButton[settingNames[DashboardSettings.ConfigButtonActive]] = (bool)chkConfigButton.IsChecked ? "true" : "false";
                 // Stores the enum name for the selected index, e.g. index 0 is stored as the first
                 // ConfigButtonPosition name. FillBoardSettings parses it back.
                 dashboard.BoardOptions.ConfigButton[settingNames[DashboardSettings.ConfigButtonPosition]] = ((ConfigButtonPosition)cbConfigButton.SelectedIndex).ToString();

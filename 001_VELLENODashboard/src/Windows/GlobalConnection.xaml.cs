@@ -5,7 +5,6 @@ namespace VELLENO.Dashboard.Windows
     using System.ComponentModel;
     using System.Windows;
 
-    using VELLENO.Dashboard.Contracts.Enums;
     using VELLENO.Dashboard.Dashboard;
     using VELLENO.Dashboard.Localization;
     using static VELLENO.Dashboard.Structs.Chart.StyleSettings;

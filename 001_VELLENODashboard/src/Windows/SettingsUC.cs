@@ -2,13 +2,9 @@ using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls.Data.PropertyGrid;
 using VELLENO.Dashboard.Helpers;
-using VELLENO.Dashboard.Structs.TranslationIDs;
 using static VELLENO.Dashboard.Structs.Chart.StyleSettings;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Media.Imaging;
-using VELLENO.Dashboard.Interfaces;
-using VELLENO.Dashboard.Structs.Translaters;
-using VELLENO.Dashboard.Structs.StyleHelpers;
 
 namespace VELLENO.Dashboard.Windows
 {
@@ -16,7 +12,7 @@ namespace VELLENO.Dashboard.Windows
     /// Base for settings panels. Both members do nothing here, so callers may invoke them on every
     /// panel and subclasses override only what applies.
     /// </summary>
-    public class SettingsUC : UserControl, ISettingsUC
+    public class SettingsUC : UserControl
     {
         public virtual void SaveUserChanges()
         {

@@ -11,6 +11,10 @@ namespace VELLENO.Dashboard.Structs.Editions
     Express = 1,
     Standard = 2,
     Professional = 4,
-    Rep = 8
+    Rep = 8,
+    ADMIN_EDITION = 16,
+    Viewer = 32,
+    DashboardBase = 64,
+    JobOrder = 128
   }
 }
