@@ -18,9 +18,6 @@ namespace Telerik.Windows.Controls
         public static readonly DependencyProperty SerializationTagProperty =
             DependencyProperty.RegisterAttached("SerializationTag", typeof(string), typeof(RadDocking), new PropertyMetadata(null));
 
-        private static readonly RoutedEvent PreviewCloseEvent = EventManager.RegisterRoutedEvent("PreviewClose", RoutingStrategy.Bubble, typeof(EventHandler<StateChangeEventArgs>), typeof(RadDocking));
-        private static readonly RoutedEvent CloseEvent = EventManager.RegisterRoutedEvent("Close", RoutingStrategy.Bubble, typeof(EventHandler<StateChangeEventArgs>), typeof(RadDocking));
-
         public static string GetSerializationTag(DependencyObject element) { return (string)element.GetValue(SerializationTagProperty); }
         public static void SetSerializationTag(DependencyObject element, string value) { element.SetValue(SerializationTagProperty, value); }
 
@@ -85,17 +82,6 @@ namespace Telerik.Windows.Controls
             foreach (RadPane old in oldPanes)
                 if (old.Parent == null)
                     old.Content = null;
-        }
-
-        /// <summary>Closes a pane the way the user's close button does: PreviewClose may cancel with Handled, otherwise the pane leaves the tree and Close follows.</summary>
-        internal void ClosePane(RadPane pane)
-        {
-            StateChangeEventArgs preview = new StateChangeEventArgs(PreviewCloseEvent, this, new[] { pane });
-            PreviewClose?.Invoke(this, preview);
-            if (preview.Handled)
-                return;
-            pane.RemoveFromParent();
-            Close?.Invoke(this, new StateChangeEventArgs(CloseEvent, this, new[] { pane }));
         }
 
         private static void CollectPanes(ItemsControl control, List<RadPane> panes)
@@ -238,7 +224,7 @@ namespace Telerik.Windows.Controls.Docking
 {
     public class StateChangeEventArgs : RadRoutedEventArgs
     {
-        public StateChangeEventArgs(RoutedEvent routedEvent, object source, IEnumerable<RadPane> panes) : base(routedEvent, source)
+        public StateChangeEventArgs(IEnumerable<RadPane> panes)
         {
             Panes = panes;
         }

@@ -8,8 +8,6 @@ namespace Telerik.Windows.Controls
     public class RadRoutedEventArgs : RoutedEventArgs
     {
         public RadRoutedEventArgs() { }
-        public RadRoutedEventArgs(RoutedEvent routedEvent) : base(routedEvent) { }
-        public RadRoutedEventArgs(RoutedEvent routedEvent, object source) : base(routedEvent, source) { }
     }
 
     public class RadSelectionChangedEventArgs : SelectionChangedEventArgs

@@ -40,7 +40,8 @@ namespace VELLENO.Dashboard.EntryPoint
         private void ShowWin(EntryPointArguments arguments)
         {
             StartUp startUp = new StartUp(arguments);
-            startUp.ApplicationClosed += ApplicationClosed;
+            // The host's handler is looked up when the board closes, so one set after construction runs.
+            startUp.ApplicationClosed += () => ApplicationClosed();
         }
     }
 }
