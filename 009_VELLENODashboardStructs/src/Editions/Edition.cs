@@ -15,6 +15,7 @@ namespace VELLENO.Dashboard.Structs.Editions
     ADMIN_EDITION = 16,
     Viewer = 32,
     DashboardBase = 64,
-    JobOrder = 128
+    JobOrder = 128,
+    Desktop = 256
   }
 }
