@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -21,54 +22,55 @@ namespace VELLENO.Dashboard.AddinMenu
             if (view == null || view.AddInPanel == null)
                 return;
             AppContextMenu keys = section.Keys.AppContextMenu;
+            Func<string, string> text = key => ts.Get(section.SectionName, key);
             ContextMenu menu = new ContextMenu();
 
-            menu.Items.Add(Item(view, "Einstellungen", ts.Get(section.SectionName, keys.SettingsLabel), ts.Get(section.SectionName, keys.SettingsAddinTooltip), app.OnSettingsClick, !readOnly));
+            menu.Items.Add(Item(view, "Einstellungen", text(keys.SettingsLabel), text(keys.SettingsAddinTooltip), app.OnSettingsClick, !readOnly));
 
-            MenuItem refresh = Item(view, "Aktualisieren", ts.Get(section.SectionName, keys.RefreshLabel), ts.Get(section.SectionName, keys.RefreshTooltip), null, true);
-            refresh.Items.Add(Item(view, "AktualisierenAddin", ts.Get(section.SectionName, section.Keys.Global.Addin), ts.Get(section.SectionName, keys.RefreshAddinTooltip), app.OnRequeryClick, true));
-            refresh.Items.Add(Item(view, "AktualisierenAlle", ts.Get(section.SectionName, keys.RefreshAllLabel), ts.Get(section.SectionName, keys.RefreshAllTooltip), app.OnRequeryAllClick, true));
+            MenuItem refresh = Item(view, "Aktualisieren", text(keys.RefreshLabel), text(keys.RefreshTooltip), null, true);
+            refresh.Items.Add(Item(view, "AktualisierenAddin", text(section.Keys.Global.Addin), text(keys.RefreshAddinTooltip), app.OnRequeryClick, true));
+            refresh.Items.Add(Item(view, "AktualisierenAlle", text(keys.RefreshAllLabel), text(keys.RefreshAllTooltip), app.OnRequeryAllClick, true));
             menu.Items.Add(refresh);
             menu.Items.Add(new Separator());
 
-            MenuItem visible = Item(view, "Sichtbar", ts.Get(section.SectionName, keys.VisibleLabel), ts.Get(section.SectionName, keys.VisibleTooltip), dock.OnSetInvisible, !readOnly);
+            MenuItem visible = Item(view, "Sichtbar", text(keys.VisibleLabel), text(keys.VisibleTooltip), dock.OnSetInvisible, !readOnly);
             visible.IsCheckable = true;
             visible.IsChecked = view.Sichtbar;
             menu.Items.Add(visible);
 
-            MenuItem titleBar = Item(view, "Titelleiste_anzeigen", ts.Get(section.SectionName, keys.ShowTitleLabel), ts.Get(section.SectionName, keys.ShowTitleTooltip), dock.OnShowTitleBar, !readOnly);
+            MenuItem titleBar = Item(view, "Titelleiste_anzeigen", text(keys.ShowTitleLabel), text(keys.ShowTitleTooltip), dock.OnShowTitleBar, !readOnly);
             titleBar.IsCheckable = true;
             titleBar.IsChecked = view.ShowPaneTitleBars;
             menu.Items.Add(titleBar);
 
-            MenuItem freeze = Item(view, "Layout_einfrieren", ts.Get(section.SectionName, keys.FreezeLayoutLabel), ts.Get(section.SectionName, keys.FreezeLayoutTooltip), dock.OnFreezeLayout, !readOnly);
+            MenuItem freeze = Item(view, "Layout_einfrieren", text(keys.FreezeLayoutLabel), text(keys.FreezeLayoutTooltip), dock.OnFreezeLayout, !readOnly);
             freeze.IsCheckable = true;
             freeze.IsChecked = dock.LayoutFrozen;
             menu.Items.Add(freeze);
 
-            menu.Items.Add(Item(view, "Schwebend", ts.Get(section.SectionName, keys.FloatingLabel), ts.Get(section.SectionName, keys.FloatingTooltip), dock.OnFloating, !readOnly && !dock.LayoutFrozen));
-            menu.Items.Add(Item(view, "Loeschen", ts.Get(section.SectionName, keys.DeleteLabel), ts.Get(section.SectionName, keys.DeleteTooltip), dock.OnRemove, !readOnly && !dock.LayoutFrozen));
+            menu.Items.Add(Item(view, "Schwebend", text(keys.FloatingLabel), text(keys.FloatingTooltip), dock.OnFloating, !readOnly && !dock.LayoutFrozen));
+            menu.Items.Add(Item(view, "Loeschen", text(keys.DeleteLabel), text(keys.DeleteTooltip), dock.OnRemove, !readOnly && !dock.LayoutFrozen));
             menu.Items.Add(new Separator());
 
-            MenuItem graphics = Item(view, "ExportGrafik", ts.Get(section.SectionName, keys.ExportGraphicsLabel), ts.Get(section.SectionName, keys.ExportGraphicsTooltip), null, true);
-            graphics.Items.Add(Item(view, "ExportGrafikExcel", ts.Get(section.SectionName, section.Keys.Global.Excel), ts.Get(section.SectionName, keys.ExportGraphicsExcelTooltip), dock.OnExportExcel, true));
-            graphics.Items.Add(Item(view, "ExportGrafikPng", ts.Get(section.SectionName, section.Keys.Global.Png), ts.Get(section.SectionName, keys.ExportGraphicsPngTooltip), dock.OnExportPng, true));
-            graphics.Items.Add(Item(view, "ExportGrafikBmp", ts.Get(section.SectionName, section.Keys.Global.Bitmap), ts.Get(section.SectionName, keys.ExportGraphicsBitmapTooltip), dock.OnExportBmp, true));
-            graphics.Items.Add(Item(view, "ExportGrafikClipboard", ts.Get(section.SectionName, section.Keys.Global.Clipboard), ts.Get(section.SectionName, keys.ExportGraphicsClipboardTooltip), dock.OnExportClipboard, true));
+            MenuItem graphics = Item(view, "ExportGrafik", text(keys.ExportGraphicsLabel), text(keys.ExportGraphicsTooltip), null, true);
+            graphics.Items.Add(Item(view, "ExportGrafikExcel", text(section.Keys.Global.Excel), text(keys.ExportGraphicsExcelTooltip), dock.OnExportExcel, true));
+            graphics.Items.Add(Item(view, "ExportGrafikPng", text(section.Keys.Global.Png), text(keys.ExportGraphicsPngTooltip), dock.OnExportPng, true));
+            graphics.Items.Add(Item(view, "ExportGrafikBmp", text(section.Keys.Global.Bitmap), text(keys.ExportGraphicsBitmapTooltip), dock.OnExportBmp, true));
+            graphics.Items.Add(Item(view, "ExportGrafikClipboard", text(section.Keys.Global.Clipboard), text(keys.ExportGraphicsClipboardTooltip), dock.OnExportClipboard, true));
             menu.Items.Add(graphics);
 
-            MenuItem data = Item(view, "ExportDaten", ts.Get(section.SectionName, keys.ExportDataLabel), ts.Get(section.SectionName, keys.ExportDataTooltip), null, true);
-            data.Items.Add(Item(view, "ExportDatenCsv", ts.Get(section.SectionName, section.Keys.Global.Csv), ts.Get(section.SectionName, keys.ExportDataCsvTooltip), dock.OnExportDataCsv, true));
-            data.Items.Add(Item(view, "ExportDatenWord", ts.Get(section.SectionName, section.Keys.Global.Word), ts.Get(section.SectionName, keys.ExportDataWordTooltip), dock.OnExportDataWord, true));
-            data.Items.Add(Item(view, "ExportDatenXml", ts.Get(section.SectionName, section.Keys.Global.Xml), ts.Get(section.SectionName, keys.ExportDataXmlTooltip), dock.OnExportDataXml, true));
-            data.Items.Add(Item(view, "ExportDatenExcel", ts.Get(section.SectionName, section.Keys.Global.Excel), ts.Get(section.SectionName, keys.ExportDataExcelTooltip), dock.OnExportDataExcel, true));
-            data.Items.Add(Item(view, "ExportDatenClipboard", ts.Get(section.SectionName, section.Keys.Global.Clipboard), ts.Get(section.SectionName, keys.ExportDataClipboardTooltip), dock.OnExportDataClipboard, true));
+            MenuItem data = Item(view, "ExportDaten", text(keys.ExportDataLabel), text(keys.ExportDataTooltip), null, true);
+            data.Items.Add(Item(view, "ExportDatenCsv", text(section.Keys.Global.Csv), text(keys.ExportDataCsvTooltip), dock.OnExportDataCsv, true));
+            data.Items.Add(Item(view, "ExportDatenWord", text(section.Keys.Global.Word), text(keys.ExportDataWordTooltip), dock.OnExportDataWord, true));
+            data.Items.Add(Item(view, "ExportDatenXml", text(section.Keys.Global.Xml), text(keys.ExportDataXmlTooltip), dock.OnExportDataXml, true));
+            data.Items.Add(Item(view, "ExportDatenExcel", text(section.Keys.Global.Excel), text(keys.ExportDataExcelTooltip), dock.OnExportDataExcel, true));
+            data.Items.Add(Item(view, "ExportDatenClipboard", text(section.Keys.Global.Clipboard), text(keys.ExportDataClipboardTooltip), dock.OnExportDataClipboard, true));
             menu.Items.Add(data);
 
-            MenuItem zoom = Item(view, "ZoomZuruecksetzen", ts.Get(section.SectionName, keys.ResetZoomLabel), ts.Get(section.SectionName, keys.ResetZoomTooltip), null, true);
-            zoom.Items.Add(Item(view, "ZoomX", "X", ts.Get(section.SectionName, keys.ResetZoomTooltip), dock.OnResetZoomX, true));
-            zoom.Items.Add(Item(view, "ZoomY", "Y", ts.Get(section.SectionName, keys.ResetZoomTooltip), dock.OnResetZoomY, true));
-            zoom.Items.Add(Item(view, "ZoomBeide", ts.Get(section.SectionName, keys.ResetZoomBothLabel), ts.Get(section.SectionName, keys.ResetZoomBothTooltip), dock.OnResetZoomBoth, true));
+            MenuItem zoom = Item(view, "ZoomZuruecksetzen", text(keys.ResetZoomLabel), text(keys.ResetZoomTooltip), null, true);
+            zoom.Items.Add(Item(view, "ZoomX", "X", text(keys.ResetZoomTooltip), dock.OnResetZoomX, true));
+            zoom.Items.Add(Item(view, "ZoomY", "Y", text(keys.ResetZoomTooltip), dock.OnResetZoomY, true));
+            zoom.Items.Add(Item(view, "ZoomBeide", text(keys.ResetZoomBothLabel), text(keys.ResetZoomBothTooltip), dock.OnResetZoomBoth, true));
             menu.Items.Add(zoom);
 
             view.AddInPanel.ContextMenu = menu;
