@@ -106,18 +106,21 @@ namespace VELLENO.Dashboard.Tests
         [Fact]
         public void CryptTools_RoundTripsAndMasksThePassword()
         {
-            const string connection = "Server=db;Database=sales;Uid=sa;Pwd=s3cret";
-            var crypt = new CryptTools(connection, DataProvider.MySql, true);
+            // The password text "sa" also occurs in the server and the user: only its value is masked.
+            const string connection = "Server=dbsa;Database=sales;Uid=sa;Pwd=sa";
+            var ts = new TranslationSupport(new TranslationSupportArguments("nohost", "user", "pwd", "en"));
+            CryptTools crypt = new ConnectionInfo(DataProvider.MySql, connection, false, false, Edition.Professional, null, ts).CryptTools;
 
             string encrypted = crypt.GetEncryptedConnectionString(connection);
-            Assert.DoesNotContain("s3cret", encrypted);
+            Assert.DoesNotContain("sales", encrypted);
             Assert.Equal(connection, new CryptTools().GetDecryptedConnectionString(encrypted));
             Assert.Equal("geheim", new CryptTools().GetDecryptedString(crypt.GetEncryptedString("geheim")));
+            Assert.Equal("", new CryptTools().GetDecryptedString(""));
             Assert.Throws<System.Security.Cryptography.CryptographicException>(() => crypt.GetDecryptedString(connection));
 
             string masked = crypt.GetMaskedConnectionString(connection);
-            Assert.DoesNotContain("s3cret", masked);
-            Assert.Equal("s3cret", CryptTools.GetPassFromConnectionString(connection));
+            Assert.Equal("Server=dbsa;Database=sales;Uid=sa;Pwd=*******", masked);
+            Assert.Equal("sa", CryptTools.GetPassFromConnectionString(connection));
             Assert.Equal(connection, new CryptTools(crypt).GetUnmaskedConnectionString(masked));
             Assert.Throws<System.Security.Cryptography.CryptographicException>(
                 () => new CryptTools(masked, DataProvider.MySql, false).GetUnmaskedConnectionString(masked));

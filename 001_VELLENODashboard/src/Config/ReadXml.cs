@@ -479,33 +479,6 @@ namespace VELLENO.Dashboard.Config
                                     {
                                         var curConnect = (string)connectionElement.Elements("Connection").Select(ele => ele).First();
 
-                                        switch (curProvider)
-                                        {
-                                            case DataProvider.Oracle: // pruefung fuer Oracle Provider
-                                                // For the Oracle provider, a Connection value
-                                                // containing a directory separator is kept as a full
-                                                // path. Any other value is made relative to the
-                                                // folder of the config file.
-                                                if (curConnect.Contains(Path.DirectorySeparatorChar.ToString()))
-                                                { }
-
-                                                // Wenn curConnect keine volle Pfadangabe enthaelt dann new path anhaengen...
-                                                else
-                                                {
-                                                    // For example, ConfigFile C:\Boards\main.xml and
-                                                    // Connection conn give C:\Boards\conn. A ConfigFile
-                                                    // without a folder part leaves the value unchanged.
-                                                    if (Path.GetDirectoryName(app.ConfigInfo.ConfigFile) != "")
-                                                        curConnect = Path.GetDirectoryName(app.ConfigInfo.ConfigFile) + Path.DirectorySeparatorChar + curConnect;
-                                                }
-                                                break;
-
-                                            default:
-                                                break;
-
-                                        }
-
-
                                         // Prüfung ob Verbindung verschlüsselt ist
                                         try
                                         {

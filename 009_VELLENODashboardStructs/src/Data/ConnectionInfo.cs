@@ -71,7 +71,7 @@ namespace VELLENO.Dashboard.Structs.Data
     }
 
     /// <summary>
-    /// A copy of info with its own CryptTools and no UI.
+    /// A copy of info with its own CryptTools (a copy of info's, where it has one) and no UI.
     /// </summary>
     public ConnectionInfo(ConnectionInfo info, bool useGlobalConnection, bool firstRowAreHeaders, Edition edition, TranslationSupport ts)
       : this(info.Provider, info.ConnectionString, useGlobalConnection, firstRowAreHeaders, edition, info.IniInfos, ts)
@@ -97,6 +97,7 @@ namespace VELLENO.Dashboard.Structs.Data
       UseGlobalConnection = useGlobalConnection;
       FirstRowAreHeaders = firstRowAreHeaders;
       IniInfos = iniInfos ?? new IniInfos();
+      CryptTools = new CryptTools(connectionString, provider, true);
     }
 
     /// <summary>

@@ -246,9 +246,7 @@ namespace VELLENO.Dashboard.Structs.Data
         // unmasking branch above.
         if (DataAccess.PruefeConnection(tempConnInfo, ts, sec))
         {
-          string pass = CryptTools.GetPassFromConnectionString(this.GlobalConnString.Text);
-          if (pass != null && pass != "")
-            this.GlobalConnString.Text = this.GlobalConnString.Text.Replace(pass, "*******");
+          this.GlobalConnString.Text = tempConnInfo.CryptTools.GetMaskedConnectionString(this.GlobalConnString.Text);
           isTested = true;
           TestOutput.Text = ts.Get(sec.SectionName, sec.Keys.Data.ConnectUiMsgSuccess);
         }

@@ -56,7 +56,7 @@ namespace VELLENO.Dashboard.Structs.Data
     public string GetMaskedConnectionString(string connectionString)
     {
       string pass = GetPassFromConnectionString(connectionString);
-      return string.IsNullOrEmpty(pass) ? connectionString : connectionString.Replace(pass, Mask);
+      return string.IsNullOrEmpty(pass) ? connectionString : ReplacePassword(connectionString, pass, Mask);
     }
 
     /// <summary>
@@ -69,7 +69,25 @@ namespace VELLENO.Dashboard.Structs.Data
         throw new CryptographicException(new StructsKeys().Chart.CryptNoPwd);
       if (unmaskedPassword == "")
         throw new CryptographicException(new StructsKeys().Chart.CryptUnmaskedIsEmpty);
-      return maskedConnectionString.Replace(Mask, unmaskedPassword);
+      return ReplacePassword(maskedConnectionString, Mask, unmaskedPassword);
+    }
+
+    /// <summary>
+    /// Gives each Password or Pwd entry whose value is oldValue the value newValue; the rest of the
+    /// string stays as it is.
+    /// </summary>
+    private static string ReplacePassword(string connectionString, string oldValue, string newValue)
+    {
+      return string.Join(";", connectionString.Split(';').Select(part =>
+      {
+        string[] pair = part.Split(new[] { '=' }, 2);
+        return pair.Length == 2 && IsPasswordKey(pair[0]) && pair[1].Trim() == oldValue ? pair[0] + "=" + newValue : part;
+      }));
+    }
+
+    private static bool IsPasswordKey(string key)
+    {
+      return key.Trim().ToLower().EndsWith("password") || key.Trim().ToLower() == "pwd";
     }
 
     /// <summary>
@@ -83,7 +101,7 @@ namespace VELLENO.Dashboard.Structs.Data
       return connectionString.Split(';')
         .Select(part => part.Split(new[] { '=' }, 2))
         .Where(pair => pair.Length == 2)
-        .Where(pair => pair[0].Trim().ToLower().EndsWith("password") || pair[0].Trim().ToLower() == "pwd")
+        .Where(pair => IsPasswordKey(pair[0]))
         .Select(pair => pair[1].Trim())
         .FirstOrDefault();
     }
@@ -115,10 +133,13 @@ namespace VELLENO.Dashboard.Structs.Data
     }
 
     /// <summary>
-    /// Throws CryptographicException when the text was not encrypted by GetEncryptedString.
+    /// Throws CryptographicException when the text was not encrypted by GetEncryptedString; an empty
+    /// text (as the board file holds for an empty password) gives an empty text.
     /// </summary>
     public string GetDecryptedString(string encryptedText)
     {
+      if (string.IsNullOrEmpty(encryptedText))
+        return "";
       byte[] data;
       try
       {
