@@ -389,35 +389,11 @@ namespace VELLENO.Dashboard {
         private void RemoveAddIn(){
 
 
-            if (addInPage.SelectedAddIn != null) {
-                if (addInPage.SelectedAddIn.IsProtected)
-                    MessageBox.Show(ts.Get(sec.SectionName, sec.Keys.Docking.AddinCantBeSetInvisible),
-                                ts.Get(sec.SectionName, sec.Keys.Global.ApplicationTitle),
-                                MessageBoxButton.OK,
-                                MessageBoxImage.Information);
-                else {
-                    if (MessageBox.Show(ts.Get(sec.SectionName, sec.Keys.SettingsKeys.RemoveAddInQuestion),
-                                ts.Get(sec.SectionName, sec.Keys.Global.ApplicationTitle),
-                            MessageBoxButton.YesNo,
-                            MessageBoxImage.Question, MessageBoxResult.Yes) == MessageBoxResult.Yes) {
-
-                        if (addInPage.SelectedAddIn.FilterProperties != null)
-                            Filtering.Filtering.SetDataFilterForAddins(
-                                    addInPage.SelectedAddIn.FilterProperties,
-                                    dashboard.AddInDocking.AddInPaneCombinations,
-                                    true,
-                                    false);
-                        dashboard.AddInDocking.RemoveAddIn(addInPage.SelectedAddIn);
-                        Filtering.Filtering.UpdateAddinsForFiltering(dashboard.AddInDocking.AddInPaneCombinations);
-
-                        // This selects the first button in title order, or clears the selection
-                        // when none remain.
-                        SelectAddIn(AddInSelectionViewWrapPanel.Children.Count > 0 ? 0 : -1);
-                        UpdateChoosableAddins();
-
-                        SetBoardDirty();
-                    }
-                }
+            if (addInPage.SelectedAddIn != null && dashboard.AddInDocking.AskAndRemoveAddIn(addInPage.SelectedAddIn)) {
+                // This selects the first button in title order, or clears the selection
+                // when none remain.
+                SelectAddIn(AddInSelectionViewWrapPanel.Children.Count > 0 ? 0 : -1);
+                UpdateChoosableAddins();
             }
         }
 

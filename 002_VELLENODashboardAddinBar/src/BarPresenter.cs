@@ -44,10 +44,10 @@ namespace VELLENO.Dashboard.Addin.Bar
 			try
 			{
 				this.secBar = new BarSection(this.ts.culture);
-				// The culture defaults have to be filled in before the section is read, so keys
-				// missing from the section still resolve to a text.
-				this.ts.FillWithDefaults(this.secBar.SectionName, this.secBar.GetDefaults());
+				// The section is read first (once, however many add-ins are made); the culture defaults
+// then fill only the keys missing from it, so database texts are kept.
 				this.ts.ReadSection(this.secBar.SectionName, false);
+				this.ts.FillWithDefaults(this.secBar.SectionName, this.secBar.GetDefaults());
 
 				// The bar fields must be added before DeliverDefaultSettings runs, so the default
 				// settings include their entries (the SeriesUIExtraTab ones are left out there).

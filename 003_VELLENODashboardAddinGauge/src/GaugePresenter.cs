@@ -40,10 +40,10 @@ namespace VELLENO.Dashboard.Addin.Gauge
             try
             {
                 this.secGauge = new GaugeSection(this.ts.culture); // instance to calculate actual section key.
-                // The culture defaults have to be filled in before the section is read, so keys
-                // missing from the section still resolve to a text.
-                this.ts.FillWithDefaults(this.secGauge.SectionName, this.secGauge.GetDefaults()); // fill the culuture dependant dictionary
+                // The section is read first (once, however many add-ins are made); the culture defaults
+                // then fill only the keys missing from it, so database texts are kept.
                 this.ts.ReadSection(this.secGauge.SectionName, false); // read the culture dependant ui strings
+                this.ts.FillWithDefaults(this.secGauge.SectionName, this.secGauge.GetDefaults()); // fill the culuture dependant dictionary
 
                 var moreFields = new AddInSettingsFields(ts, secGauge, sec);
 

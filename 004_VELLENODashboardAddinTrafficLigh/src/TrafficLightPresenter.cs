@@ -41,10 +41,10 @@ namespace VELLENO.Dashboard.Addin.TrafficLight
             try
             {
                 this.secTrafficLight = new TrafficLightSection(this.ts.culture);
-                // The culture defaults have to be filled in before the section is read, so keys
-                // missing from the section still resolve to a text.
-                this.ts.FillWithDefaults(this.secTrafficLight.SectionName, this.secTrafficLight.GetDefaults());
+                // The section is read first (once, however many add-ins are made); the culture defaults
+                // then fill only the keys missing from it, so database texts are kept.
                 this.ts.ReadSection(this.secTrafficLight.SectionName, false);
+                this.ts.FillWithDefaults(this.secTrafficLight.SectionName, this.secTrafficLight.GetDefaults());
 
                 // The traffic light fields must be added before DeliverDefaultSettings runs, so the
                 // default settings include their entries.

@@ -15,7 +15,8 @@ namespace VELLENO.Dashboard.AddinMenu
         /// <summary>
         /// Gives an add-in's panel its context menu. Every item carries the view in Tag, as the
         /// handlers expect; the checkable items are named, so Update can set their state. In
-        /// read-only mode the items that change the board are disabled.
+        /// read-only mode the items that change the board are disabled. The data exports offered are
+        /// those that BasicDB writes.
         /// </summary>
         public static void AddContextMenu(IViewable view, DashboardApp app, AddInDocking dock, bool readOnly, TranslationSupport ts, DashboardSection section)
         {
@@ -61,9 +62,7 @@ namespace VELLENO.Dashboard.AddinMenu
 
             MenuItem data = Item(view, "ExportDaten", text(keys.ExportDataLabel), text(keys.ExportDataTooltip), null, true);
             data.Items.Add(Item(view, "ExportDatenCsv", text(section.Keys.Global.Csv), text(keys.ExportDataCsvTooltip), dock.OnExportDataCsv, true));
-            data.Items.Add(Item(view, "ExportDatenWord", text(section.Keys.Global.Word), text(keys.ExportDataWordTooltip), dock.OnExportDataWord, true));
             data.Items.Add(Item(view, "ExportDatenXml", text(section.Keys.Global.Xml), text(keys.ExportDataXmlTooltip), dock.OnExportDataXml, true));
-            data.Items.Add(Item(view, "ExportDatenExcel", text(section.Keys.Global.Excel), text(keys.ExportDataExcelTooltip), dock.OnExportDataExcel, true));
             data.Items.Add(Item(view, "ExportDatenClipboard", text(section.Keys.Global.Clipboard), text(keys.ExportDataClipboardTooltip), dock.OnExportDataClipboard, true));
             menu.Items.Add(data);
 

@@ -72,6 +72,7 @@ namespace VELLENO.Dashboard.BoardLayout
                     try
                     {
                         dashboard.BoardTheme = (StyleSettings.TelerikTheme)Enum.Parse(typeof(StyleSettings.TelerikTheme), xEle.Value);
+                        dashboard.AddInDocking.SetTheme(dashboard.BoardTheme);
                     }
                     catch (ArgumentException)
                     {

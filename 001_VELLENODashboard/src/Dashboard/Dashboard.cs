@@ -226,6 +226,7 @@ namespace VELLENO.Dashboard.Dashboard
 
         public void SetTelerikTheme()
         {
+            AddInDocking.SetTheme(BoardTheme);
             // Each add-in's current UI settings are validated and saved before its theme changes.
             foreach (IViewable addin in AddInDocking.AddInPaneCombinations.AddIns)
             {

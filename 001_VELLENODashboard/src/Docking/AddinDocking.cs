@@ -279,9 +279,9 @@ namespace VELLENO.Dashboard.Docking
                 ShowTitleBars();
 
             Update.SetContextMenusChecked(freeze, "Layout_einfrieren", addInPaneCombinations);
-            Update.SetContextMenusEnabled(!freeze, "Schwebend", addInPaneCombinations);
-            Update.SetContextMenusEnabled(!freeze, "Loeschen", addInPaneCombinations);
-            Update.SetContextMenusEnabled(!freeze, "Sichtbar", addInPaneCombinations);
+            Update.SetContextMenusEnabled(!freeze && !dashboard.EntryPointArguments.BoardIsReadonly, "Schwebend", addInPaneCombinations);
+            Update.SetContextMenusEnabled(!freeze && !dashboard.EntryPointArguments.BoardIsReadonly, "Loeschen", addInPaneCombinations);
+            Update.SetContextMenusEnabled(!freeze && !dashboard.EntryPointArguments.BoardIsReadonly, "Sichtbar", addInPaneCombinations);
 
             // The freeze state is written only when the layout options already hold that key; the
             // key is never added here. The value is stored as the string "true" or "false".
@@ -414,6 +414,38 @@ namespace VELLENO.Dashboard.Docking
 
         public void OnRemove(object sender, RoutedEventArgs e)
         {
+            if (sender is FrameworkElement)
+                if ((sender as FrameworkElement).Tag is IViewable)
+                    AskAndRemoveAddIn((sender as FrameworkElement).Tag as IViewable);
+        }
+
+        /// <summary>
+        /// Removes the view once the user confirmed it, as the pane menu and the settings window
+        /// do: a protected view stays, with a message; a filter view first takes its filter from
+        /// the others. The board is then marked changed. Returns whether the view was removed.
+        /// </summary>
+        public bool AskAndRemoveAddIn(IViewable view)
+        {
+            if (view.IsProtected)
+            {
+                MessageBox.Show(ts.Get(section.SectionName, section.Keys.Docking.AddinCantBeSetInvisible),
+                            ts.Get(section.SectionName, section.Keys.Global.ApplicationTitle),
+                            MessageBoxButton.OK,
+                            MessageBoxImage.Information);
+                return false;
+            }
+            if (MessageBox.Show(ts.Get(section.SectionName, section.Keys.SettingsKeys.RemoveAddInQuestion),
+                            ts.Get(section.SectionName, section.Keys.Global.ApplicationTitle),
+                        MessageBoxButton.YesNo,
+                        MessageBoxImage.Question, MessageBoxResult.Yes) != MessageBoxResult.Yes)
+                return false;
+
+            if (view.FilterProperties != null)
+                DataFilter.SetDataFilterForAddins(view.FilterProperties, AddInPaneCombinations, true, false);
+            RemoveAddIn(view);
+            DataFilter.UpdateAddinsForFiltering(AddInPaneCombinations);
+            app.IsDashboardDirty = true;
+            return true;
         }
 
         /// <summary>
@@ -761,8 +793,8 @@ namespace VELLENO.Dashboard.Docking
 
         public void SetFreezingOption()
         {
-            // Freezing is offered only while no pane floats. While frozen, the menu state is left
-            // as it is.
+            // Freezing is offered only while no pane floats, and never on a read-only board. While
+            // frozen, the menu state is left as it is.
             if (!LayoutFrozen)
             {
                 bool hasFloating = false;
@@ -776,7 +808,7 @@ namespace VELLENO.Dashboard.Docking
                                 break;
                             }
                 }
-                Update.SetContextMenusEnabled(!hasFloating, "Layout_einfrieren", AddInPaneCombinations);
+                Update.SetContextMenusEnabled(!hasFloating && !dashboard.EntryPointArguments.BoardIsReadonly, "Layout_einfrieren", AddInPaneCombinations);
             }
         }
 

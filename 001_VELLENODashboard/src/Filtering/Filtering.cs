@@ -12,7 +12,7 @@ namespace VELLENO.Dashboard.Filtering
         /// <summary>
         /// Filter addins never receive filters. A participating view gets the filter added, or
         /// removed when removeFilter is set. With updateChangedAddinsOnly, only views whose state
-        /// changed are updated. Views no longer participating lose the filter.
+        /// changed since the last call are updated. Views no longer participating lose the filter.
         /// </summary>
         internal static void SetDataFilterForAddins(Structs.DataFilter.FilterProperties filter, AddInPaneCombinations comb, bool removeFilter, bool updateChangedAddinsOnly)
         {
@@ -32,6 +32,7 @@ namespace VELLENO.Dashboard.Filtering
                     iv.RemoveDataFilter(filter);
                 }
             }
+            filter.TakeParticipantsAsApplied();
         }
         internal static void UpdateParticipatingHashCodesWithPosition(AddInPaneCombinations comb)
         {

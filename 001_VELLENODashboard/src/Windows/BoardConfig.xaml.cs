@@ -56,6 +56,7 @@ namespace VELLENO.Dashboard.Windows
 
             if (dashboard.BoardOptions.Layout.ContainsKey(settingNames[DashboardSettings.LayoutFrozen]))
                 chkFreezeLayout.IsChecked = dashboard.BoardOptions.Layout[settingNames[DashboardSettings.LayoutFrozen]] == "true" ? true : false;
+            chkTitleBars.IsChecked = dashboard.AddInDocking.TitelBarsVisible;
 
             if (dashboard.BoardOptions.Autosave.ContainsKey(settingNames[DashboardSettings.AutosaveMinuteInterval]))
                 tbAutosave.Text = dashboard.BoardOptions.Autosave[settingNames[DashboardSettings.AutosaveMinuteInterval]].ToString();

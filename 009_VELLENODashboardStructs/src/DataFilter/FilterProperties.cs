@@ -8,7 +8,7 @@ namespace VELLENO.Dashboard.Structs.DataFilter
 {
     /// <summary>
     /// The filter of a filter add-in: its conditions and the add-ins it applies to. The participants
-    /// at the last UpdateExistingAddins are kept, so a change of participation can be told apart.
+    /// at the last TakeParticipantsAsApplied are kept, so a change of participation can be told apart.
     /// </summary>
     public class FilterProperties
     {
@@ -39,9 +39,18 @@ namespace VELLENO.Dashboard.Structs.DataFilter
         }
 
         /// <summary>
-        /// Takes the current participants as the state that later changes are measured against.
+        /// Keeps the existing add-ins apart from the participating ones.
         /// </summary>
         public void UpdateExistingAddins()
+        {
+            ExistingAddins.RemoveAll(a => IsAddinParticipating(a.Guid));
+        }
+
+        /// <summary>
+        /// Takes the current participants, once the filter was handed to them, as the state that
+        /// later changes are measured against.
+        /// </summary>
+        public void TakeParticipantsAsApplied()
         {
             formerParticipants = ParticipatingAddins.Select(a => a.Guid).ToList();
         }
