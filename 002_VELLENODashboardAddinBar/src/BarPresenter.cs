@@ -45,7 +45,7 @@ namespace VELLENO.Dashboard.Addin.Bar
 			{
 				this.secBar = new BarSection(this.ts.culture);
 				// The section is read first (once, however many add-ins are made); the culture defaults
-// then fill only the keys missing from it, so database texts are kept.
+				// then fill only the keys missing from it, so database texts are kept.
 				this.ts.ReadSection(this.secBar.SectionName, false);
 				this.ts.FillWithDefaults(this.secBar.SectionName, this.secBar.GetDefaults());
 
@@ -64,10 +64,13 @@ namespace VELLENO.Dashboard.Addin.Bar
 				this.infoAxisLabel = ts.Get(secBar.SectionName, secBar.Keys.Presenter.AxisInfoColumnLabel);
 
 				// The info columns are what the series and axis mapping UIs offer to map data
-				// columns onto.
-				this.ChartProperties = new ChartProperties(this.ts);
-				this.ChartProperties.Series.ChartInfoColumns = new List<string> { infoValues, infoLabel, infoTooltip };
-				this.ChartProperties.Axis.AxisInfoColumns = new List<string> { infoAxisLabel };
+				// columns onto. The Bar has one X axis: its pane edits it and maps the axis labels.
+				// All is set before the properties are handed on, so the setter fills the UIs with it.
+				ChartProperties chartProperties = new ChartProperties(this.ts);
+				chartProperties.Series.ChartInfoColumns = new List<string> { infoValues, infoLabel, infoTooltip };
+				chartProperties.Axis.AxisInfoColumns = new List<string> { infoAxisLabel };
+				chartProperties.Axis.SettingsAxisX.Add(new AxisXSettings());
+				this.ChartProperties = chartProperties;
 
 				this.barControl = new Bar();
 				this.settingsUI.drawingClient.Child = this.barControl;
@@ -165,8 +168,9 @@ namespace VELLENO.Dashboard.Addin.Bar
 				visible[i].ExtraTabProperties.TryGetValue("BarColor", out color);
 				// Without a legend text the series is named after its value column.
 				series.LegendLabel = legend != null && legend.Value != "" ? legend.Value : MappedColumn(visible[i].SeriesColumnMappings, null, infoValues);
-				// An empty colour keeps the theme's colour for the series.
-				if (color != null && color.Value != "")
+				// An empty colour, or the fully transparent one that a colour picker nobody used gives
+				// back, keeps the theme's colour for the series.
+				if (color != null && color.Value != "" && StringToColor.GetColorFormArgbString(color.Value).A > 0)
 					series.Definition.Appearance.Fill = new SolidColorBrush(StringToColor.GetColorFormArgbString(color.Value));
 			}
 
@@ -214,7 +218,7 @@ namespace VELLENO.Dashboard.Addin.Bar
 				case "2": return new StackedBar100SeriesDefinition();
 				case "3": return new Bar3DSeriesDefinition();
 				case "4": return new StackedBar3DSeriesDefinition();
-				case "5": return new StackedBar100_3DSeriesDefinition();
+				case "5": return new StackedBar1003DSeriesDefinition();
 				case "6": return new HorizontalBarSeriesDefinition();
 				case "7": return new HorizontalStackedBarSeriesDefinition();
 				case "8": return new HorizontalStackedBar100SeriesDefinition();

@@ -384,7 +384,7 @@ namespace VELLENO.Dashboard.Addin.Gauge
         {
             // The export uses whichever control is current, so a style change must already be
             // applied through CopyUIsettingsToControl.
-            Exporter exporter = new Exporter(this.mainGaugeCtrl, format, this.ts, this.sec);
+            PictureExporter exporter = new PictureExporter(this.mainGaugeCtrl, format, this.ts, this.sec);
             exporter.Export();
         }
     }
@@ -411,7 +411,7 @@ namespace VELLENO.Dashboard.Addin.Gauge
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "MainViewType", FieldType = SettingsFieldFieldType.String, 
             FieldUIName = ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewType), ControlType = SettingsFieldControlTypes.ComboBox,
             ComboBoxValues = new List<string>() { ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewTypeRound), ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewTypeLinear), ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewTypeDigital) }, 
-            DefaultValue = "0", RefreshAddInAfterValueChange = SettingsChanged.OnlyVisual},
+            DefaultValue = "0", RefreshAddInAfterValueChange = SettingsChanged.Data},
 
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "SkaleDimensionLabel", FieldType = SettingsFieldFieldType.String, 
                 FieldUIName = ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.SkaleDimensionLabel), ControlType = SettingsFieldControlTypes.TextBox, 

@@ -9,6 +9,7 @@ using VELLENO.Dashboard.Structs;
 using VELLENO.Dashboard.Structs.AddinType;
 using VELLENO.Dashboard.Structs.Chart;
 using static VELLENO.Dashboard.Structs.Chart.StyleSettings;
+using VELLENO.Dashboard.Structs.Export;
 
 using VELLENO.Dashboard.Addin.TrafficLight.Localization;
 
@@ -170,6 +171,11 @@ namespace VELLENO.Dashboard.Addin.TrafficLight
 
         public override void OnApplicationClosing()
         {
+        }
+
+        public override void ExportAddIn(ExportFormat format)
+        {
+            new PictureExporter(this.mainTrafficLightCtrl, format, this.ts, this.sec).Export();
         }
     }
 

@@ -105,7 +105,7 @@ namespace Telerik.Windows.Controls.Charting
     public class StackedBar100SeriesDefinition : SeriesDefinition { }
     public class Bar3DSeriesDefinition : SeriesDefinition { }
     public class StackedBar3DSeriesDefinition : SeriesDefinition { }
-    public class StackedBar100_3DSeriesDefinition : SeriesDefinition { }
+    public class StackedBar1003DSeriesDefinition : SeriesDefinition { }
     public class HorizontalBarSeriesDefinition : SeriesDefinition { }
     public class HorizontalStackedBarSeriesDefinition : SeriesDefinition { }
     public class HorizontalStackedBar100SeriesDefinition : SeriesDefinition { }

@@ -110,7 +110,6 @@ namespace Telerik.Windows.Controls
             if (pane.Header != null) element.Add(new XAttribute("Header", pane.Header.ToString()));
             if (pane.Title != null) element.Add(new XAttribute("Title", pane.Title.ToString()));
             element.Add(new XAttribute("IsFloating", pane.IsFloating));
-            if (pane.PaneGroup != null && pane.PaneGroup.SelectedPane == pane) element.Add(new XAttribute("IsSelected", true));
             return element;
         }
 
@@ -153,8 +152,6 @@ namespace Telerik.Windows.Controls
                 if (item == null)
                     continue;
                 parent.Items.Add(item);
-                if (parent is RadPaneGroup && (bool?)child.Attribute("IsSelected") == true)
-                    ((RadPaneGroup)parent).SelectedPane = item as RadPane;
             }
         }
     }
@@ -165,7 +162,7 @@ namespace Telerik.Windows.Controls
 
     public class RadPaneGroup : ItemsControl
     {
-        public RadPane SelectedPane { get; set; }
+        public RadPane SelectedPane { get; }
 
         /// <summary>True once a pane of the group was made floating.</summary>
         public bool IsInToolWindow { get; internal set; }
@@ -224,11 +221,6 @@ namespace Telerik.Windows.Controls.Docking
 {
     public class StateChangeEventArgs : RadRoutedEventArgs
     {
-        public StateChangeEventArgs(IEnumerable<RadPane> panes)
-        {
-            Panes = panes;
-        }
-
-        public IEnumerable<RadPane> Panes { get; private set; }
+        public IEnumerable<RadPane> Panes { get; }
     }
 }

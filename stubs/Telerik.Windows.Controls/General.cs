@@ -29,7 +29,6 @@ namespace Telerik.Windows.Controls
         public static readonly DependencyProperty ThemeProperty =
             DependencyProperty.RegisterAttached("Theme", typeof(Theme), typeof(StyleManager), new PropertyMetadata(null));
 
-        public static Theme GetTheme(DependencyObject element) { return (Theme)element.GetValue(ThemeProperty); }
         public static void SetTheme(DependencyObject element, Theme value) { element.SetValue(ThemeProperty, value); }
     }
 

@@ -1,6 +1,7 @@
-// Stand-in for Telerik UI for WPF's RadChart: no chart drawing, but the exports write real PNG, image and SpreadsheetML files of what the control shows.
+// Stand-in for Telerik UI for WPF's RadChart: it draws no chart, so its picture exports are blank; the Excel export writes the chart's data points.
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
@@ -38,23 +39,22 @@ namespace Telerik.Windows.Controls
         }
 
         /// <summary>
-        /// Writes an XML Spreadsheet 2003 (SpreadsheetML) workbook. The stand-in has no chart data, so
-        /// its one sheet holds what the control knows of itself: name and shown size.
+        /// Writes an XML Spreadsheet 2003 (SpreadsheetML) workbook of what the chart holds: one row
+        /// per data point of each series (legend label, category, value).
         /// </summary>
         public void ExportToExcelML(string fileName)
         {
             XNamespace ss = "urn:schemas-microsoft-com:office:spreadsheet";
             Func<object, XElement> cell = value => new XElement(ss + "Cell",
                 new XElement(ss + "Data", new XAttribute(ss + "Type", value is string ? "String" : "Number"), value));
-            Func<string, object, XElement> row = (label, value) => new XElement(ss + "Row", cell(label), cell(value));
             new XDocument(new XDeclaration("1.0", "utf-8", null),
                 new XProcessingInstruction("mso-application", "progid=\"Excel.Sheet\""),
                 new XElement(ss + "Workbook", new XAttribute(XNamespace.Xmlns + "ss", ss.NamespaceName),
                     new XElement(ss + "Worksheet", new XAttribute(ss + "Name", "Chart"),
                         new XElement(ss + "Table",
-                            row("Chart", String.IsNullOrEmpty(Name) ? "RadChart" : Name),
-                            row("Width", Math.Round(ActualWidth)),
-                            row("Height", Math.Round(ActualHeight))))))
+                            defaultView.ChartArea.DataSeries.SelectMany(series => series.Select(point => new XElement(ss + "Row",
+                                cell(series.LegendLabel ?? ""), cell(point.XCategory ?? ""),
+                                double.IsNaN(point.YValue) ? cell("") : cell(point.YValue))))))))
                 .Save(fileName);
         }
 

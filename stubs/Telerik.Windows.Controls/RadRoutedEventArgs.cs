@@ -7,9 +7,9 @@ namespace Telerik.Windows.Controls
 {
     public class RadRoutedEventArgs : RoutedEventArgs
     {
-        public RadRoutedEventArgs() { }
     }
 
+    /// <summary>Nothing raises it in the stand-in; the constructor is there because the base class has no parameterless one.</summary>
     public class RadSelectionChangedEventArgs : SelectionChangedEventArgs
     {
         public RadSelectionChangedEventArgs(RoutedEvent id, IList removedItems, IList addedItems) : base(id, removedItems, addedItems) { }

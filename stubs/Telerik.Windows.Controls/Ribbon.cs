@@ -66,9 +66,7 @@ namespace Telerik.Windows.Controls
         public static readonly DependencyProperty DescriptionProperty =
             DependencyProperty.RegisterAttached("Description", typeof(string), typeof(ScreenTip), new PropertyMetadata(null));
 
-        public static string GetTitle(DependencyObject element) { return (string)element.GetValue(TitleProperty); }
         public static void SetTitle(DependencyObject element, string value) { element.SetValue(TitleProperty, value); }
-        public static string GetDescription(DependencyObject element) { return (string)element.GetValue(DescriptionProperty); }
         public static void SetDescription(DependencyObject element, string value) { element.SetValue(DescriptionProperty, value); }
     }
 }

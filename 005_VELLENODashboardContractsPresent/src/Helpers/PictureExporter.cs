@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using VELLENO.Dashboard.Structs.Localization;
@@ -7,22 +8,23 @@ using VELLENO.SelvoTix.MLS;
 using Microsoft.Win32;
 using VELLENO.Dashboard.Structs.Export;
 
-namespace VELLENO.Dashboard.Addin.Gauge
+namespace VELLENO.Dashboard.Contracts.Presentable.Helpers
 {
     /// <summary>
-    /// Exports a picture of the gauge as it is shown. A gauge has no table, so Excel is not offered.
+    /// Exports a picture of an add-in's control as it is shown (the Gauge and the Traffic light).
+    /// Such a control has no table, so Excel is not offered.
     /// </summary>
-    internal class Exporter
+    public class PictureExporter
     {
         private readonly ExportFormat exportFormat;
-        private readonly GaugeControl addin;
+        private readonly FrameworkElement addin;
         private readonly TranslationSupport ts;
         private readonly PresentableSection sec;
 
-        public Exporter(GaugeControl gauge, ExportFormat format, TranslationSupport ts, PresentableSection sec)
+        public PictureExporter(FrameworkElement control, ExportFormat format, TranslationSupport ts, PresentableSection sec)
         {
             exportFormat = format;
-            addin = gauge;
+            addin = control;
             this.ts = ts;
             this.sec = sec;
         }
