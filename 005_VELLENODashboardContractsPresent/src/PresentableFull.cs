@@ -203,13 +203,13 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 					}
 				}				
 			}
-			// On the Desktop (free) edition the refresh-interval fields stay hidden whatever the checkbox
+			// On the free edition the refresh-interval fields stay hidden whatever the checkbox
 			// state is.
 			if (sender.Name == "Refresh")
 			{
 				foreach (UIElement child in allUIelements)
 				{
-					if (Edition == Structs.Editions.Edition.Desktop)
+					if (Edition == Structs.Editions.Edition.Express)
 					{
 						if (child is TextBox && (child as TextBox).Name == "Sekunden") { child.Visibility = Visibility.Collapsed; }
 						if (child is Label	 && (child as Label).Name == "lblSekunden") { child.Visibility = Visibility.Collapsed; }

@@ -311,10 +311,10 @@ namespace VELLENO.Dashboard.View
 
         private void AdornDrawing()
         {
-            // Adorners are managed only outside the Desktop edition. Existing adorners on each
+            // Adorners are managed only outside the Express edition. Existing adorners on each
             // Border child are always removed first, so repeated calls do not stack countdown
             // overlays.
-            if (edition != Edition.Desktop)
+            if (edition != Edition.Express)
             {
                 bool ad = true;
                 // The countdown overlay is shown only when both the timer refresh and the adorner
@@ -709,11 +709,11 @@ namespace VELLENO.Dashboard.View
         // RequeryDBThreaded angelegt, die in einem eigenen Thread weiterarbeitet
         private void RefreshEverySeconds()
         {
-            // Timer refresh runs only outside the Desktop edition, only when the TimerRefresh
+            // Timer refresh runs only outside the Express edition, only when the TimerRefresh
             // setting is literally "true", and only for a positive TimerSeconds. Any earlier
             // refresh thread is aborted first, so at most one refresh thread per view is alive
             // after this call.
-            if (edition != Edition.Desktop && dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.Refresh]) && dashPres.Settings[dashPresSettings[PresentableSettings.Refresh]].Value == "true" && TimerSeconds > 0)
+            if (edition != Edition.Express && dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.Refresh]) && dashPres.Settings[dashPresSettings[PresentableSettings.Refresh]].Value == "true" && TimerSeconds > 0)
             {
                 if (backgroundThreadRefreshTimer != null)
                     backgroundThreadRefreshTimer.Abort();

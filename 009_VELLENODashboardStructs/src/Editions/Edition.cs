@@ -15,7 +15,6 @@ namespace VELLENO.Dashboard.Structs.Editions
     ADMIN_EDITION = 16,
     Viewer = 32,
     DashboardBase = 64,
-    JobOrder = 128,
-    Desktop = 256
+    JobOrder = 128
   }
 }
