@@ -279,9 +279,11 @@ namespace VELLENO.Dashboard.Docking
                 ShowTitleBars();
 
             Update.SetContextMenusChecked(freeze, "Layout_einfrieren", addInPaneCombinations);
-            Update.SetContextMenusEnabled(!freeze && !dashboard.EntryPointArguments.BoardIsReadonly, "Schwebend", addInPaneCombinations);
-            Update.SetContextMenusEnabled(!freeze && !dashboard.EntryPointArguments.BoardIsReadonly, "Loeschen", addInPaneCombinations);
-            Update.SetContextMenusEnabled(!freeze && !dashboard.EntryPointArguments.BoardIsReadonly, "Sichtbar", addInPaneCombinations);
+            // On a read-only board these items stay disabled.
+            bool enableChanges = !freeze && !dashboard.EntryPointArguments.BoardIsReadonly;
+            Update.SetContextMenusEnabled(enableChanges, "Schwebend", addInPaneCombinations);
+            Update.SetContextMenusEnabled(enableChanges, "Loeschen", addInPaneCombinations);
+            Update.SetContextMenusEnabled(enableChanges, "Sichtbar", addInPaneCombinations);
 
             // The freeze state is written only when the layout options already hold that key; the
             // key is never added here. The value is stored as the string "true" or "false".
