@@ -14,20 +14,18 @@ namespace VELLENO.Dashboard.Addin.Bar.Localization
 			// culture, including "en-GB", falls back to the German table.
 			if (culture.ToUpper() == "EN_GB")
 			{
-				// The English and German entries differ in count-order meaning, so the combo box
-				// index, not its text, must stay the stable value.
 				return new Dictionary<string, string>()
 				{
 					{Definition, "Diagram type"},
-					{DefinitionListEntry1, "Interpolated"},
-					{DefinitionListEntry2, "Exact"},
-					{DefinitionListEntry3, "3D Interpolated"},
-					{DefinitionListEntry4, "3D Exact"},
-					{DefinitionListEntry5, "Stacked Interpolated"},
-					{DefinitionListEntry6, "Stacked Exact"},
-					{DefinitionListEntry7, "3D Stacked Interpolated"},
-					{DefinitionListEntry8, "3D Stacked Exact"},
-					{DefinitionListEntry9, "3D Stacked Exact"},
+					{DefinitionListEntry1, "Clustered columns"},
+					{DefinitionListEntry2, "Stacked columns"},
+					{DefinitionListEntry3, "Stacked columns (100%)"},
+					{DefinitionListEntry4, "Clustered 3D columns"},
+					{DefinitionListEntry5, "Stacked 3D columns"},
+					{DefinitionListEntry6, "Stacked 3D columns (100%)"},
+					{DefinitionListEntry7, "Clustered bars"},
+					{DefinitionListEntry8, "Stacked bars"},
+					{DefinitionListEntry9, "Stacked bars (100%)"},
 					{Legend, "Legend"},
 					{BarColor, "Bar color"}
 				};
