@@ -111,11 +111,11 @@ namespace VELLENO.Dashboard.Addin.Gauge
                     break;
 
                 case "1":
-                    GaugeType = typeof(SimpleLinearGauge).Name;
+                    GaugeType = typeof(SimpleNumericGauge).Name;
                     break;
 
                 case "2":
-                    GaugeType = typeof(SimpleNumericGauge).Name;
+                    GaugeType = typeof(SimpleLinearGauge).Name;
                     break;
 
                 default:
@@ -410,7 +410,7 @@ namespace VELLENO.Dashboard.Addin.Gauge
 
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "MainViewType", FieldType = SettingsFieldFieldType.String, 
             FieldUIName = ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewType), ControlType = SettingsFieldControlTypes.ComboBox,
-            ComboBoxValues = new List<string>() { ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewTypeRound), ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewTypeLinear), ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewTypeDigital) }, 
+            ComboBoxValues = new List<string>() { ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewTypeRound), ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewTypeDigital), ts.Get(sec.SectionName, sec.Keys.AddinSettingsFieldsKeys.MainViewTypeLinear) }, 
             DefaultValue = "0", RefreshAddInAfterValueChange = SettingsChanged.Data},
 
             new SettingsField {PaneName = ts.Get(presSec.SectionName, presSec.Keys.Categories.Aussehen ), FieldName = "SkaleDimensionLabel", FieldType = SettingsFieldFieldType.String, 
