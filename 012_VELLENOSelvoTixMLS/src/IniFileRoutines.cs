@@ -95,9 +95,8 @@ namespace VELLENO.SelvoTix.MLS
                 if (Directory.Exists(new FileInfo(codeBase).Directory.ToString()))
                     installPath = new FileInfo(codeBase).Directory.ToString();
                 else {
-                    // This fallback tests the whole CodeBase path, file name included, and returns
-                    // it as the install path when that path exists as a directory.
-                    installPath2 = codeBase.Replace("Program Files", "Programme");      //with another System Language
+                    // This fallback tests the CodeBase folder under the localized program files name.
+                    installPath2 = new FileInfo(codeBase).Directory.ToString().Replace("Program Files", "Programme");      //with another System Language
                     if (Directory.Exists(installPath2))
                         installPath = installPath2;
                 }

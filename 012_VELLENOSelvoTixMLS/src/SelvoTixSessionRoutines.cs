@@ -50,6 +50,7 @@ namespace VELLENO.SelvoTix.MLS {
 					read.Read();
 					// USERENV('SESSIONID') is read as an Oracle NUMBER, which arrives as decimal.
 					decimal sid = (decimal)read["sid"];
+					read.Dispose();
 					InsertSessionId(sid, user, conn);
 						try {
 							CallInitGlobals(user, conn);

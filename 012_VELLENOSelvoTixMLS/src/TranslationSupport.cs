@@ -120,11 +120,18 @@ namespace VELLENO.SelvoTix.MLS {
 				if (sections.ContainsKey(lowerSection) && sections[lowerSection].ContainsKey(lowerFullkey))
 					return sections[lowerSection][lowerFullkey];
 				else {
+					string swappedFullkey = lowerFullkey;
 					if(recursionLevel < 1) {
 						if(lowerFullkey.Length > 5 && lowerFullkey.Substring(lowerFullkey.Length - 5) == ".help")
-							return GetTranslationWithFullkey(section, lowerFullkey.Substring(0, lowerFullkey.Length - 5) + ".tooltip", recursionLevel + 1);
+							swappedFullkey = lowerFullkey.Substring(0, lowerFullkey.Length - 5) + ".tooltip";
 						else if(lowerFullkey.Length > 8 && lowerFullkey.Substring(lowerFullkey.Length - 8) == ".tooltip")
-							return GetTranslationWithFullkey(section, lowerFullkey.Substring(0, lowerFullkey.Length - 8) + ".help", recursionLevel + 1);
+							swappedFullkey = lowerFullkey.Substring(0, lowerFullkey.Length - 8) + ".help";
+					}
+					// A miss of the swapped key, too, returns this key, not the swapped one.
+					if(swappedFullkey != lowerFullkey) {
+						string swappedTranslation = GetTranslationWithFullkey(section, swappedFullkey, recursionLevel + 1);
+						if(swappedTranslation != swappedFullkey)
+							return swappedTranslation;
 					}
 				}
 				return lowerFullkey;
