@@ -20,6 +20,7 @@ namespace VELLENO.Dashboard.Controls.FontPicker {
       //Standardschrift Arial
       fontFamilyPicker1.DisplayFontFamily = new FontFamily("Arial");
       FontProperties = new FontProperties(fontFamilyPicker1.DisplayFontFamily);
+      fontFamilyPicker1.FontChooser.SelectedItem = FontProperties.MyFontFamily;
       
       MakeControlsPublic();
     }
@@ -52,6 +53,7 @@ namespace VELLENO.Dashboard.Controls.FontPicker {
       //Standardschrift Arial
       fontFamilyPicker1.DisplayFontFamily = new FontFamily("Arial");
       FontProperties = new FontProperties(fontFamilyPicker1.DisplayFontFamily);
+      fontFamilyPicker1.FontChooser.SelectedItem = FontProperties.MyFontFamily;
 
       MakeControlsPublic();
     }
@@ -95,12 +97,15 @@ namespace VELLENO.Dashboard.Controls.FontPicker {
     //     Occurs when the selected font properties change.
     public event EventHandler SelectedFontChanged;
 
+    private bool sizeTextChangedHooked;
+
     private void AddDelegates() {
       MyFontSize.Loaded += delegate (object sender, RoutedEventArgs args) {
         // The editable text box exists only once the ComboBox template is applied, so it is looked
-        // up on Loaded rather than in the constructor.
+        // up on Loaded rather than in the constructor, and hooked on the first Loaded only.
         TextBox editableTextBox = MyFontSize.Template.FindName("PART_EditableTextBox", MyFontSize) as TextBox;
-        if (editableTextBox != null) {
+        if (editableTextBox != null && !sizeTextChangedHooked) {
+          sizeTextChangedHooked = true;
           editableTextBox.TextChanged += delegate (object textSender, TextChangedEventArgs textArgs) {
             this.MyFontSize_TextChange(MyFontSize.Text);
           };
