@@ -29,8 +29,9 @@ namespace VELLENO.Dashboard.Structs
             if (connInfo == null)
                 return false;
 
-            // Only ArgumentException is caught here, for example from a malformed connection
-            // string. Each test method catches its own provider's exception type, and any other
+            // ArgumentException, for example from a malformed connection string, and
+            // InvalidOperationException, for example from an unregistered Jet provider, are caught
+            // here. Each test method catches its own provider's exception type, and any other
             // exception type reaches the caller.
             try
             {
@@ -58,6 +59,11 @@ namespace VELLENO.Dashboard.Structs
                 }
             }
             catch (ArgumentException ex)
+            {
+                ShowErrorMessage(ex, connInfo);
+                return false;
+            }
+            catch (InvalidOperationException ex)
             {
                 ShowErrorMessage(ex, connInfo);
                 return false;
@@ -111,7 +117,7 @@ namespace VELLENO.Dashboard.Structs
                 return false;
             }
             // True only when every step above ran. Exception types other than the three caught
-            // here go to PruefeConnection, which catches only ArgumentException.
+            // here go to PruefeConnection.
             return true;
         }
 

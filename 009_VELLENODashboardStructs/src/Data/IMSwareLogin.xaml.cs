@@ -134,7 +134,6 @@ namespace VELLENO.Dashboard.Structs.Data
                             DataAccess.Log("TestConnection PruefeConnection ohne Erfolg ausgeführt");
                             isLoginSuccessfull = false;
                             // The failed check leaves the dialog open so the user can try again.
-                            info.ShowAnyIMSwareData = true;
                         }
                     }
                     else

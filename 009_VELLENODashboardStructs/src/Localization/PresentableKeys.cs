@@ -320,7 +320,7 @@ namespace VELLENO.Dashboard.Structs.Localization
                         { TitleText, "Text" }, { TitleFont, "Font" }, { TitleWidth, "Width" }, { TitleHeight, "Height" }, { TitleMargin, "Margin" },
                         { TitleBorder, "Border" }, { TitleBackground, "Background" }, { TitleVisible, "Visible" }, { LegendText, "Title" }, 
                         { LegendPosition, "Position" }, { LegendUseAutoItems, "Auto Items" }, { LegendDisplayMode, "Display mode" }, { LegendMarkerShape, "Marker style" },
-                        { LegendMarkerLine, "Marker line" }, { LegendVisible, "Visible" }, { AreaLabelFormat, "Anzeige" }
+                        { LegendMarkerLine, "Marker line" }, { LegendVisible, "Visible" }, { AreaLabelFormat, "Display" }
                     };
                 else
                     return new Dictionary<string, string>
