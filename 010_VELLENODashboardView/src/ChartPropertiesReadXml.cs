@@ -471,8 +471,7 @@ namespace VELLENO.Dashboard.View
             if (xEle.Element("FontWeight") != null)
             {
                 // FontWeightConverter accepts named weights such as "Bold". An unrecognised name
-                // raises NotSupportedException, which is swallowed below so the default weight
-                // stays.
+                // raises FormatException, which is swallowed below so the default weight stays.
                 try
                 {
                     //get FontWeight object from its name string by FontWeightConverter.ConvertFromString
@@ -480,6 +479,10 @@ namespace VELLENO.Dashboard.View
                         ConvertFromString(xEle.Element("FontWeight").Value);
                 }
                 catch (NotSupportedException)
+                {
+                    ;  ///value has been set to default, so let it run
+                }
+                catch (FormatException)
                 {
                     ;  ///value has been set to default, so let it run
                 }
