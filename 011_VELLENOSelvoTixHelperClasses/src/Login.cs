@@ -70,7 +70,7 @@ namespace VELLENO.SelvoTix.HelperClasses
 				"select password from velleno_password where username = :userid", conn);
 			getCipherText.Parameters.Add("userid", OracleType.VarChar).Value =
 				(object)userid ?? DBNull.Value;
-			string cipherText = (string)getCipherText.ExecuteScalar();
+			string cipherText = getCipherText.ExecuteScalar() as string;
 			return cipherText;
 		}
 
@@ -131,7 +131,7 @@ namespace VELLENO.SelvoTix.HelperClasses
 				"select password from users where username = :userid", conn);
 			getCipherText.Parameters.Add("userid", OracleType.VarChar).Value =
 				(object)userid ?? DBNull.Value;
-			string cipherText = (string)getCipherText.ExecuteScalar();
+			string cipherText = getCipherText.ExecuteScalar() as string;
 			return cipherText;
 		}
 
