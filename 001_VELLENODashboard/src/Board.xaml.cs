@@ -184,7 +184,7 @@ namespace VELLENO.Dashboard
                 NeedNewFile = false,
                 AutosaveFilePath = App.ConfigInfo.AutosaveFilePath,
                 AutosaveActive = AutosaveTimer.IsEnabled,
-                AutosaveMinuteInterval = AutosaveTimer.Interval.Minutes
+                AutosaveMinuteInterval = (int)AutosaveTimer.Interval.TotalMinutes
             };
 
             App.WriteXml.SaveSettings(autosaveParams);
@@ -241,12 +241,12 @@ namespace VELLENO.Dashboard
 
         /// <summary>
         /// Remembers the original cursor once, so repeated wait calls still restore the cursor from
-        /// before the first one.
+        /// before the first one. The window's default null cursor is remembered as the arrow.
         /// </summary>
         public void ShowWaitCursor(bool wait)
         {
             if (oldCursor == null)
-                oldCursor = this.Cursor;
+                oldCursor = this.Cursor ?? Cursors.Arrow;
 
             if (oldCursor != null)
             {
@@ -297,8 +297,8 @@ namespace VELLENO.Dashboard
                 //AskForSaving
                 if (App.WriteXml != null)
                 {
-                    // Unapplied add-in changes are taken over before the add-ins are closed,
-                    // because closing them comes next and happens whatever the answer was.
+                    // Unapplied add-in changes are taken over before the board is saved; the
+                    // add-ins are closed below, once the closing goes ahead.
                     MessageBoxResult dashSave = App.WriteXml.AskForSavingOfBoard(AskForSaveType.FromClose, e);
 
                     if (dashSave == MessageBoxResult.Yes)
@@ -306,9 +306,6 @@ namespace VELLENO.Dashboard
                         saveDash = true;
                         App.SaveUnappliedAddinChanges();
                     }
-
-                    // call Close on all ADDINs
-                    App.CallCloseForAddins();
                 }
 
                 if (saveDash)
@@ -320,7 +317,7 @@ namespace VELLENO.Dashboard
                         NeedNewFile = false,
                         AutosaveFilePath = null,
                         AutosaveActive = AutosaveTimer.IsEnabled,
-                        AutosaveMinuteInterval = AutosaveTimer.Interval.Minutes
+                        AutosaveMinuteInterval = (int)AutosaveTimer.Interval.TotalMinutes
                     };
 
                     bool isSaved = App.SaveSettings(saveParams);
@@ -334,6 +331,10 @@ namespace VELLENO.Dashboard
                             e.Cancel = true;
                         }
                 }
+
+                // call Close on all ADDINs
+                if (App.WriteXml != null && !e.Cancel)
+                    App.CallCloseForAddins();
             }
 
             // The settings window is closed only when the board really closes. CallFromBoard is

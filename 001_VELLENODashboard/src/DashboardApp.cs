@@ -317,16 +317,20 @@ namespace VELLENO.Dashboard
                         }
                         else doLoadBoard = false;
 
-                        if ((!dashboard.InitializeSuccessfull || !doLoadBoard) && currentXmlFilePath != "")
+                        if (!dashboard.InitializeSuccessfull || !doLoadBoard)
                         {
-                            // Reconstitute dashboard from old file if new is corrupted.
+                            // Restore the old file name (empty if none) if new is corrupted.
                             ConfigInfo.ConfigFile = currentXmlFilePath;
                         }
                         else WriteXml.WriteCurrentDashboardPath();
 
                     }
-                    IsBoardNewAndUnSaved = false;
-                    IsDashboardDirty = false;
+                    // A failed load keeps the board's new and dirty state.
+                    if (dashboard.InitializeSuccessfull && doLoadBoard)
+                    {
+                        IsBoardNewAndUnSaved = false;
+                        IsDashboardDirty = false;
+                    }
                     if (settingsWindow != null)
                     {
                         settingsWindow.UpdateCurrentFileInInfo();
@@ -336,6 +340,7 @@ namespace VELLENO.Dashboard
                 else
                 {
                     if (createNewBoard) NewDashBoard(false);
+                    else doLoadBoard = false;
                 }
                 //Handle autosave
                 if (ConfigInfo.AutosaveActive)  //restart the autosave timer

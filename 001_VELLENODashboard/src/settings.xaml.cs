@@ -312,7 +312,7 @@ namespace VELLENO.Dashboard {
                         MessageBox.Show(ts.Get(sec.SectionName, sec.Keys.SettingsKeys.SaveAddInAsNoSuccess) + "\n\n" + ex.Message,
                                         ts.Get(sec.SectionName, sec.Keys.Global.ApplicationTitle),
                                         MessageBoxButton.OK,
-                                        MessageBoxImage.Information);
+                                        MessageBoxImage.Error);
                     }
                     return false;
                 }

@@ -51,11 +51,11 @@ namespace VELLENO.Dashboard.Config {
 		/// </summary>
 		public void SaveDashBoardAs() {
 			if (WriteCurrentDashboardPath()) {
-				SaveSettings(new SaveXmlParams { 
+				if (SaveSettings(new SaveXmlParams { 
 				AutosaveActive = Convert.ToBoolean(dashboard.BoardOptions.Autosave[dashboard.settingNames[DashboardSettings.AutosaveActive]]),
 				AutosaveMinuteInterval = Convert.ToInt32(dashboard.BoardOptions.Autosave[dashboard.settingNames[DashboardSettings.AutosaveMinuteInterval]]),
-				SilentIfError = false, SilentIfSuccess = false, NeedNewFile = true });
-				WriteCurrentDashboardPath();
+				SilentIfError = false, SilentIfSuccess = false, NeedNewFile = true }))
+					WriteCurrentDashboardPath();
 			}
 		}
 

@@ -157,7 +157,7 @@ namespace VELLENO.Dashboard.Docking {
             // curIndex counts the menus passed before the one holding the item, so it indexes
             // AddIns in step. If no menu holds the item, the method returns null.
             foreach (ContextMenu menu in Menus) {
-                if (menu.Items.Contains(menuItem)) {
+                if (menu != null && menu.Items.Contains(menuItem)) {
                     // gesuchtes ContextMenu
                     found = true;
                     break;
@@ -182,7 +182,7 @@ namespace VELLENO.Dashboard.Docking {
             // This uses the same menu scan as GetAddInForMenuItem, but the index selects from
             // Panes.
             foreach (ContextMenu menu in Menus) {
-                if (menu.Items.Contains(menuItem)) {
+                if (menu != null && menu.Items.Contains(menuItem)) {
                     // gesuchtes ContextMenu
                     found = true;
                     break;

@@ -120,7 +120,7 @@ namespace VELLENO.Dashboard.Docking
                     // A pane matches when its header or serialization tag equals the view's
                     // Position as text; for example, Position 3 matches header "3". Only the first
                     // match is used.
-                    if (pane.Header.ToString() == position.ToString() || RadDocking.GetSerializationTag(pane) == position.ToString())
+                    if (Convert.ToString(pane.Header) == position.ToString() || RadDocking.GetSerializationTag(pane) == position.ToString())
                     {
                         saveLoadDocking.InsertAddinIntoPane(view, pane);
                         AddInPaneCombinations.Add(view, pane);
@@ -157,7 +157,8 @@ namespace VELLENO.Dashboard.Docking
             GeneratePaneHeadersForAllAddins();
 
             UpdatePaneTitle(pane, view);
-            app.settingsWindow.UpdateSelectionCombo(false, -1);
+            if (app.settingsWindow != null)
+                app.settingsWindow.UpdateSelectionCombo(false, -1);
             Update.SetContextMenuChecked(view, true, "Sichtbar", addInPaneCombinations);
 
             SetFreezingOption();

@@ -58,7 +58,7 @@ namespace VELLENO.Dashboard.Docking
         /// </summary>
         public void LoadInitialLayout()
         {
-            // Any failure while reading the file, loading or assigning panes is swallowed, and
+            // Any failure while reading the file, loading or assigning panes is shown, and
             // amLoading is still reset below so size and selection events are reported afterwards.
             if (initialLayoutXml != "")
             {
@@ -78,8 +78,9 @@ namespace VELLENO.Dashboard.Docking
                     PreparePaneGroups(dockManager);
 
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.GetType().ToString() + "\n\n" + ex.Message);
                 }
 
 
@@ -210,7 +211,7 @@ namespace VELLENO.Dashboard.Docking
                     // and their menu entry is left unchanged.
                     long pos = view.Position;
                     //Find the right pane for the addin (by serializationhash saved in <paneTitle>)
-                    if (RadDocking.GetSerializationTag(pane) == pos.ToString() || (pane).Header.Equals(pos.ToString()))
+                    if (RadDocking.GetSerializationTag(pane) == pos.ToString() || pos.ToString().Equals((pane).Header))
                     {
                         InsertAddinIntoPane(view, pane);
                         Update.SetContextMenuChecked(view, true, "Sichtbar", addInPaneCombinations);

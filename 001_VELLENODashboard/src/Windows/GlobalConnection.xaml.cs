@@ -251,10 +251,6 @@ namespace VELLENO.Dashboard.Windows
             {
                 this.SaveClicked(this, new EventArgs());
             }
-
-            // Raised even when nothing was saved; after a real save it runs a second time, since
-            // SaveUserChanges raises it as well.
-            this.GlobalConnectionChanged();
         }
 
         private void Window_Closing(object sender, CancelEventArgs e)
