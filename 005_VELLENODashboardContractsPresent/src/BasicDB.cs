@@ -221,9 +221,10 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                                 case ExportFormatData.Csv:
                                     foreach (DataColumn col in m_view.Columns)
                                     {
-                                        // Header names are quoted for CSV; the values are written
-                                        // unquoted.
-                                        output.Append("\"" + col.ColumnName + "\";");
+                                        // Header names are quoted for CSV; a value is quoted only
+                                        // when it holds the separator, a quote or a line break.
+                                        // Quotes inside are doubled.
+                                        output.Append("\"" + col.ColumnName.Replace("\"", "\"\"") + "\";");
                                     }
                                     // Drops the trailing ";" after the last header. Data rows
                                     // below still end in ";", so each data line has one more
@@ -235,14 +236,20 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                                     {
                                         for (int i = 0; i < m_view.Columns.Count; i++)
                                         {
-                                            output.Append(row[i].ToString() + ";");
+                                            string value = row[i].ToString();
+                                            if (value.IndexOfAny(new char[] { ';', '"', '\r', '\n' }) > -1)
+                                            {
+                                                value = "\"" + value.Replace("\"", "\"\"") + "\"";
+                                            }
+                                            output.Append(value + ";");
                                         }
                                         output.Append(Environment.NewLine);
                                     }
                                     break;
                                 case ExportFormatData.Xml:
                                     // Each row becomes an <item> element, and each column becomes
-                                    // a child element named after the column.
+                                    // a child element named after the column (encoded to a valid
+                                    // XML name), holding the escaped value.
                                     output.Append("<DashboardDaten>" + Environment.NewLine);
 
                                     foreach (DataRow row in m_view.Rows)
@@ -250,7 +257,8 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                                         output.Append("\t<item>" + Environment.NewLine);
                                         for (int i = 0; i < m_view.Columns.Count; i++)
                                         {
-                                            output.Append("\t\t<" + m_view.Columns[i].ColumnName + ">" + row[i].ToString() + "</" + m_view.Columns[i].ColumnName + ">" + Environment.NewLine);
+                                            string name = System.Xml.XmlConvert.EncodeLocalName(m_view.Columns[i].ColumnName);
+                                            output.Append("\t\t<" + name + ">" + System.Security.SecurityElement.Escape(row[i].ToString()) + "</" + name + ">" + Environment.NewLine);
                                         }
                                         output.Append("\t\t</item>" + Environment.NewLine);
                                     }
@@ -259,18 +267,18 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                             }
 
                             // Writing data to file
-                            StreamWriter sw = new StreamWriter(saveFileDialog.FileName, false);
                             try
                             {
-                                sw.Write(output.ToString());
-                                sw.Close();
+                                using (StreamWriter sw = new StreamWriter(saveFileDialog.FileName, false))
+                                {
+                                    sw.Write(output.ToString());
+                                }
+                                MessageBox.Show("Daten wurden exportiert nach:\n" + saveFileDialog.FileName);
                             }
-                            catch (IOException err)
+                            catch (Exception err) when (err is IOException || err is UnauthorizedAccessException)
                             {
                                 MessageBox.Show(ts.Get(sec.SectionName, sec.Keys.Global.SaveFailedMessage) + ":\n\n" + err.Message, ts.Get(sec.SectionName, sec.Keys.Global.ApplicationTitle), MessageBoxButton.OK, MessageBoxImage.Error);
                             }
-                            // This confirmation is also shown after an IOException on write.
-                            MessageBox.Show("Daten wurden exportiert nach:\n" + saveFileDialog.FileName);
                         }
                     }
                 }
@@ -288,6 +296,9 @@ namespace VELLENO.Dashboard.Contracts.Presentable
 
         private System.Data.DataTable CleanUpDataTable(DataTable input)
         {
+            // Works on a copy of the input view (its sort and row filter applied), so the zeros
+            // below never reach the caller's table.
+            input = input.DefaultView.ToTable();
             DataTable m_view = new DataTable(input.TableName);
             DataRow row = null;
 
@@ -295,9 +306,8 @@ namespace VELLENO.Dashboard.Contracts.Presentable
             {
                 m_view.Columns.Add(input.Columns[i].ColumnName, input.Columns[i].DataType);
 
-                // Double columns get DBNull replaced by "0" in the source rows before copying.
-                // This changes the input table in place, so the filtered view keeps the zeros
-                // afterwards.
+                // Double columns get DBNull replaced by "0" in the copy, so the export shows 0
+                // while the filtered view keeps its nulls.
                 bool dataTypeIsDouble = input.Columns[i].DataType == typeof(double);
                 // Workaround fuer Fehler: "Wert DBNull kann nicht in type double konvertiert werden."
                 foreach (DataRow r in input.Rows)
@@ -311,8 +321,8 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                     }
                 }
             }
-            // Rows are read through DefaultView, so any sort or row filter set on the input view
-            // decides the order and content of the export.
+            // The copy was taken through DefaultView, so any sort or row filter set on the input
+            // view decides the order and content of the export.
             foreach (DataRowView rowView in input.DefaultView)
             {
                 row = m_view.NewRow();
@@ -589,19 +599,19 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                     if (connectionInfo.ConnectionString.Contains("Provider=Microsoft.Jet.OLEDB"))
                     {
                         // An HDR setting already in the string wins over FirstRowAreHeaders.
-                        // Otherwise HDR is appended to the caller's string, which must then end
-                        // where another key can follow.
+                        // Otherwise HDR is added to the Extended Properties of the caller's
+                        // string.
                         if (connectionInfo.ConnectionString.Contains("HDR="))
                         {
                             connectionstring = connectionInfo.ConnectionString;
                         }
                         else if (connectionInfo.FirstRowAreHeaders)
                         {
-                            connectionstring = connectionInfo.ConnectionString + "HDR=Yes;";
+                            connectionstring = AddExtendedProperty(connectionInfo.ConnectionString, "HDR=Yes;");
                         }
                         else
                         {
-                            connectionstring = connectionInfo.ConnectionString + "HDR=No;";
+                            connectionstring = AddExtendedProperty(connectionInfo.ConnectionString, "HDR=No;");
                         }
                     }
                     else
@@ -641,6 +651,21 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                     ThrowDataException(err);
                 }
             }
+        }
+
+
+        /// <summary>
+        /// Appends a setting to the Extended Properties of a Jet connection string, which holds
+        /// settings such as "Excel 8.0;HDR=Yes;".
+        /// </summary>
+        private static string AddExtendedProperty(string connectionString, string setting)
+        {
+            DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
+            builder.ConnectionString = connectionString;
+            object properties;
+            builder.TryGetValue("Extended Properties", out properties);
+            builder["Extended Properties"] = (properties == null ? "" : properties.ToString().TrimEnd(';') + ";") + setting;
+            return builder.ConnectionString;
         }
 
 
@@ -819,12 +844,13 @@ namespace VELLENO.Dashboard.Contracts.Presentable
 
 
         /// <summary>
-        /// A case-insensitive substring test on the whole text: any occurrence of the words, inside
-        /// names or literals included, rejects the query and shows it to the user.
+        /// A case-insensitive test on the whole text for the words of statements that change data
+        /// or tables: any of them standing as a word of its own, in literals too, rejects the
+        /// query and shows it to the user. Names that only hold such a word (LAST_UPDATE) pass.
         /// </summary>
         protected bool IsSQLSafe(string aSQL)
         {
-            if ((aSQL.ToUpper().Contains("DROP")) || (aSQL.ToUpper().Contains("DELETE")) || (aSQL.ToUpper().Contains("ALTER")))
+            if (System.Text.RegularExpressions.Regex.IsMatch(aSQL, @"\b(DROP|DELETE|ALTER|UPDATE|INSERT|TRUNCATE|MERGE)\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
             {
                 ShowRefusedSQL(aSQL);
                 return false;

@@ -305,10 +305,9 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                 paneList.Items.Add(list_item);
             }
 
-            // Pane switching is wired only when settingsFields yields at least one pane name,
-            // including a null name or SeriesUIExtraTab. With no names, clicking the predefined
-            // chart or filter panes does not swap the content.
-            if (panes.Count() > 0)
+            // Pane switching is wired whenever the list holds an entry, the predefined chart or
+            // filter panes included.
+            if (this.paneList.Items.Count > 0)
             {
                 this.paneList.SelectionChanged += new SelectionChangedEventHandler(paneList_SelectionChanged);
             }
@@ -1593,8 +1592,8 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                 else if (uiEle is Label && (uiEle as Label).Name == settingNames[PresentableSettings.Typ])
                 {
                     // Maps the localized caption back to the ViewType key. A caption that matches
-                    // no known view type is left out of the result.
-                    if (this.viewTypeNames.Values.Contains((uiEle as Label).Content.ToString()))
+                    // no known view type, or an empty label, is left out of the result.
+                    if (this.viewTypeNames.Values.Contains(Convert.ToString((uiEle as Label).Content)))
                     {
                         var role = this.viewTypeNames.First(v => v.Value == (uiEle as Label).Content.ToString());
                         tempDict.Add(settingNames[PresentableSettings.Typ],
@@ -1648,7 +1647,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                     }
                     else if (element is Label)
                     {
-                        return (element as Label).Content.ToString();
+                        return Convert.ToString((element as Label).Content);
                     }
                     else if (element is CheckBox)
                     {
@@ -1673,7 +1672,8 @@ namespace VELLENO.Dashboard.Contracts.Presentable
 
 
         /// <summary>
-        /// Returns the selected item's text, unlike the index-based readers.
+        /// Returns the selected item's text, unlike the index-based readers; empty with no
+        /// selection.
         /// </summary>
         public string RetrieveValueFromSpecifiedCombobox(Panel pan, string controlName)
         {
@@ -1686,7 +1686,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                 {
                     if (element is ComboBox)
                     {
-                        return (element as ComboBox).SelectedItem.ToString();
+                        return Convert.ToString((element as ComboBox).SelectedItem);
                     }
                 }
             }

@@ -7,6 +7,7 @@ using System.Xml.Linq;
 using MySql.Data.MySqlClient;
 using Telerik.Windows.Data;
 using VELLENO.Dashboard.Contracts.Presentable;
+using VELLENO.Dashboard.Contracts.Presentable.Categories;
 using VELLENO.Dashboard.Structs;
 using VELLENO.Dashboard.Structs.Data;
 using VELLENO.Dashboard.Structs.DataFilter;
@@ -67,6 +68,23 @@ namespace VELLENO.Dashboard.Tests
 
             db.RemoveDataFilter(filter);
             Assert.Equal(3, db.viewDataFiltered.Rows.Count);
+
+            // Refused, so it never runs; the refusal's message box throws here, where no WPF is.
+            db.SQLString = "Update " + table + " set Amount = 0";
+            Record.Exception(() => db.FetchData());
+            db.SQLString = "select Name, Amount from " + table + " where Amount = 0";
+            db.FetchData();
+            db.StartFiltering();
+            Assert.Empty(db.viewDataFiltered.Rows);
+        }
+
+        [Fact]
+        public void CategoryNames_SetUiName_KeepsTheInternalCode()
+        {
+            var names = new CategoryNames(ts, new PresentableSection(ts.culture));
+            names.SetUiName(CategoryType.Other, "Extra pane");
+            Assert.Equal(CategoryType.Other, names.GetTypeForUiName("Extra pane"));
+            Assert.Equal("Other", names[CategoryType.Other].InternalName);
         }
 
         static List<SettingsField> Fields()

@@ -64,12 +64,10 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Categories
         }
 
         /// <summary>
-        /// Overwrites both names, so after this call InternalName no longer holds its fixed code
-        /// value.
+        /// Overwrites the displayed name only; InternalName keeps its fixed code value.
         /// </summary>
         public void SetUiName(CategoryType type, string newName)
         {
-            this[type].InternalName = newName;
             this[type].UiName = newName;
         }
 

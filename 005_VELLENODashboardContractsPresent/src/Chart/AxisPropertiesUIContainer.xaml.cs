@@ -298,15 +298,21 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Chart
                 var result = MessageBox.Show("Ausgewählte Achse löschen?", "VELLENO Dashboard", MessageBoxButton.YesNoCancel, MessageBoxImage.Question, MessageBoxResult.Yes);
                 if (result == MessageBoxResult.Yes)
                 {
-                    // SelectedIndex / 2 turns a tab position into an axis index, assuming two tabs
-                    // per axis. For example, tab 3 is the mapping tab of axis 1, and 3 / 2 = 1.
-                    props.Axis.SettingsAxisY.RemoveAt(axisTabControl.SelectedIndex / 2);
-                    axisYControls.RemoveAt(axisTabControl.SelectedIndex / 2);
+                    // SelectedIndex / tabsPerAxis turns a tab position into an axis index. With
+                    // mappings shown there are two tabs per axis: tab 3 is the mapping tab of
+                    // axis 1, and 3 / 2 = 1. Without them each axis has its design tab only.
+                    int tabsPerAxis = props.Axis.ShowAxisMappings ? 2 : 1;
+                    props.Axis.SettingsAxisY.RemoveAt(axisTabControl.SelectedIndex / tabsPerAxis);
+                    axisYControls.RemoveAt(axisTabControl.SelectedIndex / tabsPerAxis);
                     // Read after the two RemoveAt calls. SelectedIndex is still unchanged because
                     // the tab items have not been removed yet.
                     int selTabIx = axisTabControl.SelectedIndex;
+                    if (tabsPerAxis == 1)
+                    {
+                        axisTabControl.Items.RemoveAt(selTabIx);
+                    }
                     //tabs alternate between design/mapping/design/mapping/...
-                    if (selTabIx % 2 == 0)
+                    else if (selTabIx % 2 == 0)
                     {
                         //if its a design tab, remove it and its associated mapping tab
                         axisTabControl.Items.RemoveAt(selTabIx + 1);

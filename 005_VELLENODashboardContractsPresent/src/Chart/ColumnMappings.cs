@@ -364,9 +364,10 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Chart
                 rightItems = newItems;
             }
 
-            // Regenerating clears the colours of the other list only through the VisualizeMappings
-            // that follows, which refills mapped panels of both sides.
-            GenerateItems(left);
+            // Both lists are regenerated, so a mapping that the new items drop loses its colour
+            // and tooltip on the other side too; VisualizeMappings then refills the mapped panels.
+            GenerateItems(true);
+            GenerateItems(false);
             VisualizeMappings();
         }
 

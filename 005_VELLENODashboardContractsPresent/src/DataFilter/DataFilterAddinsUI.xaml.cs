@@ -58,9 +58,9 @@ namespace VELLENO.Dashboard.Contracts.Presentable.DataFilter
 
         internal void FillPropertiesFromFilterUI()
         {
-            // Takes the list from ItemsSource, but GenerateItems fills Items directly, so this
-            // depends on ItemsSource having been set elsewhere.
-            filterProps.ParticipatingAddins = (System.Collections.Generic.List<AddinRepresentation>)SelectedAddins.ItemsSource;
+            // Takes the list from ItemsSource when it was set elsewhere. GenerateItems fills Items
+            // directly from ParticipatingAddins, which then already holds the list shown.
+            filterProps.ParticipatingAddins = (System.Collections.Generic.List<AddinRepresentation>)SelectedAddins.ItemsSource ?? filterProps.ParticipatingAddins;
         }
 
         /// <summary>
