@@ -10,7 +10,7 @@ namespace VELLENO.Dashboard.Addin.Bar
 {
     public partial class Bar : UserControl
     {
-        public bool doit = false;
+        public bool cameraUpdatePending = false;
         public bool ShowCameraChoice { get; set; }
         public bool Object3D { get; set; }
 
@@ -21,7 +21,7 @@ namespace VELLENO.Dashboard.Addin.Bar
 
         void MyBar_MouseMove(object sender, MouseEventArgs e)
         {
-            if (doit)
+            if (cameraUpdatePending)
             {
                 if (ShowCameraChoice)
                 {
@@ -44,7 +44,7 @@ namespace VELLENO.Dashboard.Addin.Bar
                 }
                 // Cleared even when 3D or camera control is off, so each set of the flag affects
                 // one mouse move only.
-                doit = false;
+                cameraUpdatePending = false;
             }
         }
     }

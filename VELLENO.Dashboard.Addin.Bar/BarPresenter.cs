@@ -177,7 +177,7 @@ namespace VELLENO.Dashboard.Addin.Bar
 			// The camera of Bar.xaml is only offered for the 3D column types "3".."5".
 			this.barControl.Object3D = chartType == "3" || chartType == "4" || chartType == "5";
 			this.barControl.ShowCameraChoice = this.ChartProperties.TelerikStyle.ShowCamera;
-			this.barControl.doit = true;
+			this.barControl.cameraUpdatePending = true;
 
 			if (this.ChartProperties.Axis.SettingsAxisX.Count > 0)
 				ObjectGenerator.SetAxisXFromProperties(view.ChartArea.AxisX, this.ChartProperties.Axis.SettingsAxisX[0]);

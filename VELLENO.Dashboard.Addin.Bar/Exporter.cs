@@ -17,10 +17,10 @@ namespace VELLENO.Dashboard.Addin.Bar
 		/// The format is fixed at construction, so one Exporter instance always performs the same
 		/// kind of export.
 		/// </summary>
-		public Exporter(Bar area, ExportFormat format, TranslationSupport ts, PresentableSection sec)
+		public Exporter(Bar barControl, ExportFormat format, TranslationSupport ts, PresentableSection sec)
 		{
 			exportFormat = format;
-			addin = area;
+			addin = barControl;
 			this.ts = ts;
 			this.sec = sec;
 		}
