@@ -259,35 +259,35 @@ namespace VELLENO.Dashboard.Addin.Gauge
             // Ranges are passed to the control by index 0..3 in the order One, Two, Three, Four. A
             // bound that fails to parse arrives as 0, because TryParse sets its out value to 0 on
             // failure.
-            int rangeInterval = 0;
+            int rangeIndex = 0;
             color = StringToColor.GetColorFormArgbString(this.Settings["RangeOneColor"].Value);
             double.TryParse(this.settings["RangeOneFrom"].Value, out rangeFrom);
             double.TryParse(this.settings["RangeOneTo"].Value, out rangeTo);
-            this.mainGaugeCtrl.ChangeRange(rangeInterval, rangeFrom, rangeTo, color);
+            this.mainGaugeCtrl.ChangeRange(rangeIndex, rangeFrom, rangeTo, color);
 
             rangeFrom = 0;
             rangeTo = 0;
-            rangeInterval = 1;
+            rangeIndex = 1;
             color = StringToColor.GetColorFormArgbString(this.Settings["RangeTwoColor"].Value);
             double.TryParse(this.settings["RangeTwoFrom"].Value, out rangeFrom);
             double.TryParse(this.settings["RangeTwoTo"].Value, out rangeTo);
-            this.mainGaugeCtrl.ChangeRange(rangeInterval, rangeFrom, rangeTo, color);
+            this.mainGaugeCtrl.ChangeRange(rangeIndex, rangeFrom, rangeTo, color);
 
             rangeFrom = 0;
             rangeTo = 0;
-            rangeInterval = 2;
+            rangeIndex = 2;
             color = StringToColor.GetColorFormArgbString(this.Settings["RangeThreeColor"].Value);
             double.TryParse(this.settings["RangeThreeFrom"].Value, out rangeFrom);
             double.TryParse(this.settings["RangeThreeTo"].Value, out rangeTo);
-            this.mainGaugeCtrl.ChangeRange(rangeInterval, rangeFrom, rangeTo, color);
+            this.mainGaugeCtrl.ChangeRange(rangeIndex, rangeFrom, rangeTo, color);
 
             rangeFrom = 0;
             rangeTo = 0;
-            rangeInterval = 3;
+            rangeIndex = 3;
             color = StringToColor.GetColorFormArgbString(this.Settings["RangeFourColor"].Value);
             double.TryParse(this.settings["RangeFourFrom"].Value, out rangeFrom);
             double.TryParse(this.settings["RangeFourTo"].Value, out rangeTo);
-            this.mainGaugeCtrl.ChangeRange(rangeInterval, rangeFrom, rangeTo, color);
+            this.mainGaugeCtrl.ChangeRange(rangeIndex, rangeFrom, rangeTo, color);
         }
 
         private void ValidateNewGaugeSettings()
