@@ -57,7 +57,7 @@ namespace VELLENO.SelvoTix.MLS
 							//5. Standard OS Verzeichnis C:\Windows\System32\..\IMSware.ini
 							DirectoryInfo di = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.System));
 							// Parent of the system folder, e.g. C:\Windows\System32 gives
-							// C:\Windows\SelvoTix.ini.
+							// C:\Windows\IMSware.ini.
 							pathNameToRetrieve = di.Parent.FullName + fileName;
 							if (File.Exists(pathNameToRetrieve)) {
 								pathToRetrieve = pathNameToRetrieve;
