@@ -8,12 +8,12 @@ namespace VELLENO.Dashboard.View
     internal class TimerRefreshInfo
     {
         public Dispatcher CurrentDispatcher { get; private set; }
-        public int RefreshSeconds { get; private set; }
+        public int RefreshMilliseconds { get; private set; }
 
-        public TimerRefreshInfo(Dispatcher currentDispatcher, int refreshSeconds)
+        public TimerRefreshInfo(Dispatcher currentDispatcher, int refreshMilliseconds)
         {
             CurrentDispatcher = currentDispatcher;
-            RefreshSeconds = refreshSeconds;
+            RefreshMilliseconds = refreshMilliseconds;
         }
     }
 }

@@ -738,18 +738,18 @@ namespace VELLENO.Dashboard.View
             // Erst nach TimerRefreshInfo casten
             TimerRefreshInfo info = (TimerRefreshInfo)argument;
             Dispatcher viewDispatcher = info.CurrentDispatcher;
-            // RefreshSeconds is TimerSeconds * 1000 in milliseconds, so 30 seconds gives 30000.
+            // RefreshMilliseconds is TimerSeconds * 1000, so 30 seconds gives 30000.
             // Only a value in the open range from 0 to int.MaxValue leads to a sleep.
-            if (info.RefreshSeconds > 0 && info.RefreshSeconds < int.MaxValue)
+            if (info.RefreshMilliseconds > 0 && info.RefreshMilliseconds < int.MaxValue)
             {
-                Thread.Sleep(info.RefreshSeconds);
+                Thread.Sleep(info.RefreshMilliseconds);
                 // The requery is queued on the view's dispatcher at SystemIdle priority because
                 // RequeryView touches UI objects that belong to the dispatcher thread. RequeryView
                 // calls RefreshEverySeconds again, so each refresh starts the next thread, and the
                 // chain keeps going as long as the timer stays enabled.
                 viewDispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.SystemIdle, new Action<bool>(RequeryView), true);
                 // Nach dem Auffrischen wird die Funktion nochmal aufgerufen
-                Thread.Sleep(info.RefreshSeconds);
+                Thread.Sleep(info.RefreshMilliseconds);
             }
         }
 
