@@ -316,12 +316,12 @@ namespace VELLENO.Dashboard.View
             // overlays.
             if (edition != Edition.Express)
             {
-                bool ad = true;
+                bool withoutCountdown = true;
                 // The countdown overlay is shown only when both the timer refresh and the adorner
                 // flag are on.
                 if (TimerRefresh && ShowRefreshAdorner)
                 {
-                    ad = false;
+                    withoutCountdown = false;
                 }
                 /* Iterate through the children of addInDrawing and decorate every border.
                 */
@@ -343,7 +343,7 @@ namespace VELLENO.Dashboard.View
                                 }
                             }
 
-                            if (!ad)
+                            if (!withoutCountdown)
                             {
                                 // The countdown starts at TimerSeconds. This overlay is rebuilt on
                                 // every redraw or requery.
@@ -831,7 +831,7 @@ namespace VELLENO.Dashboard.View
             }
             set
             {
-                // FireSetToVisible is raised even when no Visable setting exists to store the
+                // FireSetToVisible is raised even when no sichtbar setting exists to store the
                 // value.
                 if (dashPres.Settings.Keys.Contains(dashPresSettings[PresentableSettings.sichtbar]))
                 {
