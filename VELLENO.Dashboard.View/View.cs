@@ -617,7 +617,7 @@ namespace VELLENO.Dashboard.View
             else return returnString;
         }
 
-        public bool SettingsSheath()
+        public bool AreSettingsComplete()
         {
             int i;
             bool returnBool = true;
