@@ -19,11 +19,11 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Categories
         {
             var panel = new StackPanel(){Orientation = System.Windows.Controls.Orientation.Horizontal};
 
-            Image image2 = GetImageForCategoryType(categoryName.CategoryType);
-            panel.Children.Add(image2);
+            Image image = GetImageForCategoryType(categoryName.CategoryType);
+            panel.Children.Add(image);
 
-            TextBlock textBlock2 = new TextBlock() { Text = categoryName.UiName, VerticalAlignment = System.Windows.VerticalAlignment.Center };
-            panel.Children.Add(textBlock2);
+            TextBlock textBlock = new TextBlock() { Text = categoryName.UiName, VerticalAlignment = System.Windows.VerticalAlignment.Center };
+            panel.Children.Add(textBlock);
             return panel;
         }
 
@@ -36,7 +36,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Categories
         {
             // Each call creates a new Image and BitmapImage, because one WPF element can have only
             // a single parent panel.
-            Image image2 = new Image() { Width = 24, Margin = new System.Windows.Thickness(4) };
+            Image image = new Image() { Width = 24, Margin = new System.Windows.Thickness(4) };
             BitmapImage bitmapImage = new BitmapImage();
 
             // UriSource and DecodePixelWidth are only honoured between BeginInit and EndInit;
@@ -91,8 +91,8 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Categories
             // bitmap in memory.
             bitmapImage.DecodePixelWidth = 24;
             bitmapImage.EndInit();
-            image2.Source = bitmapImage;
-            return image2;
+            image.Source = bitmapImage;
+            return image;
         }
     }
 }
