@@ -21,29 +21,25 @@ namespace VELLENO.Dashboard.Contracts.Presentable
         private static bool IsIntNumeric(string checkStr)
         {
             int x;
-            var result = Int32.TryParse(checkStr, out x);
-            return result;
+            return Int32.TryParse(checkStr, out x);
         }
 
         private static bool IsDoubleNumeric(string checkStr)
         {
             double x;
-            var result = Double.TryParse(checkStr, out x);
-            return result;
+            return Double.TryParse(checkStr, out x);
         }
 
         private static bool IsDateTime(string checkStr)
         {
             DateTime x;
-            var result = DateTime.TryParse(checkStr,out x);
-            return result;
+            return DateTime.TryParse(checkStr,out x);
         }
 
         private static bool IsBoolean(string checkStr)
         {
             bool x;
-            var result = Boolean.TryParse(checkStr, out x);
-            return result;
+            return Boolean.TryParse(checkStr, out x);
         }
 
         /// <summary>
