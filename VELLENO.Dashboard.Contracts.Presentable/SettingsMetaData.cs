@@ -49,8 +49,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
         {
             try
             {
-                var entry = meta.Where(s => s.FieldName == key).Select(s => s.ControlType).First();
-                return entry;
+                return meta.Where(s => s.FieldName == key).Select(s => s.ControlType).First();
             }
             catch (System.ArgumentNullException)
             {
@@ -71,8 +70,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
         {
             try
             {
-                var entry = meta.Where(s => s.FieldName == key).Select(s => s.FieldType).First();
-                return entry;
+                return meta.Where(s => s.FieldName == key).Select(s => s.FieldType).First();
             }
             catch (System.ArgumentNullException)
             {
@@ -92,8 +90,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
         {
             try
             {
-                var entry = meta.Where(s => s.FieldName == key).Select(s => s.RefreshAddInAfterValueChange).First();
-                return entry;
+                return meta.Where(s => s.FieldName == key).Select(s => s.RefreshAddInAfterValueChange).First();
             }
             catch (System.ArgumentNullException)
             {
@@ -114,8 +111,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
         {
             try
             {
-                var entry = meta.Where(s => s.FieldName == key).Select(s => s.ComboBoxValues).First();
-                return entry;
+                return meta.Where(s => s.FieldName == key).Select(s => s.ComboBoxValues).First();
             }
             catch (System.ArgumentNullException)
             {
@@ -136,8 +132,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
         {
             try
             {
-                var entry = meta.Where(s => s.FieldName == key).Select(s => s.FieldUIName).First();
-                return entry;
+                return meta.Where(s => s.FieldName == key).Select(s => s.FieldUIName).First();
             }
             catch (System.ArgumentNullException)
             {
@@ -157,8 +152,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable
         {
             try
             {
-                var entry = meta.Where(s => s.FieldName == key).Select(s => s.VisibilityInUI).First();
-                return entry;
+                return meta.Where(s => s.FieldName == key).Select(s => s.VisibilityInUI).First();
             }
             catch (System.ArgumentNullException)
             {
