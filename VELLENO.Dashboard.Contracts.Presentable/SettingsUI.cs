@@ -117,23 +117,23 @@ namespace VELLENO.Dashboard.Contracts.Presentable
 
             int paneCounter = 0;
 
-            foreach (string obj in panes)
+            foreach (string paneName in panes)
             {
-                if (obj != null)
+                if (paneName != null)
                 {
                     // Fields on this pane are not given a pane of their own. They are handed to
                     // the series container further down, which shows them inside the series UI.
-                    if (obj.ToString() == "SeriesUIExtraTab")
+                    if (paneName == "SeriesUIExtraTab")
                     {
                         haveExtraSeriesUItab = true;
                         continue;
                     }
-                    CategoryType guiName = categoryNames.GetTypeForUiName(obj);
+                    CategoryType guiName = categoryNames.GetTypeForUiName(paneName);
                     // A name the category table does not know is registered under Other with its
                     // own text, so the lookups by category type below still return a name for it.
                     if (guiName == CategoryType.Other)
                     {
-                        categoryNames.SetUiName(guiName, obj);
+                        categoryNames.SetUiName(guiName, paneName);
                     }
 
                     // SQL, Main and refresh panes appear only when their category flag allows it.
@@ -201,9 +201,9 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                             paneList.Items.Add(list_item);
                             // The names are already distinct, so this check only guards against a
                             // repeated call of CreatePanes on the same instance.
-                            if (!paneNameToIndexMapper.ContainsKey(obj.ToString()))
+                            if (!paneNameToIndexMapper.ContainsKey(paneName))
                             {
-                                paneNameToIndexMapper.Add(obj.ToString(), paneCounter);
+                                paneNameToIndexMapper.Add(paneName, paneCounter);
                             }
                             paneCounter++;
                         }
@@ -1084,17 +1084,17 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                 int paneIndex = SettingsMetaData.GetPaneIndexForSettingKey(kvp.Key, presFull.settingsFields, this.paneNameToIndexMapper);
                 if (paneIndex > -1)
                 {
-                    var obj = WPFRoutines.FindChildByName(this.Panes[paneIndex], kvp.Key);
+                    var control = WPFRoutines.FindChildByName(this.Panes[paneIndex], kvp.Key);
                     if (kvp.Key == settingNames[PresentableSettings.SQL])
                     {
-                        if (obj is TextBox)
+                        if (control is TextBox)
                         {
-                            ((TextBox)obj).Text = kvp.Value.Value;
+                            ((TextBox)control).Text = kvp.Value.Value;
                         }
                     }
                     else
                     {
-                        this.RefillSettingsControls(obj, kvp);
+                        this.RefillSettingsControls(control, kvp);
                     }
                 }
             }
@@ -1110,24 +1110,24 @@ namespace VELLENO.Dashboard.Contracts.Presentable
         /// Only checkbox, combobox, text and colour controls are refilled. A combobox takes the
         /// value only as a numeric index.
         /// </summary>
-        public void RefillSettingsControls(object obj, KeyValuePair<string, XElement> kvp)
+        public void RefillSettingsControls(object control, KeyValuePair<string, XElement> kvp)
         {
             SettingsFieldControlTypes controlType = SettingsMetaData.GetControlTypeForSettingKey(kvp.Key, presFull.settingsFields);
 
             switch (controlType)
             {
                 case SettingsFieldControlTypes.CheckBox:
-                    if (obj is CheckBox)
+                    if (control is CheckBox)
                     {
-                        ((CheckBox)obj).IsChecked = (kvp.Value.Value == "true") ? true : false;
+                        ((CheckBox)control).IsChecked = (kvp.Value.Value == "true") ? true : false;
                     }
                     break;
                 case SettingsFieldControlTypes.ComboBox:
-                    if (obj is ComboBox)
+                    if (control is ComboBox)
                     {
                         try
                         {
-                            ((ComboBox)obj).SelectedIndex = Convert.ToInt16(kvp.Value.Value);
+                            ((ComboBox)control).SelectedIndex = Convert.ToInt16(kvp.Value.Value);
                         }
                         catch (IndexOutOfRangeException)
                         { }
@@ -1138,15 +1138,15 @@ namespace VELLENO.Dashboard.Contracts.Presentable
                     }
                     break;
                 case SettingsFieldControlTypes.TextBox:
-                    if (obj is TextBox)
+                    if (control is TextBox)
                     {
-                        ((TextBox)obj).Text = kvp.Value.Value;
+                        ((TextBox)control).Text = kvp.Value.Value;
                     }
                     break;
                 case SettingsFieldControlTypes.ColorPicker:
-                    if (obj is RadColorPicker)
+                    if (control is RadColorPicker)
                     {
-                        ((RadColorPicker)obj).SelectedColor = StringToColor.GetColorFormArgbString(kvp.Value.Value);
+                        ((RadColorPicker)control).SelectedColor = StringToColor.GetColorFormArgbString(kvp.Value.Value);
                     }
                     break;
                 case SettingsFieldControlTypes.FontPicker:
