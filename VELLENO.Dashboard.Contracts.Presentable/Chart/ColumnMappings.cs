@@ -270,35 +270,35 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Chart
             }
             else
             {
-                StackPanel ellipsePan = new StackPanel();
-                ellipsePan.Orientation = Orientation.Vertical;
-                ellipsePan.Width = 14;
-                ellipsePan.Height = 16;
+                StackPanel rectanglePan = new StackPanel();
+                rectanglePan.Orientation = Orientation.Vertical;
+                rectanglePan.Width = 14;
+                rectanglePan.Height = 16;
 
                 int i = 0;
                 foreach (int n in colorIndices)
                 {
-                    Rectangle newEllipse = new Rectangle();
+                    Rectangle newRectangle = new Rectangle();
 
                     // Integer division: with 3 colours each bar is 16 / 3 = 5 units high, so the
                     // stack may not fill the whole height.
-                    newEllipse.Height = 16 / colorIndices.Count;
+                    newRectangle.Height = 16 / colorIndices.Count;
 
                     if (mappingColors.Count > n)
                     {
-                        newEllipse.Fill = mappingColors[n];
+                        newRectangle.Fill = mappingColors[n];
                     }
                     else
                     {
-                        newEllipse.Fill = mappingColors[0];
+                        newRectangle.Fill = mappingColors[0];
                     }
 
-                    ellipsePan.Children.Add(newEllipse);
+                    rectanglePan.Children.Add(newRectangle);
 
                     i++;
                 }
 
-                pan.Children.Add(ellipsePan);
+                pan.Children.Add(rectanglePan);
             }
 
             TextBlock newText = new TextBlock();
@@ -324,7 +324,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Chart
 
             
 
-            Dictionary<string, List<int>> list = new Dictionary<string, List<int>>();
+            Dictionary<string, List<int>> indicesForValue = new Dictionary<string, List<int>>();
 
             int i = 0;
 
@@ -333,19 +333,19 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Chart
 
                 // Groups the enumeration positions of the mappings by left value, e.g. {R1:L1,
                 // R2:L2, R3:L1} gives L1 -> [0, 2], L2 -> [1].
-                if (!list.Keys.Contains(map.Value))
+                if (!indicesForValue.Keys.Contains(map.Value))
                 {
-                    list.Add(map.Value, new List<int>() { i });
+                    indicesForValue.Add(map.Value, new List<int>() { i });
                 }
                 else
                 {
-                    list[map.Value].Add(i);
+                    indicesForValue[map.Value].Add(i);
                 }
 
                 i++;
             }
 
-            return list; 
+            return indicesForValue; 
         }
 
         /// <summary>
@@ -463,12 +463,11 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Chart
         /// </summary>
         public void CheckCanBindOrUnbind()
         {
-            // b enables binding, c enables unbinding.
-            bool b = false, c = false;
+            bool canBind = false, canUnBind = false;
 
             if (leftBox.SelectedIndex > -1 && rightBox.SelectedIndex > -1)
             {
-                b = true;
+                canBind = true;
 
                 foreach (var mapping in mappingIndices)
                 {
@@ -476,12 +475,12 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Chart
                     // item is selected.
                     if (mapping.RightIndex == rightBox.SelectedIndex)
                     {
-                        b = false;
+                        canBind = false;
                     }
 
                     if (mapping.LeftIndex == leftBox.SelectedIndex && mapping.RightIndex == rightBox.SelectedIndex)
                     {
-                        c = true;
+                        canUnBind = true;
                     }
                 }
 
@@ -489,13 +488,13 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Chart
                 // SelectedIndex.
                 if (rightBox.SelectedItems.Count > 1)
                 {
-                    c = false;
+                    canUnBind = false;
                 }
             }
 
 
-            CanBind(b);
-            CanUnBind(c);
+            CanBind(canBind);
+            CanUnBind(canUnBind);
 
         }
 
