@@ -150,8 +150,8 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		}
 
 		/// <summary>
-		/// A text change never downgrades a pending SQL change, because sqlChange outranks
-		/// textChange.
+		/// A text change never downgrades a pending SQL change, because Data outranks
+		/// OnlyVisual.
 		/// </summary>
 		private void TextChangedHandler() { if (settingsChanged == SettingsChanged.None) { settingsChanged = SettingsChanged.OnlyVisual; } }
 		private void SQLChangedHandler() { settingsChanged = SettingsChanged.Data; }
@@ -227,8 +227,8 @@ namespace VELLENO.Dashboard.Contracts.Presentable {
 		}
 
 		/// <summary>
-		/// Same ranking as the handlers above: sqlChange always wins, textChange only replaces
-		/// none, and other values are ignored.
+		/// Same ranking as the handlers above: Data always wins, OnlyVisual only replaces
+		/// None, and other values are ignored.
 		/// </summary>
 		protected void setSettingsChanged(SettingsChanged changed) {
 			if (changed == SettingsChanged.Data) { settingsChanged = changed; } else if (changed == SettingsChanged.OnlyVisual) { settingsChanged = (settingsChanged == SettingsChanged.None) ? changed : settingsChanged; }
