@@ -25,7 +25,7 @@ namespace VELLENO.Dashboard.Contracts.Presentable.Chart
         /// While true, control events raised by filling the panel from stored values are not
         /// treated as user edits.
         /// </summary>
-        public bool amLoading = true;//far rienträ o nnassiamo ai control properties al loading
+        public bool amLoading = true;
         private SettingsUI settingsUI;
 
         public SeriesExtraPropertiesUI(SeriesSingleSettings props, IEnumerable<SettingsField> extraFields,
