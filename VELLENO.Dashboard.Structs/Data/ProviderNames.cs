@@ -14,14 +14,13 @@ namespace VELLENO.Dashboard.Structs.Data
         /// </summary>
         public static DataProvider GetProviderFromString(string providerString, Editions.Edition edition)
         {
-            int legacyProductValue = -1;
-            bool parsed = int.TryParse(providerString, out legacyProductValue);
-            if (parsed)
+            int legacyProviderValue = -1;
+            if (int.TryParse(providerString, out legacyProviderValue))
             {
                 ProviderNames p = new ProviderNames(edition);
                 // An unknown code, or one the edition does not list, yields the edition's default
                 // provider rather than an error.
-                return p[legacyProductValue];
+                return p[legacyProviderValue];
             }
             else
             {
@@ -29,8 +28,7 @@ namespace VELLENO.Dashboard.Structs.Data
                 {
                     // A name that is not a DataProvider member raises ArgumentException, which
                     // reaches the caller unchanged.
-                    DataProvider result = (DataProvider)Enum.Parse(typeof(DataProvider), providerString);
-                    return result;
+                    return (DataProvider)Enum.Parse(typeof(DataProvider), providerString);
                 }
                 catch (ArgumentException e)
                 {
@@ -45,22 +43,19 @@ namespace VELLENO.Dashboard.Structs.Data
         /// </summary>
         public static string GetProviderStringFromString(string providerString, Editions.Edition edition)
         {
-            int legacyProductValue = -1;
-            bool parsed = int.TryParse(providerString, out legacyProductValue);
-            if (parsed)
+            int legacyProviderValue = -1;
+            if (int.TryParse(providerString, out legacyProviderValue))
             {
                 ProviderNames p = new ProviderNames(edition);
                 // For example, "6" in the Express edition yields "MySql", and "0" there yields the
                 // default "MSAccess", since Express does not list code 0.
-                string result = p.GetProviderStringForLegacyIntValue(legacyProductValue);
-                return result;
+                return p.GetProviderStringForLegacyIntValue(legacyProviderValue);
             }
             else
             {
                 try
                 {
-                    string pstring = (string)providerString;
-                    return pstring;
+                    return providerString;
                 }
                 catch (ArgumentException e)
                 {

@@ -62,8 +62,7 @@ namespace VELLENO.Dashboard.Structs.Design
                     break;
             }
 
-            Color c = Color.FromArgb(a, r, g, b);
-            return c;
+            return Color.FromArgb(a, r, g, b);
         }
     }
 }
