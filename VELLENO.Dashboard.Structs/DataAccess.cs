@@ -424,13 +424,13 @@ namespace VELLENO.Dashboard.Structs
             return "Data Source=" + info.Server + ";User ID=" + info.Scheme + ";Password=" + info.SchemePassword + ";Unicode=True";
         }
 
-        public static void Log(string method)
+        public static void Log(string message)
         {
             bool log = false;
             if (log)
             {
                 StreamWriter sw = File.AppendText("logging.txt");
-                sw.WriteLine(method + "\t" + DateTime.Now.ToLongTimeString());
+                sw.WriteLine(message + "\t" + DateTime.Now.ToLongTimeString());
                 sw.Flush();
                 sw.Close();
             }

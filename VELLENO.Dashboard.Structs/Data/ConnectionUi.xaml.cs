@@ -266,15 +266,15 @@ namespace VELLENO.Dashboard.Structs.Data
         isTested = false;
         TestOutput.Text = ts.Get(sec.SectionName, sec.Keys.Data.ConnectUiMsgInvalidArgument);
       }
-      catch (CryptographicException k)
+      catch (CryptographicException ex)
       {
         isTested = false;
-        TestOutput.Text = ts.Get(sec.SectionName, sec.Keys.Data.ConnectUiMsgInvalidString) + " " + k.Message;
+        TestOutput.Text = ts.Get(sec.SectionName, sec.Keys.Data.ConnectUiMsgInvalidString) + " " + ex.Message;
       }
-      catch (Exception i)
+      catch (Exception ex)
       {
         isTested = false;
-        TestOutput.Text = i.Message;
+        TestOutput.Text = ex.Message;
       }
 
     }
