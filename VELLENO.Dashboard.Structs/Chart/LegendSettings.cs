@@ -31,7 +31,7 @@ namespace VELLENO.Dashboard.Structs.Chart
 
         /// <summary>
         /// Marker in front of each legend item. Same names in the same order as Telerik's
-        /// MarkerShape (stand-in), so a value can be converted to it by name or by number.
+        /// MarkerShape, so a value can be converted to it by name or by number.
         /// </summary>
         public enum LegendItemMarkerShape
         {

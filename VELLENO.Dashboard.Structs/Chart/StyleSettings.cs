@@ -9,7 +9,7 @@ using VELLENO.SelvoTix.MLS;
 namespace VELLENO.Dashboard.Structs.Chart
 {
   /// <summary>
-  /// Each Choice flag seems to control whether the user may change the matching value.
+  /// Each Choice flag decides whether the settings UI offers the matching option.
   /// </summary>
   public class StyleSettings
   {
