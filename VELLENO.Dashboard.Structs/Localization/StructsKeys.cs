@@ -295,7 +295,7 @@ namespace VELLENO.Dashboard.Structs.Localization
     /// <summary>
     /// Texts for choosing and testing a data source connection and for the login dialog.
     /// </summary>
-    public class DataKeys : object
+    public class DataKeys
     {
       /// <summary>
       /// Same culture rule as GlobalKeys.GetKeys. Each call builds a fresh dictionary.
