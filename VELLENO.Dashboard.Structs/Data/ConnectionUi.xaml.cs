@@ -128,7 +128,7 @@ namespace VELLENO.Dashboard.Structs.Data
       this.forAddin = forAddin;
       GlobalProvider.ItemsSource = providerNames.GetNames();
 
-      // This replaces the ConnectionInfo built two lines above; the copy lets edits stay apart
+      // This replaces the ConnectionInfo built after SetLabels; the copy lets edits stay apart
       // from info until ApplyUserChanges.
       tempConnInfo = new ConnectionInfo(this.info, false, false, this.edition, ts);
 
