@@ -360,21 +360,18 @@ namespace VELLENO.Dashboard.Docking
                 if (pane != null)
                     pane.PaneHeaderVisibility = show ? Visibility.Visible : Visibility.Collapsed;
 
-            IViewable view;
             if (setForAddins)
             {
-                foreach (IViewable addIn in AddInPaneCombinations.AddIns)
+                foreach (IViewable view in AddInPaneCombinations.AddIns)
                 {
-                    view = addIn;
                     view.ShowPaneTitleBars = show;
                     Update.SetContextMenuChecked(view, view.ShowPaneTitleBars, "Titelleiste_anzeigen", addInPaneCombinations);
                 }
             }
             else
             {
-                foreach (IViewable addIn in AddInPaneCombinations.AddIns)
+                foreach (IViewable view in AddInPaneCombinations.AddIns)
                 {
-                    view = addIn;
                     Update.SetContextMenuChecked(view, show, "Titelleiste_anzeigen", addInPaneCombinations);
                 }
             }

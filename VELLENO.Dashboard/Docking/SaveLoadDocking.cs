@@ -142,12 +142,10 @@ namespace VELLENO.Dashboard.Docking
                 List<RadPane> panes = new List<RadPane>();
                 foreach (RadPane pane in dockManager.Panes)
                 {
-                    RadPane currentPane = pane;
-                    panes.Add(currentPane);
+                    panes.Add(pane);
                 }
-                foreach (RadPane pane in panes)
+                foreach (RadPane currentPane in panes)
                 {
-                    RadPane currentPane = pane;
                     //If floating or in ToolWindow
                     if (currentPane.IsFloating || (currentPane.PaneGroup.IsInToolWindow))
                         //Might contain an Addin
@@ -169,10 +167,9 @@ namespace VELLENO.Dashboard.Docking
             CleanupContainers(dockManager);
             CleanupContainers(dockManager);
 
-            foreach (RadPane currentPane in dockManager.Panes)
+            foreach (RadPane pane in dockManager.Panes)
             {
                 //Set tags of panes, which are flags to the position of it serve as a primary key to be able to load the layout without a functioning XML
-                RadPane pane = currentPane;
                 // The hash code serves as the pane's key. It is written both as the serialization
                 // tag and into the add-in's Position, so AssignThePanesAfterLoading can pair them
                 // again. For example, hash 46104728 gives tag "46104728" and Position 46104728.
