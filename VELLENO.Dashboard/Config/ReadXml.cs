@@ -677,9 +677,9 @@ namespace VELLENO.Dashboard.Config
 
             if (boardDoc.Root.Elements("Autosave").Count() != 0)
             {
-                XElement accountElement = boardDoc.Root.Elements("Autosave").Select(ele => ele).First();
+                XElement autosaveElement = boardDoc.Root.Elements("Autosave").Select(ele => ele).First();
 
-                foreach (XElement elem in accountElement.Elements())
+                foreach (XElement elem in autosaveElement.Elements())
                 {
                     switch (elem.Name.ToString())
                     {
@@ -856,7 +856,7 @@ namespace VELLENO.Dashboard.Config
 
         #region Exception handling
         /// <summary>
-        /// FÃ¼gt eine normale Exception von .Net bei einer XML-Konfiguration in eine spezielle Ausnahme ein
+        /// Fügt eine normale Exception von .Net bei einer XML-Konfiguration in eine spezielle Ausnahme ein
         /// </summary>
         private void ThrowDataException(Exception e)
         {
