@@ -74,7 +74,7 @@ namespace VELLENO.Dashboard {
             // UpdateSelectionCombo ignores both arguments.
             dashboard.AddinRepresentationsUpgedatet += new Action(delegate () { UpdateSelectionCombo(false, 0); });
 
-            // AboveAll is not applied to the settings ribbon; Office2010Blue is used there
+            // Transparent is not applied to the settings ribbon; Office_Blue is used there
             // instead. The board's theme value stays unchanged.
             if (dashboard.BoardTheme == Structs.Chart.StyleSettings.TelerikTheme.Transparent)
                 Themes.SetTheme(SettingsRibbon, Structs.Chart.StyleSettings.TelerikTheme.Office_Blue);
@@ -158,7 +158,7 @@ namespace VELLENO.Dashboard {
 
         private void ApplyChangesToAddin(IViewable item)
         {
-            // Items left at NoChange are skipped. A flag other than DataAndLayout or Layout still
+            // Items left at None are skipped. A flag other than Data or OnlyVisual still
             // validates and updates properties but neither requeries nor redraws.
             if (item.SettingsChanged != SettingsChanged.None)
             {
@@ -725,14 +725,14 @@ namespace VELLENO.Dashboard {
             ((VELLENO.Dashboard.Windows.BoardConfig)userControls["BoardConfig"]).BoardOptionsChanged += SetBoardDirty;
 
             // The theme page gets the same Layout dictionary that ThemeStackPanel_Click writes to.
-            var _DB = new VELLENO.Dashboard.DashboardTheme(dashboard.BoardOptions.Layout, dashboard, ts, sec);
-            _DB.ThemeChanged += theme => ThemeChanged(theme);
+            var themePage = new VELLENO.Dashboard.DashboardTheme(dashboard.BoardOptions.Layout, dashboard, ts, sec);
+            themePage.ThemeChanged += theme => ThemeChanged(theme);
             
             ThemeChanged += UpdateBackgroundColors;
 
             ThemeChanged += SetBoardDirty;
 
-            userControls.Add("DashboardTheme", _DB);
+            userControls.Add("DashboardTheme", themePage);
 
             userControls.Add("ViewSelection", new ViewSelection(this, app.Addins.ExistingAddins, dashboard.AddInDocking.AddInPaneCombinations));
         }
@@ -859,13 +859,13 @@ namespace VELLENO.Dashboard {
         }
 
         private void FillThemeStackPanel() {
-            List<Structs.Chart.StyleSettings.TelerikTheme> Themes = new List<Structs.Chart.StyleSettings.TelerikTheme>();
+            List<Structs.Chart.StyleSettings.TelerikTheme> themes = new List<Structs.Chart.StyleSettings.TelerikTheme>();
 
             foreach (Structs.Chart.StyleSettings.TelerikTheme theme in Enum.GetValues(typeof(Structs.Chart.StyleSettings.TelerikTheme))){
-                Themes.Add(theme);
+                themes.Add(theme);
             }
 
-            foreach (Structs.Chart.StyleSettings.TelerikTheme theme in Themes){
+            foreach (Structs.Chart.StyleSettings.TelerikTheme theme in themes){
                 
                 RadRibbonButton rb = new RadRibbonButton();
                 rb.Margin = new Thickness(8);
@@ -951,9 +951,9 @@ namespace VELLENO.Dashboard {
             // Each button's Content is detached first because the same AddinPanel object is reused
             // as Content of a new button below. A WPF element can have only one logical parent, so
             // it must be released before it is reattached.
-            foreach (RadRibbonButton obj in AddInSelectionViewWrapPanel.Children)
+            foreach (RadRibbonButton button in AddInSelectionViewWrapPanel.Children)
             {
-                obj.Content = null;
+                button.Content = null;
             }
 
             AddInSelectionViewWrapPanel.Children.Clear();
