@@ -267,7 +267,7 @@ namespace VELLENO.Dashboard
                             NeedNewFile = false
                         })) doLoadBoard = false;
                 }
-                else if (result == MessageBoxResult.Cancel) doLoadBoard = false; ;
+                else if (result == MessageBoxResult.Cancel) doLoadBoard = false;
             }
             //Handle loading
             if (doLoadBoard)

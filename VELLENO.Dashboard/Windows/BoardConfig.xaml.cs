@@ -6,7 +6,6 @@ using System.Windows.Media;
 using VELLENO.Dashboard.Structs.Chart;
 using VELLENO.Dashboard.Structs.Design;
 using VELLENO.Dashboard.Structs.Settings;
-using VELLENO.Dashboard.Structs.Settings;
 using VELLENO.SelvoTix.MLS;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Docking;
