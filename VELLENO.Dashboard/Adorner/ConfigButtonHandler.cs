@@ -54,15 +54,15 @@ namespace VELLENO.Dashboard.Adorner
 		{
 			// Every adorner on the dock manager is removed before the button is re-added, so
 			// repeated calls never stack duplicates.
-			AdornerLayer ConfigButton = AdornerLayer.GetAdornerLayer(dashboardDockManager as Visual);
-			if (ConfigButton != null)
+			AdornerLayer adornerLayer = AdornerLayer.GetAdornerLayer(dashboardDockManager as Visual);
+			if (adornerLayer != null)
 			{
-				System.Windows.Documents.Adorner[] adorners = ConfigButton.GetAdorners(dashboardDockManager);
+				System.Windows.Documents.Adorner[] adorners = adornerLayer.GetAdorners(dashboardDockManager);
 				if (adorners != null)
 				{
 					foreach (System.Windows.Documents.Adorner adorner in adorners)
 					{
-						ConfigButton.Remove(adorner);
+						adornerLayer.Remove(adorner);
 					}
 				}
 
