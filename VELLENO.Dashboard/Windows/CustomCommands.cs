@@ -17,17 +17,17 @@ namespace VELLENO.Dashboard.Windows
         /// <summary>
         /// Starts as an empty handler, so it is non-null before any subscriber.
         /// </summary>
-        EventHandler _now = delegate(object a, EventArgs b) {};
+        EventHandler _canExecuteChangedHandlers = delegate(object a, EventArgs b) {};
         public CustomCommands()
         {
             // Each construction replaces the shared static command, so MaxMeCommand is the one
             // from the latest instance.
             CustomCommands.MaxMeCommand = new RoutedCommand();
         }
-        private void ExecutedCustomCommand(RadPane tz)
+        private void ExecutedCustomCommand(RadPane pane)
         {
 
-            (tz.Title).ToString();
+            (pane.Title).ToString();
             MessageBox.Show("Custom Command Executed");
 
         }
@@ -41,8 +41,8 @@ namespace VELLENO.Dashboard.Windows
         /// </summary>
         public event EventHandler CanExecuteChanged
         {
-            add { _now += value; }
-            remove { _now -= value; }
+            add { _canExecuteChangedHandlers += value; }
+            remove { _canExecuteChangedHandlers -= value; }
         }
         /// <summary>
         /// Implement the Execute method
