@@ -42,7 +42,7 @@ namespace VELLENO.Dashboard
         private ReadXml readXml;
         internal WriteXml WriteXml;
         public Addins Addins;
-        private int _attempts = 0; //down counter from two to zero
+        private int _attempts = 0; //failed log-on attempts, counted up from zero
         private TranslationSupport ts;
         private DashboardSection section;
 
